@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CT_LightMapping : MonoBehaviour
+{
+	public Texture2D tmp1, tmp2;
+		
+	public Texture2D[] lightMapFar = new Texture2D[1];
+
+	public Texture2D[] lightMapNear = new Texture2D[1];
+
+	const int count = 1;
+	
+	public void lightMappingStart ()
+	{
+		
+	}
+}

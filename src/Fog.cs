@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Fog : MonoBehaviour {
+	/// <summary>
+	/// Called from FileData.init; it does nothing.
+	/// </summary>
+	public static void init() {
+	}
+}

@@ -1,0 +1,232 @@
+using UnityEngine;
+
+/// <summary>
+/// Result screen buttons, with signs 30 to 37; what each tap does depends on resultState.
+/// </summary>
+public class ResultClickUI : BaseUILogic
+{
+    public GUITexture accountNextButtonGui;
+    public ClickButton accountNextButton;
+    public GUITexture nextButtonPic;
+    public ClickButton nextButton;
+
+    public GUITexture menuButtonPic;
+    public ClickButton menuButton;
+    public GUITexture retryButtonPic;
+    public ClickButton retryButton;
+    public GUITexture accountListPic;
+    public ListButtonVertical accountListBackground;
+
+    public GUITexture rateYesPic;
+    public ClickButton rateYesButton;
+    public GUITexture rateNoPic;
+    public ClickButton rateNoButton;
+
+    private float resumeSpeed = 1;
+    public bool isListMove;
+
+    private bool isResumeStart;
+    private float resumeStartTime;
+    private float resumeLastTime;
+    private float resumeStart;
+    private float resumeEnd;
+
+    public Controler controler;
+    public STATE resultState;
+
+    public enum STATE
+    {
+        wait,
+        accountListDisplaying,
+        accountListShow,
+        lastUIShow,
+        tips,
+        rate
+    }
+    public bool checkCanDrag(int dir, ref float diff)
+    {
+
+        return true;
+    }
+	
+	public void commonButtonSet(BaseButton baseButton){
+		commonPauseButtonAnimationSet(baseButton);
+		commonClickButtonDelegateSet(baseButton);
+	}
+	
+    public override void commonDragButton(BaseButton obj)
+    {
+        isListMove = true;
+    }
+
+    public override void commonLeaveButton(BaseButton obj)
+    {
+        if (checkIsClickButton(obj))
+        {
+            // In the tips state the unpress animation is not played.
+            if (resultState != ResultClickUI.STATE.tips)
+            {
+                obj.animation.Play(obj.unPressAnimationStr);
+            }
+        }
+        // When a drag on the list ends, the list is snapped with setRightPosition.
+        if (checkIsListButton(obj))
+        {
+            if (isListMove)
+            {
+                isListMove = false;
+                setRightPosition();
+            }
+        }
+    }
+
+    public override void commonTapButton(BaseButton obj)
+    {
+        switch (obj.sign)
+        {
+			//account next
+            case 30:
+                // One button does two jobs: the first tap skips the running list display, the next
+                // jumps to the last screen.
+                if (resultState == ResultClickUI.STATE.accountListDisplaying)
+                {
+                    controler.resultUI.skipAccountListDisplay();
+                }
+				else if(resultState ==ResultClickUI.STATE.accountListShow)
+				{
+					controler.resultUI.jumpToLast();
+				}
+				
+                break;
+            case 31:
+                if (!GameData.isTeach)
+                {
+                    nextButton.gameObject.animation.Play(nextButton.unPressAnimationStr);
+                }
+                
+                break;
+			//retry
+            case 32:
+                // Retry and menu work only once the last screen is showing, so early taps during
+                // the list display do nothing.
+                if (resultState == ResultClickUI.STATE.lastUIShow)
+                {
+                    Platform.hideFreatureView();
+                    GamingStorageData.reset();
+                    GameData.isRestartScene = 1;
+                    controler.myAudio.stopAllSound();
+                    if (GameData.isTeach)
+                    {
+                        controler.loadingUI.displyLoading(2);
+                    }
+                    else
+                    {
+                        // Outside the tutorial, retry shows the mission display instead of loading
+                        // straight away.
+                        controler.resultUI.missionDisplay(0);
+                    }
+                }       
+                break;
+			//back to menu
+            case 33:
+                if (resultState == ResultClickUI.STATE.lastUIShow)
+                {
+                    GameData.isToLevel = true;
+                    GameData.isToGarage = false;
+                    GameData.isToLimit = false;
+                    Platform.hideFreatureView();
+                    GamingStorageData.reset();
+                    GameData.isRestartScene = 0;
+                    controler.loadingUI.displyLoading(3);
+                    controler.myAudio.stopAllSound();                  
+                }
+                break;
+            case 35:
+                break;
+			//yes
+            case 36:
+                Platform.rate();
+                Platform.rateUsFlurrySend("rate us from level end!");
+                break;
+			//no
+            case 37:
+                break;
+        }
+    }
+
+    public override bool commonTouchButton(BaseButton obj)
+    {
+        // Returning false here, unlike the pause screen, skips the press handling of the base
+        // class.
+        return false;
+    }
+
+    public override void findTransform()
+    {
+        resultState = ResultClickUI.STATE.wait;
+        
+        accountNextButton = accountNextButtonGui.gameObject.AddComponent<ClickButton>();
+        accountNextButton.sign = 30;
+		
+		commonButtonSet(accountNextButton);
+		
+        menuButton = menuButtonPic.gameObject.AddComponent<ClickButton>();
+        menuButton.sign = 33;
+		
+		commonButtonSet(menuButton);
+		
+        retryButton = retryButtonPic.gameObject.AddComponent<ClickButton>();
+        retryButton.sign = 32;
+		
+		commonButtonSet(retryButton);
+		
+        nextButton = nextButtonPic.gameObject.AddComponent<ClickButton>();
+        nextButton.sign = 31;
+		
+		commonButtonSet(nextButton);
+		
+        accountListBackground = accountListPic.gameObject.AddComponent<ListButtonVertical>();
+        accountListBackground.sign = 34;
+
+		commonButtonSet(accountListBackground);
+		
+        rateYesButton = rateYesPic.gameObject.AddComponent<ClickButton>();
+        rateYesButton.sign = 36;
+
+		commonButtonSet(rateYesButton);
+		
+        rateNoButton = rateNoPic.gameObject.AddComponent<ClickButton>();
+        rateNoButton.sign = 37;
+
+		commonButtonSet(rateNoButton);
+        gameObject.SetActive(false);
+    }
+
+    public void setRightPosition()
+    {
+    }
+
+    void Start()
+    {
+        init();
+    }
+
+
+    void Update()
+    {
+        // The resume timer ends only once the list is no longer being dragged.
+        if (isResumeStart && !isListMove)
+        {
+            if (Time.time - resumeStartTime > resumeLastTime)
+            {
+                isResumeStart = false;
+            }
+        }
+        // Escape on the result screen closes a full screen ad if one is showing, instead of
+        // leaving the screen.
+        if (resultState!=STATE.wait&&Input.GetKeyDown(KeyCode.Escape) && Platform.checkScreenViewIsShowing())
+        {
+            Platform.closeScreenView();
+        }
+    }
+}
