@@ -1,5 +1,4 @@
 using UnityEngine;
-using Teltavex;
 
 public class CT_Game : MonoBehaviour
 {
@@ -68,7 +67,7 @@ public class CT_Game : MonoBehaviour
 			
 			controler.ct_motor.stop ();
 			
-			controler.ct_end.lanucherStartLanuch ();
+			controler.ct_end.loadLanuch ();
 			
 			controler.myAudio.over ();
 			

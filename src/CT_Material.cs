@@ -1,5 +1,4 @@
 using UnityEngine;
-using Teltavex;
 
 public class CT_Material : MonoBehaviour
 {

@@ -107,7 +107,7 @@ public class ChooseLevelList : BaseUILogic
 		if(chooseLevelDisplay.isDisplay && Input.GetKeyDown(KeyCode.Escape) &&
 		   !chooseLevelDisplay.commonClickUI.isPurchase && isCanTouch && myState == STATE.normal)
 		{
-			chooseLevelDisplay.desert = MainUI.STATE.bounds;
+			chooseLevelDisplay.desert = (int)MainUI.STATE.bounds;
 			chooseLevelDisplay.unDisplayLevel();
 			chooseLevelDisplay.mainUI.displayMain();
 		}
@@ -410,7 +410,7 @@ public class ChooseLevelList : BaseUILogic
 							}
 							break;
 						case 23:
-							chooseLevelDisplay.desert = MainUI.STATE.bounds;
+							chooseLevelDisplay.desert = (int)MainUI.STATE.bounds;
 							chooseLevelDisplay.unDisplayLevel();
 							chooseLevelDisplay.mainUI.displayMain();
 							break;

@@ -35,6 +35,14 @@ public class CommonClickUI : BaseUILogic
 	
 	public GameObject storeObj;
 	
+	// The bar made last; the menu screens make it once and reuse it.
+	public static CommonClickUI instance;
+	
+	void Awake()
+	{
+		instance = this;
+	}
+	
 	public override void findTransform()
 	{
 		addCoinButton = addCoinPic.gameObject.AddComponent<ClickButton>();
@@ -126,15 +134,20 @@ public class CommonClickUI : BaseUILogic
 	{
 		if(checkCanTouch() && !isPurchase)
 		{
-			isPurchase = true;
+			ShowStoreUI();
+		}
+	}
+	
+	public void ShowStoreUI()
+	{
+		getStoreUI();
+		isPurchase = true;
 
             storeUi.gameObject.active = true;
 
             storeUi.displayStoreUi();
 
             Platform.clickStoreFlurrySend("click store from up add!");
-			
-		}
 	}
 	
 	public override bool commonTouchButton(BaseButton obj)
@@ -178,6 +191,13 @@ public class CommonClickUI : BaseUILogic
 	public void display()
 	{
 		display(FileData.coinCount, FileData.starCount);
+	}
+	
+	// The garage's bar (sign 45), as GarageDisplayUI sets it.
+	public void GarageDisPlay()
+	{
+		setSign(45);
+		display();
 	}
 	
 	public void display(int coinCount, int starCount)

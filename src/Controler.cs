@@ -49,13 +49,13 @@ public class Controler : MonoBehaviour
 	
 	public GameUIController gameUIController;
 	
-	public SuccessUIController resultUI;
+	public ResultDisplayUI resultUI;
 	
 	public PauseUIController pauseDisplayUI;
 	
-	public DieUIController dieClickUI;
+	public DieClickUI dieClickUI;
 	
-	public SettingUIController settingClickUI;
+	public SettingClickUI settingClickUI;
 	
 	public LoadingUIController loadingUI;
 	

@@ -317,7 +317,7 @@ public class GamingDisplayUI : MonoBehaviour
         bool result = true;
         // In teach mode the boost gauge stays hidden until the tutorial has passed its Finish
         // state.
-        if (GameData.isTeach && controler.teachUI.myState <= TeachUI.STATE.Finish)
+        if (GameData.isTeach && controler.teachUI.myState <= TeachUI.STATE.Point)
         {
             result = false;
         }

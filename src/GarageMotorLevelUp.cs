@@ -50,15 +50,15 @@ public class GarageMotorLevelUp : MonoBehaviour
 	public float getThisLevelAllPercent(int level)
 	{
 		string[] tempStr=motorPropertyPercent[motorNowIndex].Split(GlobalDefine.Seperator_Para_Array);
-		return Tools.Func.parseStr(tempStr[level*2+1]);
+		return Func.parseStr(tempStr[level*2+1]);
 	}
 	
 	//根据指定等级获取当前应该加的百分比
 	public float getThisLevelPercent(int level,int extraAdd)
 	{
 		string[] tempStr=motorPropertyPercent[motorNowIndex].Split(GlobalDefine.Seperator_Para_Array);
-		float pmed=Tools.Func.parseStr(tempStr[level*2]);
-		float pendMed=Tools.Func.parseStr(tempStr[level*2+1]);
+		float pmed=Func.parseStr(tempStr[level*2]);
+		float pendMed=Func.parseStr(tempStr[level*2+1]);
 		// Linear over the cap. Bike 1, property 0 (0.30 to 0.66), cap 4, level 2: 2/4*0.36+0.30 =
 		// 0.48.
 		if((motorLevel[level]+extraAdd)>motorLevelUpNumber[motorNowIndex,level])
@@ -80,13 +80,13 @@ public class GarageMotorLevelUp : MonoBehaviour
 			// its last character, [2..5] "cap;cost:cost...".
 			string[] saveMessage=txt.text.Split(GlobalDefine.Seperator_Para_Array);
 			motorDestribeStr[i]=saveMessage[0].Substring(1,saveMessage[0].Length-1);
-			motorBuyCost[i]=((int)Tools.Func.parseStr(saveMessage[1].Substring(0,saveMessage[1].Length-1)));
+			motorBuyCost[i]=((int)Func.parseStr(saveMessage[1].Substring(0,saveMessage[1].Length-1)));
 			// Only four properties are read, so index 4 of both tables keeps its default (0 and
 			// null).
 			for(int j=0;j<4;j++)
 			{
 				string[] levelMessage=saveMessage[2+j].Split(GlobalDefine.Seperator_Part_Array);
-				motorLevelUpNumber[i,j]=((int)Tools.Func.parseStr(levelMessage[0]));
+				motorLevelUpNumber[i,j]=((int)Func.parseStr(levelMessage[0]));
 				motorLevelUpCost[i,j]=levelMessage[1];
 			}
 		}
@@ -115,7 +115,7 @@ public class GarageMotorLevelUp : MonoBehaviour
 		string tempStr=motorLevelUpCost[motorNowIndex,level];
 		strindex=tempStr.Split(':');
 		// Indexed by target level: "100:200:300" at level 1 with extraAdd 0 gives 200.
-		return (int)Tools.Func.parseStr(tempStr.Split(GlobalDefine.Seperator_Data_Array)[motorLevel[level]+extraAdd]);
+		return (int)Func.parseStr(tempStr.Split(GlobalDefine.Seperator_Data_Array)[motorLevel[level]+extraAdd]);
 	}
 	public int getMotoLv(int level)
 	{

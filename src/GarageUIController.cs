@@ -224,7 +224,7 @@ public class GarageUIController : FadeInOrOut {
     }
 
     void Update() {
-        if (isDisplay && Input.GetKeyDown(KeyCode.Escape) && !CommonUIController.instance.IsShowStore) {
+        if (isDisplay && Input.GetKeyDown(KeyCode.Escape) && !CommonClickUI.instance.isPurchase) {
             if (state == 0) {
                 if (index == 0) {
                     unDisplayGarage();
@@ -306,7 +306,7 @@ public class GarageUIController : FadeInOrOut {
             // After a purchase is saved, every pending extra level is cleared so the next cost is
             // worked out from the stored level.
             levelProgessExtra[0] = levelProgessExtra[1] = levelProgessExtra[2] = levelProgessExtra[3] = levelProgessExtra[4] = 0;
-            CommonUIController.instance.display();
+            CommonClickUI.instance.display();
         } else {
 
         }
@@ -350,9 +350,9 @@ public class GarageUIController : FadeInOrOut {
             levelProgessExtra[0] = levelProgessExtra[1] = levelProgessExtra[2] = levelProgessExtra[3] = levelProgessExtra[4] = 0;
             displayLevelUpPic();
             setLevelProgress();
-            CommonUIController.instance.GarageDisPlay();
+            CommonClickUI.instance.GarageDisPlay();
         } else {
-            CommonUIController.instance.ShowStoreUI();
+            CommonClickUI.instance.ShowStoreUI();
         }
     }
 
@@ -379,10 +379,10 @@ public class GarageUIController : FadeInOrOut {
             FileData.saveCoin();
             FileData.getMotor(displayMotorIndex);
             displayThisMotor();
-            CommonUIController.instance.GarageDisPlay();
+            CommonClickUI.instance.GarageDisPlay();
             mainUI.myAudio.motorBoomChoice(GameData.motorIndex);
         } else {
-            CommonUIController.instance.ShowStoreUI();
+            CommonClickUI.instance.ShowStoreUI();
         }
     }
 
@@ -543,9 +543,9 @@ public class GarageUIController : FadeInOrOut {
 
     public void setCommonUI() {
         GameObject go;
-        if (CommonUIController.instance != null) {
-            go = CommonUIController.instance.gameObject;
-            CommonUIController.instance.GarageDisPlay();
+        if (CommonClickUI.instance != null) {
+            go = CommonClickUI.instance.gameObject;
+            CommonClickUI.instance.GarageDisPlay();
         } else {
             // The common UI is created once and reused. The existing instance is re-parented under
             // `up` each time the garage opens.

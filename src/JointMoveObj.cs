@@ -38,7 +38,7 @@ public class JointMoveObj : MonoBehaviour
 		{
 			if(tempName.Length>1)
 			{
-				this.mass=Tools.Func.parseStr(tempName[1]);
+				this.mass=Func.parseStr(tempName[1]);
 				if(this.mass==-1)
 				{
 					this.mass=10;	
@@ -47,7 +47,7 @@ public class JointMoveObj : MonoBehaviour
 			if(tempName.Length>2)
 			{
 				
-				this.anthorMass=Tools.Func.parseStr(tempName[2]);
+				this.anthorMass=Func.parseStr(tempName[2]);
 				if(this.anthorMass==-1)
 				{
 					this.anthorMass=5;	
@@ -55,7 +55,7 @@ public class JointMoveObj : MonoBehaviour
 			}
 			if(tempName.Length>3)
 			{
-				this.limitAngular=Tools.Func.parseStr(tempName[3]);
+				this.limitAngular=Func.parseStr(tempName[3]);
 			}
 		}
 		rigidBodyBanzi=(Rigidbody)gameObject.AddComponent(typeof(Rigidbody));

@@ -223,7 +223,7 @@ public class LevelUIController : FadeInOrOut{
 	void Update () {
 		// Escape works only when the screen is shown and no slide is running.
 		if(isDisplay && isCanTouch){
-			if(!CommonUIController.instance.IsShowStore && Input.GetKeyDown(KeyCode.Escape)){
+			if(!CommonClickUI.instance.isPurchase && Input.GetKeyDown(KeyCode.Escape)){
 				this.desert=0;
 				unDisplayLevel();
 				mainUI.displayMain();
@@ -366,9 +366,9 @@ public class LevelUIController : FadeInOrOut{
 	
 	public void setCommonUI(){
 		GameObject temp = null;
-		if(CommonUIController.instance != null){
-			temp = CommonUIController.instance.gameObject;
-			CommonUIController.instance.display();
+		if(CommonClickUI.instance != null){
+			temp = CommonClickUI.instance.gameObject;
+			CommonClickUI.instance.display();
 		}
 		else{
 			temp = MonoBehaviour.Instantiate(Resources.Load("GUI/Common/Common")) as GameObject;

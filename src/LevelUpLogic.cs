@@ -96,7 +96,7 @@ public class LevelUpLogic : MonoBehaviour {
 		// posY still holds the retry row offset here, so Play sits on that row; its x is not
 		// multiplied by scaleX for the 80 term.
 		if(GUI.Button (new Rect (scaleX*100 + 80 + posX*scaleX + 300*scaleX,scaleY*40 + posY,100 * scaleX, 50* scaleY),"Play")){
-			ApplicationLevel.LoadLevel(1);
+			Application.LoadLevel(1);
 		}
 
 		// Placed one row above the retry row by subtracting 100*scaleY.

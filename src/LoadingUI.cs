@@ -281,7 +281,7 @@ public class LoadingUI : BaseUILogic
                 levelName.text = AdjustData.smallMapDestribe[GameData.bigMapIndex];
             }
             // Unlike invokeLoad, this ignores isRestartScene and always loads scene 2.
-            ApplicationLevel.LoadLevel(2);
+            Application.LoadLevel(2);
         }
     }
     public override void findTransform()
@@ -353,12 +353,12 @@ public class LoadingUI : BaseUILogic
         {
             if (Application.loadedLevel == 1)
             {
-                ApplicationLevel.LoadLevel(0);
+                Application.LoadLevel(0);
                 
             }
             else
             {
-                ApplicationLevel.LoadLevel(1);
+                Application.LoadLevel(1);
             }
         }
         else

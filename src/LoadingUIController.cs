@@ -79,9 +79,9 @@ public class LoadingUIController : FadeInOrOut {
 	
 	public void setCommonUI(){
 		GameObject temp = null;
-		if(CommonUIController.instance != null){
-			temp = CommonUIController.instance.gameObject;
-			CommonUIController.instance.display();
+		if(CommonClickUI.instance != null){
+			temp = CommonClickUI.instance.gameObject;
+			CommonClickUI.instance.display();
 		}
 		else{
 			temp = MonoBehaviour.Instantiate(Resources.Load("GUI/Common/Common")) as GameObject;

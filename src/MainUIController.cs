@@ -8,10 +8,10 @@ public class MainUIController : FadeInOrOut {
 	public MenuState state;
 	public LevelUIController levelUI;
 	public GarageUIController garageDisplayUi;
-	public SettingUIController settingClickUI;
+	public SettingClickUI settingClickUI;
 	public CarnivalUIController CarnivalUI;
-	public BoundsUIController boundsUi;
-	public ExitUIController exitUi;
+	public BoundsUI boundsUi;
+	public ExitUI exitUi;
 	public Audio myAudio;
 
 	/// <summary>
@@ -107,7 +107,7 @@ public class MainUIController : FadeInOrOut {
 		int bounds = boundsUi.getBounds();
 		if(bounds != -1){
 			this.unDisplayButton();
-			this.boundsUi.startShow(bounds);
+			this.boundsUi.start(bounds);
 			this.state = MenuState.bounds;
 		}
 	}
@@ -250,14 +250,14 @@ public class MainUIController : FadeInOrOut {
     {
         FileData.coinCount += qian;
         FileData.saveCoin();
-        CommonUIController.instance.display();
+        CommonClickUI.instance.display();
 
     }
     public void watchViedoAddCoins1()
     {
         FileData.coinCount += qian;
         FileData.saveCoin();
-        CommonUIController.instance.GarageDisPlay();
+        CommonClickUI.instance.GarageDisPlay();
 
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ConstData;
 
 public class Tips : MonoBehaviour
 {

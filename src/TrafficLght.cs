@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ConstData;
 using Object = UnityEngine.Object;
 
 /// <summary>
