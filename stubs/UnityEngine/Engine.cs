@@ -13,6 +13,8 @@ namespace UnityEngine
 		internal class Pending { public MonoBehaviour target; public string method; public float due; public float repeat; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
+		/// <summary>The objects of the scene, for the host.</summary>
+		public static IEnumerable<GameObject> Objects { get { return objects.ToList(); } }
 		internal static readonly List<Pending> invokes = new List<Pending>();
 		static readonly List<(Object obj, float due)> doomed = new List<(Object, float)>();
 		internal static bool creatingAsset;

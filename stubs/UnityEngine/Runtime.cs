@@ -91,6 +91,8 @@ namespace UnityEngine
 		public static string root = FindRoot();
 		/// <summary>The host's prefab table: the project components a placeholder's root holds.</summary>
 		public static readonly Dictionary<string, string[]> prefabComponents = new Dictionary<string, string[]>();
+		/// <summary>The host's filler of a placeholder component's fields, as the prefab would have set them.</summary>
+		public static Action<Component> fill;
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		static string FindRoot()
@@ -144,7 +146,7 @@ namespace UnityEngine
 						}
 					}
 				if (prefabComponents.TryGetValue(path, out var comps))
-					foreach (var c in comps) go.AddComponent(c);
+					foreach (var c in comps) fill?.Invoke(go.AddComponent(c));
 				return go;
 			}
 			finally { Engine.creatingAsset = false; }

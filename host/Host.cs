@@ -1,0 +1,175 @@
+// The start's command loop: runs the frames, takes one typed command a line and prints what the screen shows.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class Host
+{
+	/// <summary>Starts the game at scene 0, as a player starts the app.</summary>
+	public static string Start()
+	{
+		SceneBuilder.Load(0);
+		Engine.Frame();
+		return Screen();
+	}
+
+	/// <summary>Runs one command and returns what the screen shows after it; null once the game has quit.</summary>
+	public static string Run(string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return "";
+		string arg = w.Length > 1 ? w[1] : null, button = w.Length > 2 ? w[2] : null;
+		try
+		{
+			switch (w[0])
+			{
+				case "tap": Tap(Find(arg), button); Frames(1); break;
+				case "press": Press(Find(arg), button, true); Frames(1); break;
+				case "release": Press(Find(arg), button, false); Frames(1); break;
+				case "key": Key(arg, button); break;
+				case "touch": Touch(Find(arg)); Frames(1); break;
+				case "wait": Frames((int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) * 30f)); break;
+				case "quit": Engine.quitRequested = true; break;
+				default: Debug.Log("unknown command: " + w[0]); break;
+			}
+		}
+		catch (HostError e) { Debug.Log(e.Message); }
+		if (Engine.quitRequested) { PlayerPrefs.Save(); return null; }
+		return Screen();
+	}
+
+	class HostError : Exception { public HostError(string m) : base(m) { } }
+
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n && !Engine.quitRequested; i++)
+		{
+			Engine.Frame();
+			if (Engine.requestedLevel >= 0) { SceneBuilder.Load(Engine.requestedLevel); Engine.Frame(); }
+		}
+	}
+
+	static IEnumerable<GameObject> Live()
+	{
+		return Engine.Objects.Where(g => g.activeInHierarchy);
+	}
+
+	static GameObject Find(string name)
+	{
+		if (name == null) throw new HostError("which object?");
+		GameObject go = name.Contains("/") ? GameObject.Find(name) : Live().FirstOrDefault(g => g.name == name);
+		if (go == null) throw new HostError("no active object named " + name);
+		return go;
+	}
+
+	static GameObject Child(GameObject panel, string name)
+	{
+		Transform t = panel.GetComponentsInChildren<Transform>(true).FirstOrDefault(c => c.name == name);
+		if (t != null) return t.gameObject;
+		var go = new GameObject(name);
+		go.transform.parent = panel.transform;
+		return go;
+	}
+
+	static bool Handler(GameObject go, string suffix, object[] args)
+	{
+		foreach (var mb in go.GetComponentsInChildren<MonoBehaviour>(true).Where(m => m.gameObject == go))
+		{
+			var m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.FirstOrDefault(x => x.Name.EndsWith(suffix) && x.GetParameters().Length == args.Length
+					&& (args.Length == 0 || x.GetParameters()[0].ParameterType == typeof(GameObject)));
+			if (m != null) { Engine.Call(mb, m.Name, args); return true; }
+		}
+		return false;
+	}
+
+	static void Tap(GameObject go, string button)
+	{
+		if (button != null)
+		{
+			if (!Handler(go, "OnClick", new object[] { Child(go, button) })) throw new HostError(go.name + " has no click handler");
+			return;
+		}
+		var listener = go.GetComponent<UIEventListener>();
+		if (listener != null && listener.onClick != null) { listener.onClick(go); return; }
+		var clickButton = go.GetComponent<BaseButton>();
+		if (clickButton != null) { Pointer(clickButton); return; }
+		if (!Handler(go, "OnClick", new object[0])) throw new HostError(go.name + " takes no tap");
+	}
+
+	// An old-UI button: a touch goes down on it and comes up there, as its own Update sees it.
+	static void Pointer(BaseButton b)
+	{
+		Type t = b.GetType();
+		MethodInfo touch = t.GetMethod("touch", BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+		if (!(bool)touch.Invoke(b, null)) return;
+		MethodInfo click = t.GetMethod("click", BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+		if (click != null) { click.Invoke(b, null); return; }
+		b.clickDelegate?.Invoke(b);
+		b.leaveDelegate?.Invoke(b);
+	}
+
+	static void Press(GameObject go, string button, bool down)
+	{
+		if (button != null)
+		{
+			if (!Handler(go, "OnPress", new object[] { Child(go, button), down })) throw new HostError(go.name + " has no press handler");
+			return;
+		}
+		var listener = go.GetComponent<UIEventListener>();
+		if (listener == null || listener.onPress == null) throw new HostError(go.name + " takes no press");
+		listener.onPress(go, down);
+	}
+
+	static void Key(string name, string seconds)
+	{
+		if (!Enum.TryParse(name, out KeyCode key)) throw new HostError("no key " + name);
+		if (seconds == null) { Input.down.Add(key); Frames(1); return; }
+		Input.down.Add(key);
+		Input.held.Add(key);
+		Frames((int)Math.Round(float.Parse(seconds, CultureInfo.InvariantCulture) * 30f));
+		Input.held.Remove(key);
+	}
+
+	// The physics engine reports the bike touching the object.
+	static void Touch(GameObject target)
+	{
+		int motor = LayerMask.NameToLayer("motor");
+		Collider bike = Live().Where(g => g.layer == motor).Select(g => g.GetComponent<Collider>()).FirstOrDefault(c => c != null && c.attachedRigidbody != null);
+		if (bike == null) throw new HostError("no bike in this scene");
+		Physics.Touch(target, bike);
+	}
+
+	/// <summary>Every active object with a label, a sprite or a GUIText, indented as in the hierarchy, then the log lines.</summary>
+	public static string Screen()
+	{
+		var sb = new StringBuilder();
+		foreach (var root in Live().Where(g => g.transform.parent == null).ToList()) Print(root.transform, 0, sb);
+		foreach (var l in Debug.lines) sb.Append("log: ").AppendLine(l);
+		Debug.lines.Clear();
+		return sb.ToString();
+	}
+
+	static bool Shows(GameObject g)
+	{
+		return g.GetComponent<UILabel>() != null || g.GetComponent<UISprite>() != null || g.GetComponent<GUIText>() != null;
+	}
+
+	static void Print(Transform t, int depth, StringBuilder sb)
+	{
+		if (!t.gameObject.activeInHierarchy || !t.GetComponentsInChildren<Transform>().Any(c => Shows(c.gameObject))) return;
+		sb.Append(' ', depth * 2).Append(t.name);
+		var label = t.GetComponent<UILabel>();
+		var sprite = t.GetComponent<UISprite>();
+		var text = t.GetComponent<GUIText>();
+		if (label != null) sb.Append(": \"").Append(label.text).Append('"');
+		if (sprite != null) sb.Append(" [").Append(sprite.spriteName).Append(']');
+		if (text != null) sb.Append(": '").Append(text.text).Append('\'');
+		sb.AppendLine();
+		foreach (Transform c in t) Print(c, depth + 1, sb);
+	}
+}

@@ -1,0 +1,134 @@
+// The start's scene builder: does what Unity's scene files did. It builds scene 0 around MainUIController and scene 1
+// around Controler from the project's own classes, one shared object per project component class, and fills each
+// public field that the editor would have set.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class SceneBuilder
+{
+	// The scene objects of each scene: the roots, and those that nothing references.
+	static readonly Dictionary<int, string[]> roots = new Dictionary<int, string[]>
+	{
+		{ 0, new[] { "MainUIController", "GarageMotorLevelUp" } },
+		{ 1, new[] { "Controler", "DebugGame", "GarageMotorLevelUp" } },
+	};
+
+	// Classes that a scene's fields name but that are not in that scene.
+	static readonly Dictionary<int, string[]> absent = new Dictionary<int, string[]>
+	{
+		{ 0, new[] { "Controler", "MainUI" } },
+		{ 1, new[] { "MainUIController", "MainUI" } },
+	};
+
+	// Array fields that start empty, with the length the code indexes them to.
+	static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
+	{
+		{ "GarageUIController.levelUp", 8 },
+		{ "GarageUIController.levelProgress", 5 },
+		{ "GarageUIController.levelProgressBackground", 5 },
+		{ "GarageUIController.Addjinbi", 4 },
+		{ "GarageUIController.label_upneedCoin", 4 },
+	};
+
+	// The prefabs whose placeholders carry project components at their root.
+	static readonly Dictionary<string, string[]> prefabs = new Dictionary<string, string[]>
+	{
+		{ "GUI/Common/Common", new[] { "CommonClickUI" } },
+		{ "GUI/Common/StoreUI", new[] { "StoreUI" } },
+		{ "GUI/ChooseLevel/SmallMap", new[] { "SmallLevelUnit" } },
+		{ "GUI/Result/accountUnit", new[] { "AccountUnit" } },
+	};
+
+	// What the editor put on the objects of a class's GameObject fields.
+	static readonly Dictionary<string, Type[]> objectComponents = new Dictionary<string, Type[]>
+	{
+		{ "Audio", new[] { typeof(AudioSource) } },
+	};
+
+	static readonly string[] layers = { "motor", "biker" };
+
+	static Assembly game = typeof(FileData).Assembly;
+	static Dictionary<Type, Component> shared;
+	static int scene;
+	static bool prefab;
+
+	/// <summary>Sets up what the project's settings hold: its layers and the prefab table.</summary>
+	public static void Setup()
+	{
+		foreach (var l in layers) if (!LayerMask.names.Contains(l)) LayerMask.names.Add(l);
+		foreach (var p in prefabs) Resources.prefabComponents[p.Key] = p.Value;
+		Resources.fill = c => { prefab = true; Fill(c); prefab = false; };
+	}
+
+	/// <summary>Ends the scene that is loaded and builds scene <paramref name="level"/>.</summary>
+	public static void Load(int level)
+	{
+		Setup();
+		Engine.UnloadScene();
+		Application.loadedLevel = level;
+		scene = level;
+		shared = new Dictionary<Type, Component>();
+		Engine.BeginLoad();
+		foreach (var name in roots[level]) Shared(Engine.FindType(name));
+		Engine.EndLoad();
+	}
+
+	static bool IsProject(Type t) { return t.Assembly == game && typeof(MonoBehaviour).IsAssignableFrom(t); }
+
+	static Component Shared(Type type)
+	{
+		if (shared.TryGetValue(type, out var c)) return c;
+		if (type.IsAbstract || absent[scene].Contains(type.Name) || typeof(BaseButton).IsAssignableFrom(type)) return null;
+		var go = new GameObject(type.Name);
+		c = go.AddComponent(type);
+		shared[type] = c;
+		Fill(c);
+		return c;
+	}
+
+	/// <summary>Fills the public fields of a project component as the editor would have set them.</summary>
+	public static void Fill(Component c)
+	{
+		for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+			foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+			{
+				Type ft = f.FieldType;
+				if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType()))
+				{
+					var a = (Array)f.GetValue(c);
+					if (a == null && arrayLengths.TryGetValue(t.Name + "." + f.Name, out int n)) f.SetValue(c, a = Array.CreateInstance(ft.GetElementType(), n));
+					if (a != null)
+						for (int i = 0; i < a.Length; i++)
+							if (a.GetValue(i) == null) a.SetValue(Make(c, ft.GetElementType(), f.Name + i), i);
+				}
+				else if (Fillable(ft) && f.GetValue(c) as UnityEngine.Object == null)
+					f.SetValue(c, Make(c, ft, f.Name));
+				else if (ft == typeof(AnimationCurve) && f.GetValue(c) == null)
+					f.SetValue(c, new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f)));
+			}
+	}
+
+	static bool Fillable(Type t)
+	{
+		return t == typeof(GameObject) || t == typeof(AudioClip) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+	}
+
+	static object Make(Component owner, Type type, string name)
+	{
+		if (type == typeof(AudioClip)) return new AudioClip { name = name };
+		if (IsProject(type)) return prefab ? null : Shared(type);
+		var go = new GameObject(name);
+		go.transform.parent = owner.transform;
+		if (type == typeof(GameObject))
+		{
+			if (objectComponents.TryGetValue(owner.GetType().Name, out var extra)) foreach (var e in extra) go.AddComponent(e);
+			return go;
+		}
+		if (type == typeof(UIButton)) go.AddComponent<BoxCollider>();
+		if (type == typeof(Transform)) return go.transform;
+		return go.AddComponent(type);
+	}
+}
