@@ -68,11 +68,11 @@ public static class Host
 
 	static GameObject Child(GameObject panel, string name)
 	{
-		Transform t = panel.GetComponentsInChildren<Transform>(true).FirstOrDefault(c => c.name == name);
-		if (t != null) return t.gameObject;
-		var go = new GameObject(name);
-		go.transform.parent = panel.transform;
-		return go;
+		Transform t = panel.GetComponentsInChildren<Transform>().FirstOrDefault(c => c.name == name);
+		if (t == null) throw new HostError("no button " + name + " shown on " + panel.name);
+		var box = t.GetComponent<Collider>();
+		if (box != null && !box.enabled) throw new HostError("button " + name + " takes no touch now");
+		return t.gameObject;
 	}
 
 	static bool Handler(GameObject go, string suffix, object[] args)

@@ -23,6 +23,9 @@ public static class SceneBuilder
 		{ 1, new[] { "MainUIController", "MainUI" } },
 	};
 
+	// Fields that the code sets itself and that start empty.
+	static readonly string[] unset = { "CommonClickUI.storeObj", "GarageUIController.motorObj" };
+
 	// Array fields that start empty, with the length the code indexes them to.
 	static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
 	{
@@ -46,6 +49,36 @@ public static class SceneBuilder
 	static readonly Dictionary<string, Type[]> objectComponents = new Dictionary<string, Type[]>
 	{
 		{ "Audio", new[] { typeof(AudioSource) } },
+		{ "StoreUI", new[] { typeof(UISprite) } },
+		{ "BoundsUI", new[] { typeof(UISprite) } },
+	};
+
+	// Objects of the scene saved inactive: the panels that their screens open.
+	static readonly Dictionary<int, string[]> inactive = new Dictionary<int, string[]>
+	{
+		{ 0, new[] { "LevelUIController", "GarageUIController", "SettingClickUI", "BoundsUI", "ExitUI", "CarnivalUIController",
+			"MainUIController/tipsObj", "LevelUIController/tipsText" } },
+		{ 1, new string[0] },
+	};
+
+	// The NGUI buttons of each panel that no field holds (the cases of its click handler), under the object that shows them.
+	static readonly Dictionary<int, string[][]> buttons = new Dictionary<int, string[][]>
+	{
+		{ 0, new[] {
+			new[] { "MainUIController/left", "Career", "QuickStart", "Garage" },
+			new[] { "MainUIController/down", "LiftBtn", "MoreGame" },
+			new[] { "MainUIController/playBtnandsetBtnandexit", "ExitBtn" },
+			new[] { "LevelUIController", "Exit" },
+			new[] { "LevelUIController/rightBtn", "arrowRight" },
+			new[] { "LevelUIController/leftBtn", "arrowLeft" },
+			new[] { "GarageUIController", "Exit" },
+			new[] { "GarageUIController/rightMotorPic", "next" },
+			new[] { "GarageUIController/leftMotorPic", "before" },
+			new[] { "GarageUIController/upgradePic", "upgrade" },
+			new[] { "GarageUIController/ok_nextPic", "next_ok" },
+			new[] { "GarageUIController/motorBuyBtn", "BuyBtn" },
+			new[] { "CarnivalUIController", "OK", "Exit" } } },
+		{ 1, new string[0][] },
 	};
 
 	static readonly string[] layers = { "motor", "biker" };
@@ -73,7 +106,21 @@ public static class SceneBuilder
 		shared = new Dictionary<Type, Component>();
 		Engine.BeginLoad();
 		foreach (var name in roots[level]) Shared(Engine.FindType(name));
+		foreach (var b in buttons[level])
+		{
+			Transform parent = Path(b[0]);
+			foreach (var name in b.Skip(1)) new GameObject(name) { transform = { parent = parent } }.AddComponent<UISprite>().spriteName = name;
+		}
+		foreach (var path in inactive[level]) Path(path).gameObject.SetActive(false);
 		Engine.EndLoad();
+	}
+
+	// An object of the scene by its path from a root, active or not.
+	static Transform Path(string path)
+	{
+		string[] parts = path.Split(new[] { '/' }, 2);
+		Transform root = Engine.Objects.First(g => g.transform.parent == null && g.name == parts[0]).transform;
+		return parts.Length == 1 ? root : root.Find(parts[1]);
 	}
 
 	static bool IsProject(Type t) { return t.Assembly == game && typeof(MonoBehaviour).IsAssignableFrom(t); }
@@ -93,7 +140,7 @@ public static class SceneBuilder
 	public static void Fill(Component c)
 	{
 		for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
-			foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+			foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(f => f.GetCustomAttribute<NonSerializedAttribute>() == null && !unset.Contains(t.Name + "." + f.Name)))
 			{
 				Type ft = f.FieldType;
 				if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType()))
@@ -122,9 +169,11 @@ public static class SceneBuilder
 		if (IsProject(type)) return prefab ? null : Shared(type);
 		var go = new GameObject(name);
 		go.transform.parent = owner.transform;
+		go.AddComponent<Animation>();
 		if (type == typeof(GameObject))
 		{
 			if (objectComponents.TryGetValue(owner.GetType().Name, out var extra)) foreach (var e in extra) go.AddComponent(e);
+			if (go.GetComponent<UISprite>() != null) go.GetComponent<UISprite>().spriteName = name;
 			return go;
 		}
 		if (type == typeof(UIButton)) go.AddComponent<BoxCollider>();

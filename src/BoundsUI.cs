@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BoundsUI : BaseUILogic
 {
-    public MainUI mainUi;
+    public MainUIController mainUi;
 
     public GameObject background;
     public UILabel loginTips1;

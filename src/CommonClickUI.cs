@@ -158,8 +158,11 @@ public class CommonClickUI : BaseUILogic
                 obj.animation.Play(obj.pressAnimationStr);
 			
 			// Audio comes from whichever owner reference is set, checked in this order; with none
-			// set it relies on chooseLevelDisplay.
-			if(controler != null)
+			// set it relies on chooseLevelDisplay. The main menu sets it when it makes the bar.
+			if(myAduio != null)
+			{
+			}
+			else if(controler != null)
 			{
 				myAduio = controler.myAudio;	
 			}

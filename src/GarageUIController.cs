@@ -582,9 +582,7 @@ public class GarageUIController : FadeInOrOut {
             preDisplayMotorIndex = indx;
         } else {
             if (motorObj == null) {
-                // This branch loads "Motor/motor" + index, using the entry-mode field rather than
-                // indx.
-                motorObj = Instantiate(Func.resourceLoad("Motor/motor" + index)) as GameObject;
+                motorObj = Instantiate(Func.resourceLoad("Motor/motor" + indx)) as GameObject;
                 motorObj.transform.parent = motorParentTran;
                 InitCreateMotorPos();
                 preDisplayMotorIndex = indx;

@@ -19,6 +19,7 @@ public class LevelUIController : FadeInOrOut{
 	public GameObject leftBtn;
 	public GameObject rightBtn;
 	public UILabel smallMapText;
+	public UILabel tipsText;
 
 	public Curve myCurve;
 	/// <summary>
@@ -209,6 +210,8 @@ public class LevelUIController : FadeInOrOut{
 	}
 	
 	public void displayTips(string str){
+		tipsText.text = str;
+		tipsText.gameObject.SetActive(true);
 		tipsUndisplay();
 	}
 	
@@ -217,6 +220,7 @@ public class LevelUIController : FadeInOrOut{
 	}
 	
 	public void unDisplayTips(){
+		tipsText.gameObject.SetActive(false);
 	}
 	
 	// Update is called once per frame

@@ -35,6 +35,7 @@ public class MainUIController : FadeInOrOut {
 	public bool canGetLift;
 
 	public GameObject playBtnandsetBtnandexit;
+	[System.NonSerialized] public CommonClickUI commonClickUI;
 
 	public static MainUIController instance;
 
@@ -53,6 +54,7 @@ public class MainUIController : FadeInOrOut {
 		// The SDK is initialised in Awake, before mainiInit and before any ad or exit call from
 		// this menu.
 		RiseSdk.Instance.Init();
+		Platform.platFormInit();
 		mainiInit();
 	}
 	
@@ -195,6 +197,20 @@ public class MainUIController : FadeInOrOut {
 	}
 	
 	public void setCommonUI(){
+		GameObject temp = null;
+		if(CommonClickUI.instance != null){
+			temp = CommonClickUI.instance.gameObject;
+		}
+		else{
+			temp = MonoBehaviour.Instantiate(Resources.Load("GUI/Common/Common")) as GameObject;
+			CommonClickUI.instance.init();
+		}
+		commonClickUI = CommonClickUI.instance;
+		commonClickUI.myAduio = myAudio;
+		commonClickUI.display();
+		temp.transform.parent = up.transform;
+		temp.transform.localPosition = new Vector3(0, 24,0);
+		temp.transform.localScale = Vector3.one;
 	}
 	
 	// Update is called once per frame
@@ -228,9 +244,14 @@ public class MainUIController : FadeInOrOut {
 	}
 	
 	public void displayTips(){
+		state = MenuState.tips;
+		tipsObj.SetActive(true);
+		// The tips hide themselves after 1.6 s, as the old menu's do.
+		Invoke("unDisplayTips", 1.6f);
 	}
 	
 	public void unDisplayTips(){
+		tipsObj.SetActive(false);
 	}
 	
 	//给部件添加深度

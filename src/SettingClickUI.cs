@@ -8,7 +8,7 @@ public class SettingClickUI:BaseUILogic
 {
     
     public Controler controler;
-    public MainUI mainUi;
+    public MainUIController mainUi;
 
     public GameObject right;
 	public GameObject backButtonPic;
@@ -61,11 +61,11 @@ public class SettingClickUI:BaseUILogic
                 case 60:
                     FileData.isUseGravity = 1;
                     FileData.saveIsUseGravity();
-                    // Clears any pitch-up input held while steering was switched.
+                    // Clears any pitch input held while steering was switched.
                     if (Application.loadedLevel == 1)
                     {
                         controler.ct_motor.isPitchUp = false;
-                        controler.ct_motor.isPitchUp = false;
+                        controler.ct_motor.isPitchDown = false;
 
                     }
                     setSettingUI(true);
@@ -76,7 +76,7 @@ public class SettingClickUI:BaseUILogic
                     if (Application.loadedLevel == 1)
                     {
                         controler.ct_motor.isPitchUp = false;
-                        controler.ct_motor.isPitchUp = false;
+                        controler.ct_motor.isPitchDown = false;
 
                     }
                     setSettingUI(true);
