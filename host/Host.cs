@@ -12,6 +12,7 @@ public static class Host
 	/// <summary>Starts the game at scene 0, as a player starts the app.</summary>
 	public static string Start()
 	{
+		Engine.quitRequested = false;
 		SceneBuilder.Load(0);
 		Engine.Frame();
 		return Screen();
