@@ -32,7 +32,7 @@ public static class Host
 				case "press": Press(Find(arg), button, true); Frames(1); break;
 				case "release": Press(Find(arg), button, false); Frames(1); break;
 				case "key": Key(arg, button); break;
-				case "touch": Touch(Find(arg)); Frames(1); break;
+				case "touch": Touch(Touchable(line.Trim().Substring(5).Trim())); Frames(1); break;
 				case "wait": Frames((int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) * 30f)); break;
 				case "quit": Engine.quitRequested = true; break;
 				default: Debug.Log("unknown command: " + w[0]); break;
@@ -51,7 +51,17 @@ public static class Host
 		{
 			Engine.Frame();
 			if (Engine.requestedLevel >= 0) { SceneBuilder.Load(Engine.requestedLevel); Engine.Frame(); }
+			Ground();
 		}
+	}
+
+	// The bike's wheels rest on the level's ground ("dimian"): the host reports that contact, as the physics engine would.
+	static void Ground()
+	{
+		GameObject ground = Live().FirstOrDefault(g => g.name == "dimian");
+		if (ground == null) return;
+		foreach (var wheel in Live().Select(g => g.GetComponent<Wheel>()).Where(w => w != null && !w.isContact).ToList())
+			if (wheel.transform.position.y <= ground.transform.position.y + 1f) Physics.Touch(ground, wheel.GetComponent<Collider>());
 	}
 
 	static IEnumerable<GameObject> Live()
@@ -64,6 +74,15 @@ public static class Host
 		if (name == null) throw new HostError("which object?");
 		GameObject go = name.Contains("/") ? GameObject.Find(name) : Live().FirstOrDefault(g => g.name == name);
 		if (go == null) throw new HostError("no active object named " + name);
+		return go;
+	}
+
+	// What the bike can touch: an active object with a collider, by its name or by the name of a script on it.
+	static GameObject Touchable(string name)
+	{
+		var all = Live().Where(g => g.GetComponent<Collider>() != null).ToList();
+		GameObject go = all.FirstOrDefault(g => g.name == name) ?? all.FirstOrDefault(g => g.GetComponent(name) != null);
+		if (go == null) throw new HostError("nothing to touch named " + name);
 		return go;
 	}
 
@@ -155,9 +174,11 @@ public static class Host
 		return sb.ToString();
 	}
 
+	// A label, sprite or GUIText that shows something: an empty one shows nothing.
 	static bool Shows(GameObject g)
 	{
-		return g.GetComponent<UILabel>() != null || g.GetComponent<UISprite>() != null || g.GetComponent<GUIText>() != null;
+		return !string.IsNullOrEmpty(g.GetComponent<UILabel>()?.text) || !string.IsNullOrEmpty(g.GetComponent<UISprite>()?.spriteName)
+			|| !string.IsNullOrEmpty(g.GetComponent<GUIText>()?.text);
 	}
 
 	static void Print(Transform t, int depth, StringBuilder sb)
@@ -167,9 +188,9 @@ public static class Host
 		var label = t.GetComponent<UILabel>();
 		var sprite = t.GetComponent<UISprite>();
 		var text = t.GetComponent<GUIText>();
-		if (label != null) sb.Append(": \"").Append(label.text).Append('"');
-		if (sprite != null) sb.Append(" [").Append(sprite.spriteName).Append(']');
-		if (text != null) sb.Append(": '").Append(text.text).Append('\'');
+		if (!string.IsNullOrEmpty(label?.text)) sb.Append(": \"").Append(label.text).Append('"');
+		if (!string.IsNullOrEmpty(sprite?.spriteName)) sb.Append(" [").Append(sprite.spriteName).Append(']');
+		if (!string.IsNullOrEmpty(text?.text)) sb.Append(": '").Append(text.text).Append('\'');
 		sb.AppendLine();
 		foreach (Transform c in t) Print(c, depth + 1, sb);
 	}

@@ -13,18 +13,29 @@ public static class SceneBuilder
 	static readonly Dictionary<int, string[]> roots = new Dictionary<int, string[]>
 	{
 		{ 0, new[] { "MainUIController", "GarageMotorLevelUp" } },
-		{ 1, new[] { "Controler", "DebugGame", "GarageMotorLevelUp" } },
+		{ 1, new[] { "CT_Game", "Controler", "DebugGame", "GarageMotorLevelUp", "ResultClickUI" } },
 	};
 
 	// Classes that a scene's fields name but that are not in that scene.
 	static readonly Dictionary<int, string[]> absent = new Dictionary<int, string[]>
 	{
-		{ 0, new[] { "Controler", "MainUI" } },
-		{ 1, new[] { "MainUIController", "MainUI" } },
+		{ 0, new[] { "Controler", "MainUI", "CommonClickUI", "StoreUI" } },
+		{ 1, new[] { "MainUIController", "MainUI", "CommonClickUI", "StoreUI" } },
+	};
+
+	// The names the scene gave the objects of some fields (the NGUI buttons, matched by name).
+	static readonly Dictionary<string, string> objectNames = new Dictionary<string, string>
+	{
+		{ "GameUIController.accButton", "Acc" }, { "GameUIController.brakeButton", "Brake" }, { "GameUIController.raiseButton", "Raise" },
+		{ "GameUIController.pitchUpButton", "PitchUp" }, { "GameUIController.pitchDownButton", "PitchDown" },
+		{ "TeachUI.modeGravityBtn", "Gravity" }, { "TeachUI.modeHandleBtn", "Handle" },
 	};
 
 	// Fields that the code sets itself and that start empty.
 	static readonly string[] unset = { "CommonClickUI.storeObj", "GarageUIController.motorObj" };
+
+	// Classes that the scripts add to objects at run time (AddComponent): no scene holds one.
+	static readonly string[] addedAtRunTime = { "BillManager", "Bomb", "Bouncing", "BrakeTrigger", "Brige", "CheckPointTrigger", "ClickButton", "Concretepipe", "ConcretepipeTrigger", "CrashPlate", "DieTrigger", "EndTrigger", "Fan", "FanTrigger", "Fire", "FlushFlameParticle", "GasParticle", "HandleTrigger", "JointMoveObj", "Lift", "LimitSoonOver", "ListButtonAcross", "ListButtonVertical", "MissionCompleteDisplay", "MotorBody", "MotorCollider", "MotorDirtParticle", "MotorFork", "MotorSupport", "MoveObj", "MoveObjTrigger", "NitroTrigger", "PauseButtonAnimation", "RotateBucket", "SeaTrigger", "SnowParticle", "StartLight", "StopMotorTrigger", "TitlTrigger", "TrafficLght", "TriggerBucket", "TriggerBucket_heavyObj", "Wheel", "WindSnowTrigger", "YuParticle" };
 
 	// Array fields that start empty, with the length the code indexes them to.
 	static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
@@ -43,6 +54,7 @@ public static class SceneBuilder
 		{ "GUI/Common/StoreUI", new[] { "StoreUI" } },
 		{ "GUI/ChooseLevel/SmallMap", new[] { "SmallLevelUnit" } },
 		{ "GUI/Result/accountUnit", new[] { "AccountUnit" } },
+		{ "Scene/Model/gold", new[] { "Coin" } },
 	};
 
 	// What the editor put on the objects of a class's GameObject fields.
@@ -51,6 +63,9 @@ public static class SceneBuilder
 		{ "Audio", new[] { typeof(AudioSource) } },
 		{ "StoreUI", new[] { typeof(UISprite) } },
 		{ "BoundsUI", new[] { typeof(UISprite) } },
+		{ "TeachUI", new[] { typeof(UISprite) } },
+		{ "BuildScenes", new[] { typeof(BoxCollider) } },
+		{ "GameUIController", new[] { typeof(UISprite), typeof(UITweener) } },
 	};
 
 	// Objects of the scene saved inactive: the panels that their screens open.
@@ -58,7 +73,9 @@ public static class SceneBuilder
 	{
 		{ 0, new[] { "LevelUIController", "GarageUIController", "SettingClickUI", "BoundsUI", "ExitUI", "CarnivalUIController",
 			"MainUIController/tipsObj", "LevelUIController/tipsText" } },
-		{ 1, new string[0] },
+		{ 1, new[] { "PauseUIController", "SettingClickUI", "HelpUIController", "TeachUI/chooseModeObj", "TeachUI/accObj", "TeachUI/brakeObj",
+			"TeachUI/RaiseObj", "TeachUI/titlButtonobj", "TeachUI/titlGravityobj", "TeachUI/nitroButtonObj", "TeachUI/nitroTipsObj", "TeachUI/pointObj",
+			"TeachUI/accFinger", "TeachUI/brakeFinger", "TeachUI/RaiseFinger", "TeachUI/titlFinger", "ResultDisplayUI/resultAllGui" } },
 	};
 
 	// The NGUI buttons of each panel that no field holds (the cases of its click handler), under the object that shows them.
@@ -78,7 +95,22 @@ public static class SceneBuilder
 			new[] { "GarageUIController/ok_nextPic", "next_ok" },
 			new[] { "GarageUIController/motorBuyBtn", "BuyBtn" },
 			new[] { "CarnivalUIController", "OK", "Exit" } } },
-		{ 1, new string[0][] },
+		{ 1, new[] {
+			new[] { "GameUIController", "Pause", "Help", "SkipBtn", "flamePush" },
+			new[] { "PauseUIController", "Resume", "Retry", "Menu", "Setting", "SkipNo", "SkipYes" },
+			new[] { "TeachUI/chooseModeObj", "OkBtn" } } },
+	};
+
+	// The object under which the editor kept the objects of a class's fields.
+	static readonly Dictionary<string, string> fieldParents = new Dictionary<string, string>
+	{
+		{ "ResultDisplayUI", "resultAllGui" },
+	};
+
+	// What the editor put on a scene object beside its script.
+	static readonly Dictionary<string, Type[]> ownComponents = new Dictionary<string, Type[]>
+	{
+		{ "FollowMotor", new[] { typeof(Camera) } },
 	};
 
 	static readonly string[] layers = { "motor", "biker" };
@@ -128,8 +160,9 @@ public static class SceneBuilder
 	static Component Shared(Type type)
 	{
 		if (shared.TryGetValue(type, out var c)) return c;
-		if (type.IsAbstract || absent[scene].Contains(type.Name) || typeof(BaseButton).IsAssignableFrom(type)) return null;
+		if (type.IsAbstract || absent[scene].Contains(type.Name) || addedAtRunTime.Contains(type.Name) || typeof(BaseButton).IsAssignableFrom(type)) return null;
 		var go = new GameObject(type.Name);
+		if (ownComponents.TryGetValue(type.Name, out var own)) foreach (var o in own) go.AddComponent(o);
 		c = go.AddComponent(type);
 		shared[type] = c;
 		Fill(c);
@@ -152,7 +185,7 @@ public static class SceneBuilder
 							if (a.GetValue(i) == null) a.SetValue(Make(c, ft.GetElementType(), f.Name + i), i);
 				}
 				else if (Fillable(ft) && f.GetValue(c) as UnityEngine.Object == null)
-					f.SetValue(c, Make(c, ft, f.Name));
+					f.SetValue(c, Make(c, ft, objectNames.TryGetValue(t.Name + "." + f.Name, out var named) ? named : f.Name));
 				else if (ft == typeof(AnimationCurve) && f.GetValue(c) == null)
 					f.SetValue(c, new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f)));
 			}
@@ -160,15 +193,20 @@ public static class SceneBuilder
 
 	static bool Fillable(Type t)
 	{
-		return t == typeof(GameObject) || t == typeof(AudioClip) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+		return t == typeof(GameObject) || t == typeof(AudioClip) || t == typeof(Material) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
 	}
 
 	static object Make(Component owner, Type type, string name)
 	{
 		if (type == typeof(AudioClip)) return new AudioClip { name = name };
+		if (type == typeof(Material)) return new Material { name = name };
 		if (IsProject(type)) return prefab ? null : Shared(type);
+		if (type == typeof(GameObject) && fieldParents.TryGetValue(owner.GetType().Name, out var top) && name == top && owner.transform.Find(top) != null)
+			return owner.transform.Find(top).gameObject;
 		var go = new GameObject(name);
 		go.transform.parent = owner.transform;
+		if (fieldParents.TryGetValue(owner.GetType().Name, out var under) && name != under)
+			go.transform.parent = owner.transform.Find(under) ?? ((GameObject)Make(owner, typeof(GameObject), under)).transform;
 		go.AddComponent<Animation>();
 		if (type == typeof(GameObject))
 		{

@@ -54,6 +54,20 @@ public class CT_Audio : MonoBehaviour {
 
 	public void playSound(STATE_AUDIO_NAME soundType)
 	{
+		if (FileData.sounds == 1)
+		{
+			switch (soundType)
+			{
+			case STATE_AUDIO_NAME.FAIL_ENVIRONMENT:
+				environmentSource.clip = failEnvironment;
+				environmentSource.Play();
+				break;
+			case STATE_AUDIO_NAME.BOY_HIT:
+				personSourceSelf.clip = boyHit;
+				personSourceSelf.Play();
+				break;
+			}
+		}
 	}
 
 	public void pauseSound(STATE_AUDIO_NAME soundType)

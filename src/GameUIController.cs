@@ -620,12 +620,13 @@ public class GameUIController : MonoBehaviour
 
             string timeStr = string.Empty;
 
-            // Pads minutes and seconds to two digits; 125 s gives "02:05". From 10 minutes on,
-            // seconds under 10 are not padded, so 605 s gives "10:5".
+            // Pads minutes and seconds to two digits; 125 s gives "02:05" and 605 s "10:05".
             if (minute < 10 && second < 10)
                 timeStr = "0" + minute + ":0" + second;
             else if (minute < 10 && second >= 10)
                 timeStr = "0" + minute + ":" + second;
+            else if (second < 10)
+                timeStr = "" + minute + ":0" + second;
             else
                 timeStr = "" + minute + ":" + second;
 

@@ -104,7 +104,7 @@ public class Lift : MonoBehaviour {
 	void Update () {
 		if(GameData.isOver || GameData.isFail){
 			controler.myAudio.stopSound(Audio.STATE_AUDIO_NAME.UI_LIFT);
-			if(!liftAnimation.isPlaying)
+			if(liftAnimation.isPlaying)
 			liftAnimation.Stop();
 		}
 		if(this.frontWheel==null)

@@ -78,6 +78,8 @@ public class MainUIController : FadeInOrOut {
 		// The tutorial flag forces the main menu even when another screen was requested.
 		if(!GameData.isToGarage && !GameData.isToLevel && !GameData.isToLimit || GameData.isTeach){
 			displayMain();
+			// Back at the menu the tutorial is over, so the next race is a plain one.
+			GameData.isTeach = false;
 		}
 		else if(GameData.isToGarage){
 			this.unDisplayMain();

@@ -22,7 +22,7 @@ public partial class MotorCollider : MonoBehaviour {
 	}
 
     void OnTriggerEnter(Collider other) {
-        if (!GameData.isFail && !other.name.Contains("Trigger"))
+        if (!GameData.isFail && !other.name.Contains("trigger"))
         {
             // A landing more than 2 units below the peak plays the drop sound scaled by fall/5, so
             // a 7-unit fall gives 1.4.
@@ -33,14 +33,14 @@ public partial class MotorCollider : MonoBehaviour {
         }
     }
     void OnTriggerExit(Collider other) {
-        if (!GameData.isFail && !other.name.Contains("Trigger")) {
+        if (!GameData.isFail && !other.name.Contains("trigger")) {
             isContact = false;
             // Reset the peak to the takeoff height so the next landing measures only this jump.
             high = myMotor.motorRigidbody.transform.position.y;
         }
     }
     void OnTriggerStay(Collider other) {
-        if (!other.name.Contains("Trigger")) {
+        if (!other.name.Contains("trigger")) {
             isContact = true;
         }
     }

@@ -68,6 +68,8 @@ public void PauseUIBtnOnClick(GameObject obj)
 public void displayUI(bool isFromSetting)
 {
         gameObject.SetActive(true);
+        // Back from the settings, Escape resumes again.
+        controler.ct_pause.isInSetting = false;
 }
 
 /* when game play again from pause, unDisplay the ui.

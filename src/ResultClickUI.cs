@@ -156,9 +156,13 @@ public class ResultClickUI : BaseUILogic
 
     public override bool commonTouchButton(BaseButton obj)
     {
-        // Returning false here, unlike the pause screen, skips the press handling of the base
-        // class.
-        return false;
+        // As on the pause screen: the press plays its clip and sound, and the tap goes on.
+        if (checkIsClickButton(obj) && !obj.animation.IsPlaying(obj.pressAnimationStr))
+        {
+            obj.animation.Play(obj.pressAnimationStr);
+        }
+        controler.myAudio.playSound(Audio.STATE_AUDIO_NAME.GUI_BUTTON);
+        return true;
     }
 
     public override void findTransform()

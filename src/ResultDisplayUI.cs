@@ -94,6 +94,7 @@ public class ResultDisplayUI : MonoBehaviour
 
         public GameObject commonClickObj;
         public CommonClickUI commonClickUI;
+        public ResultClickUI resultClickUI;
 
         public GameObject plane;
         public GameObject plane1;
@@ -942,6 +943,8 @@ public class ResultDisplayUI : MonoBehaviour
         }
         public void notifyResultClickUI(ResultClickUI.STATE state)
         {
+                resultClickUI.resultState = state;
+                resultClickUI.gameObject.SetActive(true);
         }
         void Update()
         {

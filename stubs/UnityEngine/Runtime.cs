@@ -137,13 +137,25 @@ namespace UnityEngine
 				if (File.Exists(listing))
 					foreach (var line in File.ReadAllLines(listing).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
 					{
+						// A line is a child path, then optionally "@ x,y,z" (its local position) and ": Component ..."
+						// (engine components on it; "isTrigger" makes its collider a trigger). An empty path is the root.
+						string[] what = line.Split(new[] { ':' }, 2), where = what[0].Split('@');
 						Transform t = go.transform;
-						foreach (var part in line.Split('/'))
+						foreach (var part in where[0].Trim().Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
 						{
 							Transform c = t.Find(part);
 							if (c == null) { c = new GameObject(part).transform; c.parentT = t; t.children.Add(c); }
 							t = c;
 						}
+						if (where.Length > 1)
+						{
+							float[] v = where[1].Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+							t.localPosition = new Vector3(v[0], v[1], v[2]);
+						}
+						if (what.Length > 1)
+							foreach (var comp in what[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+								if (comp == "isTrigger") t.gameObject.GetComponent<Collider>().isTrigger = true;
+								else t.gameObject.AddComponent(comp);
 					}
 				if (prefabComponents.TryGetValue(path, out var comps))
 					foreach (var c in comps) fill?.Invoke(go.AddComponent(c));
