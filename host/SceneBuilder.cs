@@ -105,6 +105,13 @@ public static class SceneBuilder
 	static readonly Dictionary<string, string> fieldParents = new Dictionary<string, string>
 	{
 		{ "ResultDisplayUI", "resultAllGui" },
+		{ "DieClickUI", "allObj" },
+	};
+
+	// What the editor put on the objects of some fields beside what their type names.
+	static readonly Dictionary<string, string[]> fieldComponents = new Dictionary<string, string[]>
+	{
+		{ "DieClickUI.gray", new[] { "PauseButtonAnimation" } },
 	};
 
 	// What the editor put on a scene object beside its script.
@@ -185,7 +192,11 @@ public static class SceneBuilder
 							if (a.GetValue(i) == null) a.SetValue(Make(c, ft.GetElementType(), f.Name + i), i);
 				}
 				else if (Fillable(ft) && f.GetValue(c) as UnityEngine.Object == null)
+				{
 					f.SetValue(c, Make(c, ft, objectNames.TryGetValue(t.Name + "." + f.Name, out var named) ? named : f.Name));
+					if (fieldComponents.TryGetValue(t.Name + "." + f.Name, out var more))
+						foreach (var m in more) ((Component)f.GetValue(c)).gameObject.AddComponent(m);
+				}
 				else if (ft == typeof(AnimationCurve) && f.GetValue(c) == null)
 					f.SetValue(c, new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f)));
 			}
@@ -215,6 +226,8 @@ public static class SceneBuilder
 			return go;
 		}
 		if (type == typeof(UIButton)) go.AddComponent<BoxCollider>();
+		// An old-UI text shows what the editor wrote in it; here its field's name stands for that.
+		if (type == typeof(GUIText)) { var text = go.AddComponent<GUIText>(); text.text = name; return text; }
 		if (type == typeof(Transform)) return go.transform;
 		return go.AddComponent(type);
 	}

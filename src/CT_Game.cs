@@ -218,6 +218,10 @@ public class CT_Game : MonoBehaviour
 		
 		controler.resultUI.reset ();
 		
+		controler.dieClickUI.reset ();
+		
+		controler.dieClickUI.unDisplayUI ();
+		
 		controler.followMotor.reset ();
 		
 		controler.ct_motor.motorBiker.reset ();

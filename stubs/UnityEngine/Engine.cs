@@ -71,7 +71,7 @@ namespace UnityEngine
 			{
 				if (!invokes.Contains(p)) continue;
 				if (p.repeat > 0f) p.due += p.repeat; else invokes.Remove(p);
-				if (!p.target.destroyed && p.target.go.activeInHierarchy) Call(p.target, p.method);
+				if (!p.target.destroyed) Call(p.target, p.method);
 			}
 		}
 
