@@ -39,6 +39,7 @@ public static class Host
 			}
 		}
 		catch (HostError e) { Debug.Log(e.Message); }
+		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		if (Engine.quitRequested) { PlayerPrefs.Save(); return null; }
 		return Screen();
 	}
@@ -72,7 +73,9 @@ public static class Host
 	static GameObject Find(string name)
 	{
 		if (name == null) throw new HostError("which object?");
-		GameObject go = name.Contains("/") ? GameObject.Find(name) : Live().FirstOrDefault(g => g.name == name);
+		// Of the objects with that name, one that takes a touch comes first.
+		GameObject go = name.Contains("/") ? GameObject.Find(name)
+			: Live().Where(g => g.name == name).OrderBy(g => g.GetComponent<BaseButton>() != null || g.GetComponent<UIEventListener>() != null ? 0 : 1).FirstOrDefault();
 		if (go == null) throw new HostError("no active object named " + name);
 		return go;
 	}
@@ -169,7 +172,7 @@ public static class Host
 	{
 		var sb = new StringBuilder();
 		foreach (var root in Live().Where(g => g.transform.parent == null).ToList()) Print(root.transform, 0, sb);
-		foreach (var l in Debug.lines) sb.Append("log: ").AppendLine(l);
+		foreach (var l in Debug.lines.GroupBy(l => l)) sb.Append("log: ").Append(l.Key).AppendLine(l.Count() > 1 ? " (x" + l.Count() + ")" : "");
 		Debug.lines.Clear();
 		return sb.ToString();
 	}

@@ -45,6 +45,8 @@ public static class SceneBuilder
 		{ "GarageUIController.levelProgressBackground", 5 },
 		{ "GarageUIController.Addjinbi", 4 },
 		{ "GarageUIController.label_upneedCoin", 4 },
+		{ "ResultDisplayUI.AccountShowObjs", 1 },
+		{ "ResultDisplayUI.LastShowObjs", 1 },
 	};
 
 	// The prefabs whose placeholders carry project components at their root.
@@ -112,6 +114,7 @@ public static class SceneBuilder
 	static readonly Dictionary<string, string[]> fieldComponents = new Dictionary<string, string[]>
 	{
 		{ "DieClickUI.gray", new[] { "PauseButtonAnimation" } },
+		{ "HelpUIController.StopListen", new[] { "UISprite" } },
 	};
 
 	// What the editor put on a scene object beside its script.
@@ -195,7 +198,8 @@ public static class SceneBuilder
 				{
 					f.SetValue(c, Make(c, ft, objectNames.TryGetValue(t.Name + "." + f.Name, out var named) ? named : f.Name));
 					if (fieldComponents.TryGetValue(t.Name + "." + f.Name, out var more))
-						foreach (var m in more) ((Component)f.GetValue(c)).gameObject.AddComponent(m);
+						foreach (var m in more)
+							if (((Component)f.GetValue(c)).gameObject.AddComponent(m) is UISprite sprite) sprite.spriteName = f.Name;
 				}
 				else if (ft == typeof(AnimationCurve) && f.GetValue(c) == null)
 					f.SetValue(c, new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f)));

@@ -95,6 +95,11 @@ public void Hide()
 
 public void loadSetting()
 {
+    // In the race the settings panel is set up here, the first time it is opened.
+    if (controler.settingClickUI.backButton == null)
+    {
+        controler.settingClickUI.init();
+    }
 }
 
 }
