@@ -91,7 +91,8 @@ public static class Host
 
 	static GameObject Child(GameObject panel, string name)
 	{
-		Transform t = panel.GetComponentsInChildren<Transform>().FirstOrDefault(c => c.name == name);
+		Transform t = panel.GetComponentsInChildren<Transform>().FirstOrDefault(c => c.name == name)
+			?? Live().FirstOrDefault(g => g.name == name)?.transform;
 		if (t == null) throw new HostError("no button " + name + " shown on " + panel.name);
 		var box = t.GetComponent<Collider>();
 		if (box != null && !box.enabled) throw new HostError("button " + name + " takes no touch now");

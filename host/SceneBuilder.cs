@@ -28,7 +28,7 @@ public static class SceneBuilder
 	{
 		{ "GameUIController.accButton", "Acc" }, { "GameUIController.brakeButton", "Brake" }, { "GameUIController.raiseButton", "Raise" },
 		{ "GameUIController.pitchUpButton", "PitchUp" }, { "GameUIController.pitchDownButton", "PitchDown" },
-		{ "TeachUI.modeGravityBtn", "Gravity" }, { "TeachUI.modeHandleBtn", "Handle" },
+		{ "TeachUI.modeGravityBtn", "Gravity" }, { "TeachUI.modeHandleBtn", "Handle" }, { "GameUIController.pauseButton", "Pause" },
 	};
 
 	// Fields that the code sets itself and that start empty.
@@ -98,16 +98,17 @@ public static class SceneBuilder
 			new[] { "GarageUIController/motorBuyBtn", "BuyBtn" },
 			new[] { "CarnivalUIController", "OK", "Exit" } } },
 		{ 1, new[] {
-			new[] { "GameUIController", "Pause", "Help", "SkipBtn", "flamePush" },
+			new[] { "", "Help", "SkipBtn", "flamePush" },
 			new[] { "PauseUIController", "Resume", "Retry", "Menu", "Setting", "SkipNo", "SkipYes" },
 			new[] { "TeachUI/chooseModeObj", "OkBtn" } } },
 	};
 
-	// The object under which the editor kept the objects of a class's fields.
+	// The object under which the editor kept the objects of a class's fields ("": at the root of the scene).
 	static readonly Dictionary<string, string> fieldParents = new Dictionary<string, string>
 	{
 		{ "ResultDisplayUI", "resultAllGui" },
 		{ "DieClickUI", "allObj" },
+		{ "GameUIController", "" },
 	};
 
 	// What the editor put on the objects of some fields beside what their type names.
@@ -122,6 +123,9 @@ public static class SceneBuilder
 	{
 		{ "FollowMotor", new[] { typeof(Camera) } },
 	};
+
+	// The tags of the scene objects that the scripts look up by tag.
+	static readonly Dictionary<string, string> tags = new Dictionary<string, string> { { "Audio", "Audio" } };
 
 	static readonly string[] layers = { "motor", "biker" };
 
@@ -150,7 +154,7 @@ public static class SceneBuilder
 		foreach (var name in roots[level]) Shared(Engine.FindType(name));
 		foreach (var b in buttons[level])
 		{
-			Transform parent = Path(b[0]);
+			Transform parent = b[0] == "" ? null : Path(b[0]);
 			foreach (var name in b.Skip(1)) new GameObject(name) { transform = { parent = parent } }.AddComponent<UISprite>().spriteName = name;
 		}
 		foreach (var path in inactive[level]) Path(path).gameObject.SetActive(false);
@@ -173,6 +177,7 @@ public static class SceneBuilder
 		if (type.IsAbstract || absent[scene].Contains(type.Name) || addedAtRunTime.Contains(type.Name) || typeof(BaseButton).IsAssignableFrom(type)) return null;
 		var go = new GameObject(type.Name);
 		if (ownComponents.TryGetValue(type.Name, out var own)) foreach (var o in own) go.AddComponent(o);
+		if (tags.TryGetValue(type.Name, out var tag)) go.tag = tag;
 		c = go.AddComponent(type);
 		shared[type] = c;
 		Fill(c);
@@ -221,7 +226,7 @@ public static class SceneBuilder
 		var go = new GameObject(name);
 		go.transform.parent = owner.transform;
 		if (fieldParents.TryGetValue(owner.GetType().Name, out var under) && name != under)
-			go.transform.parent = owner.transform.Find(under) ?? ((GameObject)Make(owner, typeof(GameObject), under)).transform;
+			go.transform.parent = under == "" ? null : owner.transform.Find(under) ?? ((GameObject)Make(owner, typeof(GameObject), under)).transform;
 		go.AddComponent<Animation>();
 		if (type == typeof(GameObject))
 		{
