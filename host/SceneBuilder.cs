@@ -66,7 +66,6 @@ public static class SceneBuilder
 		{ "StoreUI", new[] { typeof(UISprite) } },
 		{ "BoundsUI", new[] { typeof(UISprite) } },
 		{ "TeachUI", new[] { typeof(UISprite) } },
-		{ "BuildScenes", new[] { typeof(BoxCollider) } },
 		{ "GameUIController", new[] { typeof(UISprite), typeof(UITweener) } },
 	};
 
@@ -116,6 +115,9 @@ public static class SceneBuilder
 	{
 		{ "DieClickUI.gray", new[] { "PauseButtonAnimation" } },
 		{ "HelpUIController.StopListen", new[] { "UISprite" } },
+		{ "BuildScenes.baseCubeTrigger", new[] { "BoxCollider", "isTrigger" } },
+		{ "BuildScenes.baseCylintrigger", new[] { "CapsuleCollider", "isTrigger" } },
+		{ "BuildScenes.basePipeTrigger", new[] { "BoxCollider", "isTrigger" } },
 	};
 
 	// What the editor put on a scene object beside its script.
@@ -204,7 +206,11 @@ public static class SceneBuilder
 					f.SetValue(c, Make(c, ft, objectNames.TryGetValue(t.Name + "." + f.Name, out var named) ? named : f.Name));
 					if (fieldComponents.TryGetValue(t.Name + "." + f.Name, out var more))
 						foreach (var m in more)
-							if (((Component)f.GetValue(c)).gameObject.AddComponent(m) is UISprite sprite) sprite.spriteName = f.Name;
+						{
+							GameObject made = f.GetValue(c) as GameObject ?? ((Component)f.GetValue(c)).gameObject;
+							if (m == "isTrigger") made.GetComponent<Collider>().isTrigger = true;
+							else if (made.AddComponent(m) is UISprite sprite) sprite.spriteName = f.Name;
+						}
 				}
 				else if (ft == typeof(AnimationCurve) && f.GetValue(c) == null)
 					f.SetValue(c, new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f)));

@@ -48,17 +48,4 @@ public abstract class BaseTrigger : MonoBehaviour
 		isUse = false;
 		Destroy(gameObject);
 	}
-
-	/// <summary>
-	/// The bike entering during a started, not-failed race fires it. A subclass with its own
-	/// OnTriggerEnter replaces this one.
-	/// </summary>
-	void OnTriggerEnter(Collider collider)
-	{
-		if (GameData.isStart && isUse && !GameData.isFail
-			&& collider.gameObject.layer == LayerMask.NameToLayer("motor"))
-		{
-			trigger();
-		}
-	}
 }

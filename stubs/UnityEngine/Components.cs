@@ -116,24 +116,26 @@ namespace UnityEngine
 		}
 
 		// The host reports a contact of other with target. Target's collider (on it, else in its children) decides:
-		// a trigger gets OnTriggerEnter on both sides, else both sides get OnCollisionEnter naming the other side.
+		// a trigger gets OnTriggerEnter/Stay on both sides, else both sides get OnCollisionEnter/Stay naming the other side.
 		// The other side is the object of other's rigidbody, or other's own object.
 		public static void Touch(GameObject target, Collider other)
 		{
 			Collider own = target.GetComponent<Collider>() ?? target.GetComponentInChildren<Collider>();
 			Rigidbody otherBody = other.attachedRigidbody;
 			GameObject otherSide = otherBody != null ? otherBody.gameObject : other.gameObject;
-			if (own != null && own.isTrigger)
-			{
-				Engine.Send(target, "OnTriggerEnter", other, true);
-				Engine.Send(otherSide, "OnTriggerEnter", own, true);
-			}
-			else
-			{
-				Rigidbody ownBody = own != null ? own.attachedRigidbody : target.GetComponent<Rigidbody>();
-				Engine.Send(target, "OnCollisionEnter", new Collision { gameObject = otherSide }, true);
-				Engine.Send(otherSide, "OnCollisionEnter", new Collision { gameObject = ownBody != null ? ownBody.gameObject : target }, true);
-			}
+			// The contact lasts a physics step: it begins (Enter) and is still there (Stay).
+			foreach (var phase in new[] { "Enter", "Stay" })
+				if (own != null && own.isTrigger)
+				{
+					Engine.Send(target, "OnTrigger" + phase, other, true);
+					Engine.Send(otherSide, "OnTrigger" + phase, own, true);
+				}
+				else
+				{
+					Rigidbody ownBody = own != null ? own.attachedRigidbody : target.GetComponent<Rigidbody>();
+					Engine.Send(target, "OnCollision" + phase, new Collision { gameObject = otherSide }, true);
+					Engine.Send(otherSide, "OnCollision" + phase, new Collision { gameObject = ownBody != null ? ownBody.gameObject : target }, true);
+				}
 		}
 	}
 
