@@ -78,8 +78,6 @@ public class MainUIController : FadeInOrOut {
 		// The tutorial flag forces the main menu even when another screen was requested.
 		if(!GameData.isToGarage && !GameData.isToLevel && !GameData.isToLimit || GameData.isTeach){
 			displayMain();
-			// Back at the menu the tutorial is over, so the next race is a plain one.
-			GameData.isTeach = false;
 		}
 		else if(GameData.isToGarage){
 			this.unDisplayMain();
@@ -138,6 +136,8 @@ public class MainUIController : FadeInOrOut {
 	}
 	
 	public void displayMain(){
+		// Back at the main menu the tutorial is left, so the next race is a plain one.
+		GameData.isTeach = false;
 		this.state = MenuState.main;
 		this.gameObject.SetActive(true);
 		this.DisplayButton();

@@ -1,0 +1,178 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests : HostTest
+{
+	Controler c { get { return Controler.instance; } }
+
+	// The garage's PLAY on a stage of map 0, then the countdown.
+	void Race(int stage = 0)
+	{
+		if (stage != 0) PlayerPrefs.SetInt("smallMapPassed0", 2047);
+		Start();
+		Run("tap MainUIController Career", "wait 2", "tap smallLevel_0_" + stage, "wait 1", "tap GarageUIController next_ok", "key Escape", "wait 5");
+	}
+
+	[Fact]
+	public void RaceStartsWithLevelRiderBikeCountdownHudAndMissions()
+	{
+		Race();
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(c.ct_game.isGetReady);
+		Assert.Equal(3, Engine.Objects.Count(g => g.GetComponent<Coin>() != null));
+		Assert.NotNull(Engine.Objects.FirstOrDefault(g => g.GetComponent<CheckPointTrigger>() != null));
+		Assert.NotNull(Engine.Objects.FirstOrDefault(g => g.GetComponent<EndTrigger>() != null));
+		Assert.NotNull(c.ct_biker.myBiker.head.GetComponent<DieTrigger>());
+		Assert.IsType<BaseMotor>(c.ct_motor.myMotor);
+		Assert.Contains("retryCount: \"2\"", screen);
+		Assert.Contains("spendAllTime: \"00:0", screen);
+		Assert.Equal("Finish Time : 45 Seconds.", c.ct_mission.missionDestribe[1]);
+	}
+
+	[Fact]
+	public void ButtonsAndKeysDriveTheBikeAndTheNitroGauge()
+	{
+		Race();
+		// Off Android the keys rule: a touch button acts for the frame it is pressed in.
+		Run("press GameUIController Acc");
+		Assert.True(c.ct_motor.accAccrateTime > 0f);
+		Run("key W 2");
+		Assert.True(c.ct_motor.isAccrate);
+		Assert.True(c.ct_motor.myMotor.isRotate);
+		Run("wait 1");
+		Assert.False(c.ct_motor.isAccrate);
+		Assert.Contains("spendAllTime: \"00:0", screen);
+		Run("key A 1");
+		Assert.True(c.ct_motor.isPitchUp);
+		Run("key S 1");
+		Assert.True(c.ct_motor.isDeAccrate);
+		Run("key F2");
+		Assert.True(GamingStorageData.flamePushTime > 0f);
+		Run("wait 4");
+		Assert.Equal(0f, GamingStorageData.flamePushTime);
+	}
+
+	[Fact]
+	public void CoinsAndCheckpointsAreCountedAndShown()
+	{
+		Race();
+		Run("press Acc", "touch Coin");
+		Assert.Equal(1, GamingStorageData.pickUpCoin.Count(p => p));
+		Assert.Equal(2, screen.Split('\n').Count(l => l.Contains("Coin [coinBase]")));
+		Run("touch CheckPointTrigger");
+		Assert.Equal(0, GamingStorageData.checkPointMaxIndex);
+		Assert.Equal(2, screen.Split('\n').Count(l => l.Contains("[cheakpoint 2]")));
+	}
+
+	[Fact]
+	public void CrashSoundsRetriesAtTheCheckpointThenTheDieScreen()
+	{
+		Race();
+		Run("press Acc", "touch CheckPointTrigger", "touch DieTrigger");
+		Assert.True(GameData.isFail);
+		Assert.Equal("failEnvironment", c.ct_audio.environmentSource.clip.name);
+		Assert.True(c.ct_audio.personSourceSelf.isPlaying);
+		Run("wait 4");
+		Assert.False(GameData.isFail);
+		Assert.Contains("retryCount: \"1\"", screen);
+		Run("touch DieTrigger", "wait 4");
+		Assert.Contains("missionText1: 'Finish Time : 45 Seconds.'", screen);
+		Run("tap continueButtonPic");
+		Assert.True(CommonClickUI.instance.isPurchase);
+		Run("key Escape", "tap restartButtonPic", "wait 1");
+		Assert.Null(Shown("DieClickUI"));
+		Assert.Contains("retryCount: \"2\"", screen);
+	}
+
+	[Fact]
+	public void PauseSettingsAndBackThenEscapeResumes()
+	{
+		Race();
+		Run("tap GameUIController Pause");
+		Assert.Equal(0f, Time.timeScale);
+		Run("tap GameUIController Pause", "tap PauseUIController Setting", "tap soundButtonPic", "tap backButtonPic");
+		Assert.Equal(0, FileData.sounds);
+		Assert.False(c.ct_pause.isInSetting);
+		Run("key Escape", "wait 1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(Shown("PauseUIController"));
+		Run("tap GameUIController Pause", "tap PauseUIController Menu", "wait 2");
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void FinishSavesRecordsShowsResultsAndItsButtonsAct()
+	{
+		Race();
+		Run("press Acc", "touch Coin", "touch EndTrigger", "wait 3");
+		Assert.Contains("text: \"Complete this level\"", screen);
+		Run("tap accountNextButtonGui", "wait 1", "tap accountNextButtonGui", "wait 3");
+		Assert.Contains("levelDisplayText: 'Level 1 :'", screen);
+		Assert.True(FileData.starCount > 0);
+		Assert.NotEqual(-1f, FileData.smallMapLessTime[0, 0]);
+		Assert.True(FileData.checkSmallMapCanPlay(0, 1));
+		Run("tap retryButtonPic", "wait 3");
+		Assert.Contains("retryCount: \"2\"", screen);
+		Assert.Null(Shown("resultAllGui"));
+	}
+
+	[Fact]
+	public void ClockPadsSecondsPastTenMinutes()
+	{
+		Race();
+		c.gameUIController.displaySpendTime(605f);
+		Assert.Equal("10:05", c.gameUIController.spendAllTime.text);
+	}
+
+	[Fact]
+	public void HelpFreezesTimeUntilClosed()
+	{
+		Race();
+		Run("tap GameUIController Help");
+		Assert.NotNull(Shown("HelpUIController"));
+		Assert.Equal(0f, Time.timeScale);
+		Run("key Escape", "wait 1");
+		Assert.Null(Shown("HelpUIController"));
+		Assert.Equal(1f, Time.timeScale);
+		Run("tap GameUIController Help", "press StopListen");
+		Assert.Null(Shown("HelpUIController"));
+	}
+
+	[Fact]
+	public void TutorialStepsRunInOrderAndEndAtTheMenu()
+	{
+		Start();
+		Run("tap MainUIController QuickStart", "wait 2", "tap smallLevel_0_0", "wait 1", "tap GarageUIController next_ok", "wait 5");
+		Assert.NotNull(Shown("chooseModeObj"));
+		Run("press TeachUI Handle", "tap TeachUI OkBtn");
+		Assert.Equal(0, FileData.isUseGravity);
+		Assert.NotNull(Shown("accObj"));
+		Run("press Acc", "wait 1", "touch BrakeTrigger");
+		Assert.NotNull(Shown("brakeObj"));
+		Assert.Equal(TeachUI.STATE.Brake, c.teachUI.myState);
+		Run("tap GameUIController Pause");
+		Assert.Null(Shown("PauseUIController"));
+		Start();
+		Run("tap MainUIController QuickStart", "wait 2", "tap LevelUIController Exit");
+		Assert.False(GameData.isTeach);
+	}
+
+	[Fact]
+	public void LevelPropsActOnTouch()
+	{
+		Race(10);
+		Run("press Acc", "wait 0.5");
+		var lift = Engine.Objects.Select(g => g.GetComponent<Lift>()).First(l => l != null);
+		float liftY = lift.transform.position.y;
+		Run("touch Lift", "wait 1");
+		Assert.True(lift.transform.position.y > liftY);
+		Run("touch FanTrigger", "wait 1");
+		Assert.True(c.ct_motor.myMotor.motorRigidbody.velocity.z < 0f);
+		var body = Engine.Objects.Select(g => g.GetComponent<MotorCollider>()).First(m => m != null);
+		body.isContact = false;
+		Run("touch Bomb");
+		Assert.True(GameData.isFail);
+		Assert.False(body.isContact);
+	}
+}
