@@ -1,4 +1,4 @@
-// Replacement for the NGUI widgets (stand-in): UIEventListener, which passes an object's click, press and drag on to delegates.
+// Replacement for the NGUI widgets (stand-in): UIEventListener, the click, press and drag delegates of an object.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -10,10 +10,6 @@ public class UIEventListener : MonoBehaviour
 	public VoidDelegate onClick;
 	public BoolDelegate onPress;
 	public VectorDelegate onDrag;
-
-	void OnClick() { if (onClick != null) onClick(gameObject); }
-	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 
 	public static UIEventListener Get(GameObject go)
 	{

@@ -116,7 +116,6 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false); }
@@ -163,7 +162,6 @@ namespace UnityEngine
 		public GUIText guiText { get { return go.guiText; } }
 		public Light light { get { return go.light; } }
 		public Camera camera { get { return go.camera; } }
-		public ParticleSystem particleSystem { get { return go.particleSystem; } }
 		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }

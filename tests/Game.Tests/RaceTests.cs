@@ -76,6 +76,7 @@ public class RaceTests : HostTest
 		Run("wait 4");
 		Assert.False(GameData.isFail);
 		Assert.Contains("retryCount: \"1\"", screen);
+		Assert.Equal(30f, c.ct_motor.myMotor.motorRigidbody.position.z, 1);
 		Run("touch DieTrigger", "wait 4");
 		Assert.Contains("missionText1: 'Finish Time : 45 Seconds.'", screen);
 		Run("tap continueButtonPic");
