@@ -158,9 +158,10 @@ public class CommonClickUI : BaseUILogic
                 obj.animation.Play(obj.pressAnimationStr);
 			
 			// Audio comes from whichever owner reference is set, checked in this order; with none
-			// set it relies on chooseLevelDisplay. The main menu sets it when it makes the bar.
+			// set it relies on chooseLevelDisplay.
 			if(myAduio != null)
 			{
+				// Set by the main menu when it made this bar.
 			}
 			else if(controler != null)
 			{
