@@ -38,6 +38,15 @@ public class WindSnowTrigger : BaseTrigger
 		}
 	}
 
+	// The bike entering a marker, as the other triggers take it.
+	void OnTriggerEnter(Collider collider)
+	{
+		if (GameData.isStart && isUse && !GameData.isFail && collider.gameObject.layer == LayerMask.NameToLayer("motor"))
+		{
+			trigger();
+		}
+	}
+
 	void blow(bool on)
 	{
 		isBlowing = on;
