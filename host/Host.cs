@@ -28,11 +28,12 @@ public static class Host
 		{
 			switch (w[0])
 			{
-				case "tap": Tap(Find(arg), button); Frames(1); break;
-				case "press": Press(Find(arg), button, true); Frames(1); break;
-				case "release": Press(Find(arg), button, false); Frames(1); break;
+				case "tap": Tap(Find(arg, button), button); Frames(1); break;
+				case "press": Press(Find(arg, button), button, true); Frames(1); break;
+				case "release": Press(Find(arg, button), button, false); Frames(1); break;
 				case "key": Key(arg, button); break;
 				case "touch": Touch(Touchable(line.Trim().Substring(5).Trim())); Frames(1); break;
+				case "tilt": Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0f, 0f); Frames(1); break;
 				case "wait": Frames((int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) * 30f)); break;
 				case "quit": Engine.quitRequested = true; break;
 				default: Debug.Log("unknown command: " + w[0]); break;
@@ -70,23 +71,40 @@ public static class Host
 		return Engine.Objects.Where(g => g.activeInHierarchy);
 	}
 
-	static GameObject Find(string name)
+	// With a button, the panel's handler takes the button's message even while the panel is hidden, as NGUI's event delegates call it.
+	static GameObject Find(string name, string button)
 	{
 		if (name == null) throw new HostError("which object?");
 		// Of the objects with that name, one that takes a touch comes first.
 		GameObject go = name.Contains("/") ? GameObject.Find(name)
-			: Live().Where(g => g.name == name).OrderBy(g => g.GetComponent<BaseButton>() != null || g.GetComponent<UIEventListener>() != null ? 0 : 1).FirstOrDefault();
+			: Live().Where(g => g.name == name).OrderBy(g => g.GetComponent<BaseButton>() != null || g.GetComponent<UIEventListener>() != null ? 0 : 1).FirstOrDefault()
+			?? (button != null ? Engine.Objects.FirstOrDefault(g => g.name == name && g.GetComponent<MonoBehaviour>() != null) : null);
 		if (go == null) throw new HostError("no active object named " + name);
 		return go;
 	}
 
-	// What the bike can touch: an active object with a collider, by its name or by the name of a script on it.
+	// What the bike can touch: an active object with a collider, by its name or by the name of a script on it; or by its path
+	// in the level (the end of it), where a last part N picks the Nth of the objects that share the path (coin/2), and the
+	// object's collider may be on a child of it.
 	static GameObject Touchable(string name)
 	{
 		var all = Live().Where(g => g.GetComponent<Collider>() != null).ToList();
 		GameObject go = all.FirstOrDefault(g => g.name == name) ?? all.FirstOrDefault(g => g.GetComponent(name) != null);
+		if (go == null && name.Contains("/"))
+		{
+			int cut = name.LastIndexOf('/');
+			bool numbered = int.TryParse(name.Substring(cut + 1), out int n);
+			string path = "/" + (numbered ? name.Substring(0, cut) : name);
+			go = Live().Where(g => PathOf(g).EndsWith(path)).Select(g => g.GetComponentInChildren<Collider>()).Where(c => c != null)
+				.Skip(numbered ? n - 1 : 0).FirstOrDefault()?.gameObject;
+		}
 		if (go == null) throw new HostError("nothing to touch named " + name);
 		return go;
+	}
+
+	static string PathOf(GameObject g)
+	{
+		return g.transform.parent == null ? "/" + g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
 	}
 
 	static GameObject Child(GameObject panel, string name)

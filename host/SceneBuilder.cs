@@ -12,7 +12,7 @@ public static class SceneBuilder
 	// The scene objects of each scene: the roots, and those that nothing references.
 	static readonly Dictionary<int, string[]> roots = new Dictionary<int, string[]>
 	{
-		{ 0, new[] { "MainUIController", "GarageMotorLevelUp" } },
+		{ 0, new[] { "GarageMotorLevelUp", "MainUIController" } },
 		{ 1, new[] { "CT_Game", "Controler", "DebugGame", "GarageMotorLevelUp", "ResultClickUI" } },
 	};
 
@@ -102,12 +102,13 @@ public static class SceneBuilder
 			new[] { "TeachUI/chooseModeObj", "OkBtn" } } },
 	};
 
-	// The object under which the editor kept the objects of a class's fields ("": at the root of the scene).
+	// The object under which the editor kept the objects of a class's fields ("": at the root of the scene), or of one field.
 	static readonly Dictionary<string, string> fieldParents = new Dictionary<string, string>
 	{
 		{ "ResultDisplayUI", "resultAllGui" },
 		{ "DieClickUI", "allObj" },
 		{ "GameUIController", "" },
+		{ "TeachUI.buttonDuihao", "chooseModeObj" }, { "TeachUI.gravityDuihao", "chooseModeObj" },
 	};
 
 	// What the editor put on the objects of some fields beside what their type names.
@@ -231,6 +232,7 @@ public static class SceneBuilder
 			return owner.transform.Find(top).gameObject;
 		var go = new GameObject(name);
 		go.transform.parent = owner.transform;
+		if (fieldParents.TryGetValue(owner.GetType().Name + "." + name, out var inside)) go.transform.parent = owner.transform.Find(inside);
 		if (fieldParents.TryGetValue(owner.GetType().Name, out var under) && name != under)
 			go.transform.parent = under == "" ? null : owner.transform.Find(under) ?? ((GameObject)Make(owner, typeof(GameObject), under)).transform;
 		go.AddComponent<Animation>();

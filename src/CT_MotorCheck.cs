@@ -53,6 +53,12 @@ public class CT_MotorCheck : MonoBehaviour
 				GamingStorageData.inAirTimeOnce.Add(Time.time - this.inAirStartTime);
 			}
 			this.checkRotateCountOnce();
+			// In the tutorial the bike's first drop to the ground after the tilt step brings up the nitro tips.
+			if (GameData.isTeach && this.controler.teachUI.myState == TeachUI.STATE.TitlToNitroTips && !this.controler.teachUI.isFirstDropGround)
+			{
+				this.controler.teachUI.isFirstDropGround = true;
+				this.controler.teachUI.NitroTipsStart();
+			}
 			// Runs on every grounded frame, so the hide is rescheduled repeatedly. Being airborne
 			// past the limit cancels it.
 			base.Invoke("delayUnDisplayInAirTime", 2f);

@@ -404,6 +404,12 @@ public class GameUIController : MonoBehaviour
             // From NitroTips on, pause stays hidden during the tutorial.
             pauseButton.SetActive(false);
         }
+        if (state >= TeachUI.STATE.Titl)
+        {
+            pitchUpButton.gameObject.SetActive(!GameData.isGravity);
+            pitchDownButton.gameObject.SetActive(!GameData.isGravity);
+            raiseButton.gameObject.SetActive(true);
+        }
         if (state == TeachUI.STATE.Acc)
         {
             spendAllTime.gameObject.SetActive(true);

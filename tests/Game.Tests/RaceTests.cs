@@ -87,6 +87,31 @@ public class RaceTests : HostTest
 	}
 
 	[Fact]
+	public void DieScreenGarageShowsTheBikeInUseThenPlayRacesAgain()
+	{
+		Race();
+		Run("press Acc", "touch DieTrigger", "wait 4", "touch DieTrigger", "wait 4", "tap garageButtonPic", "wait 4");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.DoesNotContain("Exception", screen);
+		Assert.Contains("label_upneedCoin0: \"100\"", screen);
+		Run("tap GarageUIController next_ok", "wait 5");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(c.ct_game.isGetReady);
+	}
+
+	[Fact]
+	public void GravityModeTiltLeansTheBike()
+	{
+		PlayerPrefs.SetInt(FileData.IS_USE_GRAVITY, 1);
+		Race();
+		Run("tilt -0.5", "wait 0.5");
+		Assert.True(c.ct_motor.isPitchUp);
+		Run("tilt 0.5", "wait 0.5");
+		Assert.True(c.ct_motor.isPitchDown);
+		Assert.False(c.ct_motor.isPitchUp);
+	}
+
+	[Fact]
 	public void PauseSettingsAndBackThenEscapeResumes()
 	{
 		Race();
@@ -116,6 +141,16 @@ public class RaceTests : HostTest
 		Run("tap retryButtonPic", "wait 3");
 		Assert.Contains("retryCount: \"2\"", screen);
 		Assert.Null(Shown("resultAllGui"));
+	}
+
+	[Fact]
+	public void AllThreeCoinsGiveTheCoinMissionAndThreeStars()
+	{
+		Race();
+		Run("press Acc", "touch coin/1", "touch coin/2", "touch coin/3", "touch EndTrigger", "wait 3");
+		Assert.Contains("text: \"All coins picked\"", screen);
+		Run("tap accountNextButtonGui", "wait 1", "tap accountNextButtonGui", "wait 3");
+		Assert.Equal(3, FileData.starCount);
 	}
 
 	[Fact]
@@ -154,6 +189,15 @@ public class RaceTests : HostTest
 		Assert.Equal(TeachUI.STATE.Brake, c.teachUI.myState);
 		Run("tap GameUIController Pause");
 		Assert.Null(Shown("PauseUIController"));
+		Run("press Brake", "wait 1", "touch TitlTrigger", "press PitchUp");
+		Assert.NotNull(Shown("nitroTipsObj"));
+		Run("press nitroBox", "wait 1", "touch CheckPointTrigger");
+		Assert.NotNull(Shown("pointObj"));
+		Run("press pointBox", "wait 1", "touch NitroTrigger", "press GameUIController flamePush", "wait 1", "touch HandleTrigger");
+		Assert.Null(Shown("nitroButtonObj"));
+		Assert.NotNull(Shown("RaiseObj"));
+		Run("press Raise", "wait 1", "touch EndTrigger", "wait 3", "tap accountNextButtonGui", "wait 1", "tap accountNextButtonGui", "wait 3");
+		Assert.Contains("nextButtonText: 'CONTINUE'", screen);
 		Start();
 		Run("tap MainUIController QuickStart", "wait 2", "tap LevelUIController Exit");
 		Assert.False(GameData.isTeach);
