@@ -103,7 +103,33 @@ public class ResultClickUI : BaseUILogic
                 {
                     nextButton.gameObject.animation.Play(nextButton.unPressAnimationStr);
                 }
-                
+                if (resultState == ResultClickUI.STATE.lastUIShow)
+                {
+                    // The stages that need more stars say how many; the tutorial goes back to the main menu, and
+                    // past a map's last stage the level list opens.
+                    if (!controler.resultUI.isNext)
+                    {
+                        controler.resultUI.displayTips("Collect " + controler.resultUI.mustStarCount + " stars to unlock. (" + (controler.resultUI.mustStarCount - FileData.starCount) + " left)");
+                        break;
+                    }
+                    GameData.isToLevel = !GameData.isTeach && GameData.smallMapIndex == AdjustData.SMALL_MAP_COUNT - 1;
+                    GameData.isToGarage = false;
+                    GameData.isToLimit = false;
+                    Platform.hideFreatureView();
+                    GamingStorageData.reset();
+                    controler.myAudio.stopAllSound();
+                    if (GameData.isTeach || GameData.isToLevel)
+                    {
+                        GameData.isRestartScene = 0;
+                        controler.loadingUI.displyLoading(3);
+                    }
+                    else
+                    {
+                        GameData.smallMapIndex++;
+                        GameData.isRestartScene = 3;
+                        controler.resultUI.missionDisplay(0);
+                    }
+                }
                 break;
 			//retry
             case 32:

@@ -154,6 +154,26 @@ public class RaceTests : HostTest
 	}
 
 	[Fact]
+	public void NextStartsTheNextStage()
+	{
+		Race();
+		Run("press Acc", "touch EndTrigger", "wait 3", "tap accountNextButtonGui", "wait 1", "tap accountNextButtonGui", "wait 3", "tap nextButtonPic", "wait 8");
+		Assert.Equal(1, GameData.smallMapIndex);
+		Assert.Equal("All Coins Picked.", c.ct_mission.missionDestribe[1]);
+		Assert.True(c.ct_game.isGetReady);
+		Assert.Null(Shown("resultAllGui"));
+	}
+
+	[Fact]
+	public void NextAtAStarLockSaysHowManyStarsItNeeds()
+	{
+		Race(9);
+		Run("press Acc", "touch EndTrigger", "wait 3", "tap accountNextButtonGui", "wait 1", "tap accountNextButtonGui", "wait 3", "tap nextButtonPic", "wait 1");
+		Assert.Equal(9, GameData.smallMapIndex);
+		Assert.Contains("tipsContentText: 'Collect 20 stars to unlock. (", screen);
+	}
+
+	[Fact]
 	public void ClockPadsSecondsPastTenMinutes()
 	{
 		Race();
@@ -198,6 +218,9 @@ public class RaceTests : HostTest
 		Assert.NotNull(Shown("RaiseObj"));
 		Run("press Raise", "wait 1", "touch EndTrigger", "wait 3", "tap accountNextButtonGui", "wait 1", "tap accountNextButtonGui", "wait 3");
 		Assert.Contains("nextButtonText: 'CONTINUE'", screen);
+		Run("tap nextButtonPic", "wait 3");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Contains("ExitBtn [ExitBtn]", screen);
 		Start();
 		Run("tap MainUIController QuickStart", "wait 2", "tap LevelUIController Exit");
 		Assert.False(GameData.isTeach);
