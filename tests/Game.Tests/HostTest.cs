@@ -9,7 +9,7 @@ public abstract class HostTest : PrefsTest
 	protected void Start()
 	{
 		GameData.isToGarage = GameData.isToLevel = GameData.isToLimit = GameData.isTeach = GameData.isPlay = false;
-		GameData.checkPointIndex = GameData.isRestartScene = 0;
+		GameData.checkPointIndex = GameData.isRestartScene = GameData.bigMapIndex = 0;
 		GamingStorageData.reset();
 		Time.timeScale = 1f;
 		screen = Host.Start();
