@@ -32,7 +32,7 @@ public static class Host
 				case "press": Press(Find(arg, button), button, true); Frames(1); break;
 				case "release": Press(Find(arg, button), button, false); Frames(1); break;
 				case "key": Key(arg, button); break;
-				case "touch": Touch(Touchable(line.Trim().Substring(5).Trim())); Frames(1); break;
+				case "touch": string[] what = line.Trim().Substring(5).Split(new[] { " by " }, 2, StringSplitOptions.None); Touch(Touchable(what[0].Trim()), what.Length > 1 ? what[1].Trim() : null); Frames(1); break;
 				case "tilt": Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0f, 0f); Frames(1); break;
 				case "wait": Frames((int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) * 30f)); break;
 				case "quit": Engine.quitRequested = true; break;
@@ -177,12 +177,13 @@ public static class Host
 		Input.held.Remove(key);
 	}
 
-	// The physics engine reports the bike touching the object.
-	static void Touch(GameObject target)
+	// The physics engine reports the bike (or a part of the bike or rider, by its name) touching the object.
+	static void Touch(GameObject target, string part)
 	{
 		int motor = LayerMask.NameToLayer("motor");
-		Collider bike = Live().Where(g => g.layer == motor).Select(g => g.GetComponent<Collider>()).FirstOrDefault(c => c != null && c.attachedRigidbody != null);
-		if (bike == null) throw new HostError("no bike in this scene");
+		Collider bike = part != null ? Live().FirstOrDefault(g => g.name == part)?.GetComponent<Collider>()
+			: Live().Where(g => g.layer == motor).Select(g => g.GetComponent<Collider>()).FirstOrDefault(c => c != null && c.attachedRigidbody != null);
+		if (bike == null) throw new HostError(part != null ? "no part named " + part : "no bike in this scene");
 		Physics.Touch(target, bike);
 	}
 

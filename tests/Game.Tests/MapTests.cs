@@ -47,7 +47,7 @@ public class MapTests : HostTest
 		var pipe = Prop("sn-a").GetComponent<Concretepipe>();
 		Run("touch sn-a_trigger");
 		Assert.True(pipe.renderer.enabled);
-		Physics.Touch(Shown("sn-a_trigger"), Shown("Bip01 Spine").GetComponent<Collider>());
+		Run("touch sn-a_trigger by Bip01 Spine");
 		Assert.False(pipe.renderer.enabled);
 		Assert.True(pipe.hideObj.activeSelf);
 		float up = bike.velocity.y;
