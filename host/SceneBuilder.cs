@@ -74,7 +74,7 @@ public static class SceneBuilder
 	{
 		{ 0, new[] { "LevelUIController", "GarageUIController", "SettingClickUI", "BoundsUI", "ExitUI", "CarnivalUIController",
 			"MainUIController/tipsObj", "LevelUIController/tipsText" } },
-		{ 1, new[] { "PauseUIController", "SettingClickUI", "HelpUIController", "TeachUI/chooseModeObj", "TeachUI/accObj", "TeachUI/brakeObj",
+		{ 1, new[] { "PauseUIController", "skipObj", "SettingClickUI", "HelpUIController", "TeachUI/chooseModeObj", "TeachUI/accObj", "TeachUI/brakeObj",
 			"TeachUI/RaiseObj", "TeachUI/titlButtonobj", "TeachUI/titlGravityobj", "TeachUI/nitroButtonObj", "TeachUI/nitroTipsObj", "TeachUI/pointObj",
 			"TeachUI/accFinger", "TeachUI/brakeFinger", "TeachUI/RaiseFinger", "TeachUI/titlFinger", "ResultDisplayUI/resultAllGui" } },
 	};
@@ -98,7 +98,8 @@ public static class SceneBuilder
 			new[] { "CarnivalUIController", "OK", "Exit" } } },
 		{ 1, new[] {
 			new[] { "", "Help", "SkipBtn", "flamePush" },
-			new[] { "PauseUIController", "Resume", "Retry", "Menu", "Setting", "SkipNo", "SkipYes" },
+			new[] { "PauseUIController", "Resume", "Retry", "Menu", "Setting" },
+			new[] { "skipObj", "SkipNo", "SkipYes" },
 			new[] { "TeachUI/chooseModeObj", "OkBtn" } } },
 	};
 
@@ -108,7 +109,7 @@ public static class SceneBuilder
 		{ "ResultDisplayUI", "resultAllGui" },
 		{ "DieClickUI", "allObj" },
 		{ "GameUIController", "" },
-		{ "TeachUI.buttonDuihao", "chooseModeObj" }, { "TeachUI.gravityDuihao", "chooseModeObj" },
+		{ "TeachUI.buttonDuihao", "chooseModeObj" }, { "TeachUI.gravityDuihao", "chooseModeObj" }, { "PauseUIController.skipObj", "" },
 	};
 
 	// What the editor put on the objects of some fields beside what their type names.

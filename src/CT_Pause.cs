@@ -110,12 +110,13 @@ public class CT_Pause : MonoBehaviour {
 	}
 	
 	public void skip(){
-		// Tutorial-only pause. It hides the game UI without showing the pause panel, and
-		// skipResume undoes it.
+		// Tutorial-only pause. It hides the game UI and, instead of the pause panel, asks whether
+		// to skip (SkipNo / SkipYes); skipResume undoes it.
 		if((GameData.isTeach)&&(myState == STATE.resume)){
 			controler.myAudio.stopAllSound();
 			pauseUnDisplayUI();
 			setState();
+			controler.pauseDisplayUI.skipObj.SetActive(true);
 		}
 	}
 	

@@ -75,6 +75,8 @@ public class MainUIController : FadeInOrOut {
 			displayTips();
 		}
 		
+		// The bar is made and set up here, whichever screen opens first; the screens then move it under their own top.
+		this.setCommonUI();
 		// The tutorial flag forces the main menu even when another screen was requested.
 		if(!GameData.isToGarage && !GameData.isToLevel && !GameData.isToLimit || GameData.isTeach){
 			displayMain();

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 public class PauseUIController : FadeInOrOut {
 
 public Controler controler;
+// The skip question of the tutorial, apart from the pause panel.
+public GameObject skipObj;
 private static Dictionary<string,int> bc;
 public PauseUIController()
 {
@@ -48,10 +50,12 @@ public void PauseUIBtnOnClick(GameObject obj)
         break;
 
         case "SkipNo":
+            skipObj.SetActive(false);
             controler.ct_pause.skipResume();
         break;
 
         case "SkipYes":
+            skipObj.SetActive(false);
             GamingStorageData.reset();
 			GameData.isRestartScene=0;
             controler.ct_pause.resumeState();

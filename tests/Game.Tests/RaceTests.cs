@@ -87,14 +87,18 @@ public class RaceTests : HostTest
 	}
 
 	[Fact]
-	public void DieScreenGarageShowsTheBikeInUseThenPlayRacesAgain()
+	public void DieScreenGarageShowsTheBikeInUseAndTheCoinBarThenPlayRacesAgain()
 	{
+		PlayerPrefs.SetInt(FileData.COIN_COUNT, 700);
 		Race();
 		Run("press Acc", "touch DieTrigger", "wait 4", "touch DieTrigger", "wait 4", "tap garageButtonPic", "wait 4");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.DoesNotContain("Exception", screen);
 		Assert.Contains("label_upneedCoin0: \"100\"", screen);
-		Run("tap GarageUIController next_ok", "wait 5");
+		Assert.Contains("coinText: \"700\"", screen);
+		Run("tap GarageUIController Exit", "wait 2", "tap addCoinPic");
+		Assert.NotNull(Shown("StoreUI(Clone)"));
+		Run("wait 1", "key Escape", "tap smallLevel_0_0", "wait 1", "tap GarageUIController next_ok", "wait 5");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(c.ct_game.isGetReady);
 	}
@@ -117,6 +121,7 @@ public class RaceTests : HostTest
 		Race();
 		Run("tap GameUIController Pause");
 		Assert.Equal(0f, Time.timeScale);
+		Assert.DoesNotContain("SkipNo", screen);
 		Run("tap GameUIController Pause", "tap PauseUIController Setting", "tap soundButtonPic", "tap backButtonPic");
 		Assert.Equal(0, FileData.sounds);
 		Assert.False(c.ct_pause.isInSetting);
@@ -207,8 +212,9 @@ public class RaceTests : HostTest
 		Run("press Acc", "wait 1", "touch BrakeTrigger");
 		Assert.NotNull(Shown("brakeObj"));
 		Assert.Equal(TeachUI.STATE.Brake, c.teachUI.myState);
-		Run("tap GameUIController Pause");
+		Run("tap GameUIController Pause", "tap GameUIController SkipBtn");
 		Assert.Null(Shown("PauseUIController"));
+		Assert.Null(Shown("skipObj"));
 		Run("press Brake", "wait 1", "touch TitlTrigger", "press PitchUp");
 		Assert.NotNull(Shown("nitroTipsObj"));
 		Run("press nitroBox", "wait 1", "touch CheckPointTrigger");
@@ -223,6 +229,25 @@ public class RaceTests : HostTest
 		Assert.Contains("ExitBtn [ExitBtn]", screen);
 		Start();
 		Run("tap MainUIController QuickStart", "wait 2", "tap LevelUIController Exit");
+		Assert.False(GameData.isTeach);
+	}
+
+	[Fact]
+	public void TutorialSkipAsksThenNoResumesAndYesLeavesForTheMenu()
+	{
+		Start();
+		Run("tap MainUIController QuickStart", "wait 2", "tap smallLevel_0_0", "wait 1", "tap GarageUIController next_ok", "wait 5",
+			"press TeachUI Handle", "tap TeachUI OkBtn", "press Acc", "wait 1", "tap GameUIController SkipBtn");
+		Assert.Contains("SkipYes [SkipYes]", screen);
+		Assert.Null(Shown("PauseUIController"));
+		Assert.Equal(0f, Time.timeScale);
+		Run("tap PauseUIController SkipNo", "wait 1");
+		Assert.Null(Shown("skipObj"));
+		Assert.Equal(1f, Time.timeScale);
+		Run("tap GameUIController SkipBtn", "tap PauseUIController SkipYes", "wait 4");
+		Assert.Null(Shown("skipObj"));
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Contains("ExitBtn [ExitBtn]", screen);
 		Assert.False(GameData.isTeach);
 	}
 
