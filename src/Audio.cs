@@ -657,10 +657,9 @@ public class Audio : MonoBehaviour {
                     motorState = MOTOR_STATE.NOTACC;
                     isAcc = false;
                     startNotAccTime = Time.time;
-                    // Captures the current engine pitch so the off-throttle decay in Update starts
-                    // from where the sound is now. This pitch is 0.2 below the throttle pitch and
-                    // no lower than 0.8.
-                    startPitch = OBJ_MOTOR_ACC.audio.pitch;
+                    // Captures the current throttle pitch so the off-throttle decay in Update starts
+                    // from where the sound is now.
+                    startPitch = OBJ_MOTOR_THROTTLE.audio.pitch;
                 }
                 break;
             case STATE_AUDIO_NAME.MOTOR_START:

@@ -857,8 +857,8 @@ public class BuildScenes : MonoBehaviour
 
     private static float parse(string s)
     {
-        // Uses the current culture's number format, so the level text must match it.
-        return float.Parse(s);
+        // The level text writes numbers with a dot, whatever the device's culture.
+        return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public void preHandleScene()
@@ -944,10 +944,9 @@ public class BuildScenes : MonoBehaviour
 
     public void result()
     {
-        if (GameData.bigMapIndex == 3)
+        // snowParticle is made only on map 3 when the screen is not small.
+        if (GameData.bigMapIndex == 3 && this.snowParticle != null)
         {
-            // Tying the snow to followMotor assumes snowParticle was created, which happens only
-            // on map 3 when the screen is not small. On small screens snowParticle is null.
             this.snowParticle.startTransform = this.ct_game.controler.followMotor.gameObject.transform;
             ((SnowParticle)this.snowParticle).position = new Vector3(-5f, 1f, -2f);
         }

@@ -58,9 +58,8 @@ public class CT_Acceleration : MonoBehaviour {
         if (uAccIndex >= 60 * 4)
             uAccIndex = 60 * 4 - 1;
 
-        // The sign of y is reapplied to the curve value. y cannot be zero here, because
-        // checkCanGet only calls this when y differs from its previous value.
-        return y / Mathf.Abs(y) * titlCuve[uAccIndex];
+        // The sign of y is reapplied to the curve value; a level device (y zero) counts as positive.
+        return Mathf.Sign(y) * titlCuve[uAccIndex];
     }
 
     public void reset()

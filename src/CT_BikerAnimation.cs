@@ -317,13 +317,12 @@ public class CT_BikerAnimation : MonoBehaviour
 
     }
 
-    // Update is called once per frame
+    // Update is called once per frame; the pose is updated in FixedUpdate, at its fixed step.
     void Update()
     {
         if (hips != null && hipsYPosition != null)
         {
             updateHead();
-            updatePose();
         }
     }
 

@@ -91,9 +91,9 @@ public class CT_Mission : MonoBehaviour
 		string[] tmp = tmpAll.Split (GlobalDefine.Seperator_Para_Array) [map].Split (GlobalDefine.Seperator_Part_Array);
 
 		for (int i = 0; i < MISSION_COUNT; i++) {
-			mission [i, 0] = float.Parse (tmp [i * 2].ToString ());
+			mission [i, 0] = float.Parse (tmp [i * 2].ToString (), System.Globalization.CultureInfo.InvariantCulture);
 
-			mission [i, 1] = float.Parse (tmp [i * 2 + 1].ToString ());
+			mission [i, 1] = float.Parse (tmp [i * 2 + 1].ToString (), System.Globalization.CultureInfo.InvariantCulture);
 			
 			missionDestribe [i] = destribe [int.Parse (tmp [i * 2].ToString ())];
 			

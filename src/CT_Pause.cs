@@ -58,8 +58,8 @@ public class CT_Pause : MonoBehaviour {
 	
 	void Update(){
 		if((GameData.isOver == false)&&(GameData.isFail == false)){
-			// Escape toggles: while paused with no settings panel open it resumes; otherwise
-			// during play it shows an ad and pauses.
+			// Escape toggles: while paused with no settings panel open it resumes; during play it
+			// shows an ad and pauses.
 			if((myState == STATE.pause)&&(isInSetting == false)){					
 				if(Input.GetKeyDown(KeyCode.Escape)){
 					if(!GameData.isTeach){
@@ -67,7 +67,7 @@ public class CT_Pause : MonoBehaviour {
 					}
 				}
 			}
-			else if((controler.gameUIController.isTeach == false)&&(Input.GetKeyDown(KeyCode.Escape))&&(controler.ct_game.isGetReady)&&(checkCanPause())){
+			else if((myState == STATE.resume)&&(controler.gameUIController.isTeach == false)&&(Input.GetKeyDown(KeyCode.Escape))&&(controler.ct_game.isGetReady)&&(checkCanPause())){
 				Debug.Log("pause");
 				RiseSdk.Instance.ShowAd("custom");
 				HomeKey.handAd = true;

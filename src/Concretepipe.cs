@@ -28,7 +28,7 @@ public class Concretepipe : MonoBehaviour
 		hidePipe.name = gameObject.name + "_trigger";
 		
 		hidePipe.transform.localScale = new Vector3(transform.localScale.x * 0.20F, 
-			transform.localScale.y * 0.20F, transform.lossyScale.z * 0.65F);
+			transform.localScale.y * 0.20F, transform.localScale.z * 0.65F);
 		
 		hidePipe.transform.parent = gameObject.transform;
 		

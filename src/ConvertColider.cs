@@ -65,8 +65,8 @@ public class ConvertColider : MonoBehaviour {
 		// material too.
 		Transform[] all = prefab.GetComponentsInChildren<Transform>();
 		foreach (Transform item in all) {
-			if (item.GetComponent<Collider>() != null) {
-				item.GetComponent<Collider>().sharedMaterial = sceneMaterial;
+			foreach (Collider collider in item.GetComponents<Collider>()) {
+				collider.sharedMaterial = sceneMaterial;
 			}
 		}
 		

@@ -263,11 +263,10 @@ public class FollowMotor : MonoBehaviour {
             }
 
         parent3.transform.position = new Vector3(target.transform.position.x, target.transform.position.y, targetLerpZ);
-        // Places the rig at distance along the yawed left axis. Line 236 then overwrites x and z
-        // with this object's own position and keeps only the damped height diffY.
+        // Places the rig at distance along the yawed left axis, at the damped height diffY.
         parent3.transform.position -= newQ * Vector3.left * distance;
 
-        parent3.transform.position = new Vector3(transform.position.x, diffY, transform.position.z);
+        parent3.transform.position = new Vector3(parent3.transform.position.x, diffY, parent3.transform.position.z);
 			
 		transform.LookAt(target.transform.position + lookAtDiff);
 		}

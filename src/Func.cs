@@ -734,7 +734,7 @@ public class Func :MonoBehaviour
 
     public static float parseStr(string s)
     {
-        return float.Parse(s);
+        return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static GameObject resourceLoad(string s)

@@ -123,9 +123,8 @@ public class Lift : MonoBehaviour {
 					}
 				}
 			}
-			// This check can also run in the same frame as the distance check above, decrementing
-			// liftCount twice.
-			if(!liftAnimation.isPlaying){
+			// Skipped when the distance check above has already ended this lift in this frame.
+			if(this.isStart && !liftAnimation.isPlaying){
 				isStart=false;
 				GameData.liftCount--;
 				if(GameData.liftCount==0)

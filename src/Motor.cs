@@ -360,32 +360,32 @@ public abstract class Motor : MonoBehaviour
 	    float p4 = (float)GameData.stablityLevel / (float)levels[3];
         float p5 = (float)GameData.retryCountLevel / (float)levels[4];
         // Engine sound is scaled by the speed-level ratio together with the speed percent pair.
-        ct_motor.motorBiker.controler.myAudio.init(p1, float.Parse(str[0]), float.Parse(str[1]));
+        ct_motor.motorBiker.controler.myAudio.init(p1, Func.parseStr(str[0]), Func.parseStr(str[1]));
         TextAsset tt = Resources.Load("Motor/data/motorProperty") as TextAsset;
         string[] propertys = tt.text.Split(GlobalDefine.Seperator_Para_Array); 
         string[] p1Message = propertys[0].Split(GlobalDefine.Seperator_Part_Array);
-        motorDrag = float.Parse(p1Message[0].ToString());
-        motorBodyMass = float.Parse(p1Message[1].ToString());
-        motorWheelMass =float.Parse(p1Message[2].ToString());
-        motorForkMass =float.Parse(p1Message[3].ToString());
+        motorDrag = Func.parseStr(p1Message[0].ToString());
+        motorBodyMass = Func.parseStr(p1Message[1].ToString());
+        motorWheelMass =Func.parseStr(p1Message[2].ToString());
+        motorForkMass =Func.parseStr(p1Message[3].ToString());
         // The whole-bike mass counts the body, two wheels and two forks. The support uses the fork
         // mass too (see addMotoPhysics). Example: 100 + 2*10 + 2*5 = 130.
         motorAllMass = motorBodyMass + 2 * motorWheelMass + 2 * motorForkMass;
-        forkInertia.spring = float.Parse(p1Message[4].ToString());
-        forkInertia.damper = float.Parse(p1Message[5].ToString());
-        verticalMass = float.Parse(p1Message[8].ToString());
-        verticalInertia.spring = float.Parse(p1Message[9].ToString()); 
-        verticalInertia.damper = float.Parse(p1Message[10].ToString()); 
-        horizontalMass = float.Parse(p1Message[11].ToString()); 
-        horizontalInertia.spring = float.Parse(p1Message[12].ToString()); 
-        horizontalInertia.damper = float.Parse(p1Message[13].ToString());
-        pressMotorCoefficient = float.Parse(p1Message[29].ToString());
-        opposeAngularCoefficient = float.Parse(p1Message[30].ToString());
-        inAirSlowDownCoefficient = float.Parse(p1Message[31].ToString());
-        inAirQueMotorCoefficient = float.Parse(p1Message[32].ToString());
-        sliderAngle = float.Parse(p1Message[34].ToString());
-        motorSupportSpring = float.Parse(p1Message[37].ToString());
-        motorForkDrag = float.Parse(p1Message[38].ToString());
+        forkInertia.spring = Func.parseStr(p1Message[4].ToString());
+        forkInertia.damper = Func.parseStr(p1Message[5].ToString());
+        verticalMass = Func.parseStr(p1Message[8].ToString());
+        verticalInertia.spring = Func.parseStr(p1Message[9].ToString()); 
+        verticalInertia.damper = Func.parseStr(p1Message[10].ToString()); 
+        horizontalMass = Func.parseStr(p1Message[11].ToString()); 
+        horizontalInertia.spring = Func.parseStr(p1Message[12].ToString()); 
+        horizontalInertia.damper = Func.parseStr(p1Message[13].ToString());
+        pressMotorCoefficient = Func.parseStr(p1Message[29].ToString());
+        opposeAngularCoefficient = Func.parseStr(p1Message[30].ToString());
+        inAirSlowDownCoefficient = Func.parseStr(p1Message[31].ToString());
+        inAirQueMotorCoefficient = Func.parseStr(p1Message[32].ToString());
+        sliderAngle = Func.parseStr(p1Message[34].ToString());
+        motorSupportSpring = Func.parseStr(p1Message[37].ToString());
+        motorForkDrag = Func.parseStr(p1Message[38].ToString());
 
         // Braking, pitch, lift and support anchors all scale with the slot-2 ratio p3. Top speed
         // uses p1, throttle torque uses p2, and stability uses p4.
@@ -444,10 +444,10 @@ public abstract class Motor : MonoBehaviour
     /// </summary>
     public float getData(string[] split,string[] percentStr,int propertyIndex,float percent,int index)
     {
-        float min = float.Parse(split[0].Split(GlobalDefine.Seperator_Part_Array)[index]);
-        float max = float.Parse(split[1].Split(GlobalDefine.Seperator_Part_Array)[index]);
-        float minPer = float.Parse(percentStr[propertyIndex * 2]);
-        float maxPer = float.Parse(percentStr[propertyIndex * 2 + 1]);
+        float min = Func.parseStr(split[0].Split(GlobalDefine.Seperator_Part_Array)[index]);
+        float max = Func.parseStr(split[1].Split(GlobalDefine.Seperator_Part_Array)[index]);
+        float minPer = Func.parseStr(percentStr[propertyIndex * 2]);
+        float maxPer = Func.parseStr(percentStr[propertyIndex * 2 + 1]);
         float result = 0;
         // Each percent in the 0.2..1 range maps onto min..max. Example: min 10, max 20, minPer
         // 0.4, maxPer 0.8 gives minRes 12.5 and maxRes 17.5. A percent of 0.5 then returns 15.

@@ -4,10 +4,10 @@ public partial class ParseTools : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// float.Parse uses the current culture and throws on null or malformed text.
+	/// Reads a dot as the decimal point whatever the culture; throws on null or malformed text.
 	/// </summary>
 	public static float parse(string s){
-		float result = float.Parse(s);
+		float result = float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 		return result;
 	}
 	

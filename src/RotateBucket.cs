@@ -43,10 +43,10 @@ public class RotateBucket:MonoBehaviour
             isRotate = false;
         }
         gameObject.layer = LayerMask.NameToLayer("rotateBucket");
-        // The name carries speed and direction as the second and third split fields, so a name
-        // with exactly two fields would throw on strArray[2].
+        // The name carries speed and direction as the second and third split fields; without
+        // both, the barrel keeps speed and dir 0.
         string[] strArray = name.Split(GlobalDefine.Seperator_Para_Array);
-        if (strArray.Length != 1) {
+        if (strArray.Length > 2) {
             speed = Func.parseStr(strArray[1]);
             dir = Func.parseStr(strArray[2]);
         }

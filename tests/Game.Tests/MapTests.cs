@@ -64,6 +64,10 @@ public class MapTests : HostTest
 		Run("wait 2");
 		Assert.InRange(Prop("cf-sjta_boxCollider|10").transform.position.z, 2f, 8f);
 		Assert.InRange(Prop("cf-jzx_boxCollider|5").transform.position.y, 4.5f, 5.5f);
+		// The bike is far off when the run ends: each lift still stops counting once.
+		bike.position += new Vector3(0f, 0f, 30f);
+		Run("touch EndTrigger");
+		Assert.Equal(0, GameData.liftCount);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -28,6 +29,22 @@ public class RaceTests : HostTest
 		Assert.Contains("retryCount: \"2\"", screen);
 		Assert.Contains("spendAllTime: \"00:0", screen);
 		Assert.Equal("Finish Time : 45 Seconds.", c.ct_mission.missionDestribe[1]);
+		// The camera rig stands its distance (14) beside the bike.
+		Assert.InRange(c.followMotor.parent3.transform.position.x - c.ct_motor.myMotor.motorRigidbody.position.x, 13f, 14f);
+	}
+
+	[Fact]
+	public void LevelAndBikeNumbersReadAlikeOnADeviceWithADecimalComma()
+	{
+		var culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Race(10);
+			Assert.Contains(Engine.Objects, g => g.name == "cf-fsab" && g.transform.position.y == 1.5f);
+			Assert.Equal(0.05f, c.ct_motor.myMotor.motorDrag);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
@@ -113,6 +130,9 @@ public class RaceTests : HostTest
 		Run("tilt 0.5", "wait 0.5");
 		Assert.True(c.ct_motor.isPitchDown);
 		Assert.False(c.ct_motor.isPitchUp);
+		Run("tilt 0", "wait 0.5");
+		Assert.False(float.IsNaN(c.ct_acceleration.titl));
+		Assert.False(c.ct_motor.isPitchDown);
 	}
 
 	[Fact]
