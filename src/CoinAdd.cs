@@ -38,9 +38,8 @@ public class CoinAdd : ChildNode
 	public override void start()
 	{
 		isStart = true;
-		// With getCount below 10 the step is 0, so the counter never reaches the total and never
-		// stops.
-		everyFrameAdd = getCount / 10;
+		// At least 1 a frame, so a total below 10 is still reached and the counter stops.
+		everyFrameAdd = getCount < 10 ? 1 : getCount / 10;
 	}
 	
 	public override bool checkIsEnd()

@@ -72,14 +72,14 @@ public class GameUIController : MonoBehaviour
                 isStart = true;
 
             // Keyboard controls serve only off Android; touch buttons go through GameUIBtnOnPress.
-            // Each key releases its action whenever it is up, every frame.
+            // Each key releases its action in the frame it comes up, so a held touch button goes on.
             if (isStart && !GameData.isOver && !GameData.isFail && Application.platform != RuntimePlatform.Android)
             {
                 if (Input.GetKey(KeyCode.W))
                 {
                     ct_motor.startAcc();
                 }
-                else
+                else if (Input.GetKeyUp(KeyCode.W))
                 {
                     ct_motor.endAcc();
                 }
@@ -87,7 +87,7 @@ public class GameUIController : MonoBehaviour
                 {
                     ct_motor.startBrake();
                 }
-                else
+                else if (Input.GetKeyUp(KeyCode.S))
                 {
                     ct_motor.endBrake();
                 }
@@ -95,7 +95,7 @@ public class GameUIController : MonoBehaviour
                 {
                     ct_motor.startPitchUp();
                 }
-                else
+                else if (Input.GetKeyUp(KeyCode.A))
                 {
                     ct_motor.endPitchUp();
                 }
@@ -103,7 +103,7 @@ public class GameUIController : MonoBehaviour
                 {
                     ct_motor.startPitchDown();
                 }
-                else
+                else if (Input.GetKeyUp(KeyCode.D))
                 {
                     ct_motor.endPitchDown();
                 }
@@ -607,8 +607,10 @@ public class GameUIController : MonoBehaviour
         }
 
         // The templates are destroyed once cloned; reset() rebuilds them from the first clones, so
-        // reset must run before the next displayRoadMessage call.
-        DestroyImmediate(coinBase);
+        // reset must run before the next displayRoadMessage call. With no coins the coin template
+        // is kept, as reset has no coin to rebuild it from.
+        if (coinTran.Length != 0)
+            DestroyImmediate(coinBase);
         DestroyImmediate(checkPointBase);
     }
 

@@ -420,14 +420,14 @@ public class GamingClickUI : BaseUILogic {
 				helpButton.sign = 7;
 				commonButtonSet(helpButton);
 			}
-			if(GameData.isTeach)
-			{
-				skipButton = skipPic.gameObject.AddComponent<ClickButton>();
-				skipButton.sign = 8;
-				commonButtonSet(skipButton);
-			}
-			skipPic.gameObject.active = false;
 		}
+		if(GameData.isTeach)
+		{
+			skipButton = skipPic.gameObject.AddComponent<ClickButton>();
+			skipButton.sign = 8;
+			commonButtonSet(skipButton);
+		}
+		skipPic.gameObject.active = false;
 	}
 	
 	/// <summary>
@@ -632,15 +632,15 @@ public class GamingClickUI : BaseUILogic {
 			{
 				isStart = true;
 			}
-			// Keys drive the bike on every platform except Android. When a key is not held, its
-			// action is ended every frame.
+			// Keys drive the bike on every platform except Android. A key's action ends in the
+			// frame the key comes up, so a held touch button goes on.
 			if (isStart && Application.platform != RuntimePlatform.Android && !GameData.isOver && !GameData.isFail)
 			{
 				if (Input.GetKey(KeyCode.W))
 				{
 					ct_motor.startAcc();
 				}
-				else
+				else if (Input.GetKeyUp(KeyCode.W))
 				{
 					ct_motor.endAcc();
 				}
@@ -649,7 +649,7 @@ public class GamingClickUI : BaseUILogic {
 				{
 					ct_motor.startBrake();
 				}
-				else
+				else if (Input.GetKeyUp(KeyCode.S))
 				{
 					ct_motor.endBrake();
 				}
@@ -657,7 +657,7 @@ public class GamingClickUI : BaseUILogic {
 				{
 					ct_motor.startPitchUp();
 				}
-				else
+				else if (Input.GetKeyUp(KeyCode.A))
 				{
 					ct_motor.endPitchUp();
 				}
@@ -665,7 +665,7 @@ public class GamingClickUI : BaseUILogic {
 				{
 					ct_motor.startPitchDown();
 				}
-				else
+				else if (Input.GetKeyUp(KeyCode.D))
 				{
 					ct_motor.endPitchDown();
 				}

@@ -266,8 +266,10 @@ public class GamingDisplayUI : MonoBehaviour
         }
         // The templates are destroyed once cloned. reset() re-creates them from the first live
         // marker and coin before destroying those, so reset() must run before the next
-        // displayRoadMessage.
-        DestroyImmediate(coinBase);
+        // displayRoadMessage. With no coins the coin template is kept, as reset has no coin to
+        // re-create it from.
+        if (coinTran.Length != 0)
+            DestroyImmediate(coinBase);
         DestroyImmediate(checkPointBase);
         Vector3 flamePlanePosition = controler.followMotor.guiModelCamera.ViewportToWorldPoint(new Vector3(0.9586999f, 0.32f, 10f));
         flamePlane.transform.position = flamePlanePosition;

@@ -189,6 +189,7 @@ public class LoadingUI : BaseUILogic
             down.SetActive(true);
             right.SetActive(true);
             rightTipsBackground.SetActive(false);
+            rightMission.gameObject.SetActive(true);
 
             loading.gameObject.SetActive(false);
             background.gameObject.SetActive(false);
@@ -209,6 +210,7 @@ public class LoadingUI : BaseUILogic
             loading.gameObject.SetActive(true);
             background.gameObject.SetActive(true);
             rightTipsBackground.SetActive(false);
+            rightMission.gameObject.SetActive(true);
             right.animation.Play("RightAppear");
             isAllScreenBackground.gameObject.SetActive(false);
             // The 0.2 s delay lets RightAppear start before the load begins.
@@ -246,6 +248,7 @@ public class LoadingUI : BaseUILogic
             background.gameObject.SetActive(true);
             right.animation.Play("RightAppear");
             Invoke("invokeLoad", 0.2f);
+            isAllScreenBackground.gameObject.SetActive(true);
             isAllScreenBackground.mainTexture = getMapPic(GameData.bigMapIndex, GameData.smallMapIndex);
             rightMission.gameObject.SetActive(false);
             levelName.text = AdjustData.smallMapDestribe[GameData.bigMapIndex];

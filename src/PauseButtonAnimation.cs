@@ -55,8 +55,8 @@ public partial class PauseButtonAnimation : MonoBehaviour
     {
         if (isStart)
         {
-            // At the end the time is clamped to 1. Looping restarts the timer, and a one-shot
-            // clears the clip.
+            // At the end the time is clamped to 1. Looping restarts the timer, and a one-shot is
+            // sampled at its end, switched off and cleared.
             if (Time.realtimeSinceStartup - startTime >= length)
             {
                 animation[animationStr].normalizedTime = 1;
@@ -67,6 +67,8 @@ public partial class PauseButtonAnimation : MonoBehaviour
                 }
                 else
                 {
+                    animation.Sample();
+                    animation[animationStr].enabled = false;
                     animationStr = null;
                     isStart = false;
                 }

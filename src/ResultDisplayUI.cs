@@ -905,6 +905,8 @@ public class ResultDisplayUI : MonoBehaviour
                 accountCoinCount.Clear();
                 accountList.Clear();
                 earnAllCoinCount = 0;
+                nowCoinCount = 0;
+                timeSpendIndex = retryCountIndex = -1;
 
                 earnCount = 0;
                 isSkip = false;

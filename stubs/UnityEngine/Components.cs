@@ -283,6 +283,7 @@ namespace UnityEngine
 		public void Stop() { foreach (var s in States) { s.enabled = false; s.time = 0f; } }
 		public bool IsPlaying(string name) { var s = States.FirstOrDefault(x => x.name == name); return s != null && s.enabled; }
 		public bool isPlaying { get { return States.Any(s => s.enabled); } }
+		public void Sample() { foreach (var s in States.Where(x => x.enabled && x.weight > 0f)) Apply(s.clip, s.time < s.length ? s.time : s.length); }
 
 		// Advances the playing clips of the enabled animations on active objects.
 		internal static void Tick(float dt)

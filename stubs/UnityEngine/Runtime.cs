@@ -176,11 +176,12 @@ namespace UnityEngine
 		public int fingerId;
 	}
 
-	/// <summary>Keys, mouse and touches, set by the host; a key or button pressed for one frame is down in that frame.</summary>
+	/// <summary>Keys, mouse and touches, set by the host; a key or button pressed for one frame is down in that frame, and a key is up in the frame after it was last held.</summary>
 	public static class Input
 	{
 		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		public static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> last = new HashSet<KeyCode>();
 		public static Vector3 mousePosition;
 		public static bool mouseHeld, mouseDown, mouseUp;
 		public static Touch[] touches = new Touch[0];
@@ -188,10 +189,11 @@ namespace UnityEngine
 		public static int touchCount { get { return touches.Length; } }
 		public static bool GetKey(KeyCode key) { return held.Contains(key) || down.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return last.Contains(key) && !GetKey(key); }
 		public static bool GetMouseButton(int button) { return mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return mouseUp; }
-		internal static void EndFrame() { down.Clear(); mouseDown = mouseUp = false; }
+		internal static void EndFrame() { last.Clear(); last.UnionWith(held); last.UnionWith(down); down.Clear(); mouseDown = mouseUp = false; }
 	}
 
 	public static class Screen

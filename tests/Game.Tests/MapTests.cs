@@ -7,7 +7,7 @@ public class MapTests : HostTest
 	Controler c { get { return Controler.instance; } }
 	Rigidbody bike { get { return c.ct_motor.myMotor.motorRigidbody; } }
 
-	// The garage's PLAY on a stage of map 1, 2 or 3 (maps 1 to 3 open), the countdown, then the bike starts.
+	// The garage's PLAY on a stage of map 1, 2 or 3 (maps 1 to 3 open), the countdown, then a short press of Acc starts the bike.
 	void Race(int map, int stage)
 	{
 		PlayerPrefs.SetInt("bigMapPass", 15);
@@ -15,7 +15,7 @@ public class MapTests : HostTest
 		Start();
 		Run("tap MainUIController Career", "wait 2");
 		for (int i = 0; i < map; i++) Run("tap LevelUIController arrowRight", "wait 1");
-		Run("tap smallLevel_" + map + "_" + stage, "wait 1", "tap GarageUIController next_ok", "wait 5", "press Acc", "wait 0.3");
+		Run("tap smallLevel_" + map + "_" + stage, "wait 1", "tap GarageUIController next_ok", "wait 5", "press Acc", "release Acc", "wait 0.3");
 	}
 
 	static GameObject Prop(string name)

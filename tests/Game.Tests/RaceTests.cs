@@ -34,9 +34,12 @@ public class RaceTests : HostTest
 	public void ButtonsAndKeysDriveTheBikeAndTheNitroGauge()
 	{
 		Race();
-		// Off Android the keys rule: a touch button acts for the frame it is pressed in.
-		Run("press GameUIController Acc");
+		// Off Android the keys ride beside the touch buttons: a held button acts until it is let go.
+		Run("press GameUIController Acc", "wait 1");
 		Assert.True(c.ct_motor.accAccrateTime > 0f);
+		Assert.True(c.ct_motor.isAccrate);
+		Run("release GameUIController Acc");
+		Assert.False(c.ct_motor.isAccrate);
 		Run("key W 2");
 		Assert.True(c.ct_motor.isAccrate);
 		Assert.True(c.ct_motor.myMotor.isRotate);
@@ -138,7 +141,9 @@ public class RaceTests : HostTest
 		Race();
 		Run("press Acc", "touch Coin", "touch EndTrigger", "wait 3");
 		Assert.Contains("text: \"Complete this level\"", screen);
-		Run("tap accountNextButtonGui", "wait 1", "tap accountNextButtonGui", "wait 3");
+		Run("tap accountNextButtonGui", "wait 1");
+		Assert.NotNull(Shown("retryCountRecordGui"));
+		Run("tap accountNextButtonGui", "wait 3");
 		Assert.Contains("levelDisplayText: 'Level 1 :'", screen);
 		Assert.True(FileData.starCount > 0);
 		Assert.NotEqual(-1f, FileData.smallMapLessTime[0, 0]);
@@ -146,6 +151,9 @@ public class RaceTests : HostTest
 		Run("tap retryButtonPic", "wait 3");
 		Assert.Contains("retryCount: \"2\"", screen);
 		Assert.Null(Shown("resultAllGui"));
+		// A finish after a crash sets no retry record, so its skipped list shows no record badge.
+		Run("press Acc", "touch DieTrigger", "wait 4", "touch EndTrigger", "wait 3", "tap accountNextButtonGui", "wait 1");
+		Assert.Null(Shown("retryCountRecordGui"));
 	}
 
 	[Fact]
