@@ -128,7 +128,7 @@ public class ChooseLevelDisplay : MonoBehaviour {
 					
 					
 					// Bit j of smallMapPassed[i] marks small map j of big map i as passed.
-					// Unpassed levels have their star sprites destroyed.
+					// Unpassed levels have their stars hidden; passed ones show them again.
 					if((FileData.smallMapPassed[i] & (1 << j)) != 0){
 						int starCount = getStarCount(FileData.smallMapSituation[i,j]);
 						if(starCount == 3){
@@ -140,6 +140,9 @@ public class ChooseLevelDisplay : MonoBehaviour {
 							smallLevelUnit[i,j].background.normalSprite = "30003";
 							smallLevelUnit[i,j].number.color = Color.blue;
 						}
+						for(int k = 0;k < 3;k ++){
+							smallLevelUnit[i,j].star[k].gameObject.SetActive(true);
+						}
 						// Stars from starCount to 2 get the empty sprite. For example, 1 star
 						// greys out stars 1 and 2.
 						for(int k = starCount;k < 3;k++){
@@ -150,7 +153,7 @@ public class ChooseLevelDisplay : MonoBehaviour {
 						smallLevelUnit[i,j].background.normalSprite = "30003";
 						smallLevelUnit[i,j].number.color = Color.blue;
 						for(int k = 0;k < 3;k ++){
-							DestroyImmediate(smallLevelUnit[i,j].star[k]);
+							smallLevelUnit[i,j].star[k].gameObject.SetActive(false);
 						}
 					}
 					
@@ -300,12 +303,14 @@ public class ChooseLevelDisplay : MonoBehaviour {
 				downListIndex[i].spriteName = "60008";
 			}
 		}
-		// The first map hides the right arrow and the last hides the left.
+		// The first map hides the right arrow and the last hides the left; the other one is shown.
 		if(index == 0){
 			rightPic.SetActive(false);
+			leftPic.SetActive(true);
 		}
 		else if(index == AdjustData.BIG_MAP_COUNT - 1){
 			leftPic.SetActive(false);
+			rightPic.SetActive(true);
 		}
 		else{
 			rightPic.SetActive(true);

@@ -201,6 +201,8 @@ public class ChooseLevelList : BaseUILogic
 				{
 					if(transform.name.ToLower().Equals("smalllevel_" + a + "_" + b))
 					{
+						clickButton[a, b] = transform.gameObject.AddComponent<ClickButton>();
+						backgroundAnimation[a, b] = chooseLevelDisplay.smallLevelUnit[a, b].background.animation;
 						clickButton[a, b].link = backgroundAnimation[a, b];
 						clickButton[a, b].sign = a * AdjustData.SMALL_MAP_COUNT + b;
 						clickButton[a, b].bigMapIndex = a;

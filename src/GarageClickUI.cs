@@ -173,7 +173,7 @@ public class GarageClickUI : BaseUILogic {
 		if (garageDisplayUi.commonClickUI.isPurchase == true) {
 			return true;
 		}
-		if (obj.animation.IsPlaying(obj.pressAnimationStr)) {
+		if (!obj.animation.IsPlaying(obj.pressAnimationStr)) {
 			obj.animation.Play(obj.pressAnimationStr);
 		}
 		

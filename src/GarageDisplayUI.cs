@@ -175,6 +175,8 @@ public class GarageDisplayUI : MonoBehaviour {
 		gameObject.SetActive(true);
 		this.index = index;
 		commonClickUI.display();
+		down.SetActive(true);
+		up.SetActive(true);
 		down.animation.Play("DownAppear");
 		up.animation.Play("UpAppear");
 		middle.animation.Play("RightAppear");
@@ -281,8 +283,10 @@ public class GarageDisplayUI : MonoBehaviour {
 		int index = displayMotorIndex;
 		if (displayMotorIndex == 0) {
 			leftMotorPic.gameObject.SetActive(false);
+			rightMotorPic.gameObject.SetActive(true);
 		} else if (displayMotorIndex == AdjustData.MOTOR_ALL_NUMBER - 1) {
 			rightMotorPic.gameObject.SetActive(false);
+			leftMotorPic.gameObject.SetActive(true);
 		} else {
 			leftMotorPic.gameObject.SetActive(true);
 			rightMotorPic.gameObject.SetActive(true);

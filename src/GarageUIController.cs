@@ -315,9 +315,9 @@ public class GarageUIController : FadeInOrOut {
     public void accountCost(int dianji) {
         //dianji=0,速度，也就是level=0
 
-        if (FileData.coinCount >= sudu || FileData.coinCount >= jiasu || FileData.coinCount >= minjie || FileData.coinCount >= wending) {
+        if (FileData.coinCount >= levelUpAllCost + (dianji == 0 ? sudu : dianji == 1 ? jiasu : dianji == 2 ? minjie : dianji == 3 ? wending : 0)) {
             // The batched levelUpAllCost is taken first and the clicked stat's price after it.
-            // Both come out of coinCount with no check that the total is covered.
+            // Both come out of coinCount, which the check above says covers them.
             FileData.coinCount -= levelUpAllCost;
 
             if (dianji == 0) {
@@ -466,13 +466,14 @@ public class GarageUIController : FadeInOrOut {
         for (int i = 0; i < AdjustData.MOTOR_ALL_NUMBER; i++) {
             nowLevelProgress[i] = 0;
         }
-        // Motor 0 hides the left arrow and the last motor hides the right one. A middle motor
-        // shows both arrows again, so the arrow hidden at an end comes back when browsing moves
-        // away.
+        // Motor 0 hides the left arrow and the last motor hides the right one; the other arrow is
+        // shown, so the arrow hidden at an end comes back whichever motor is shown next.
         if (displayMotorIndex == 0) {
             leftMotorPic.gameObject.SetActive(false);
+            rightMotorPic.gameObject.SetActive(true);
         } else if (displayMotorIndex == AdjustData.MOTOR_ALL_NUMBER - 1) {
             rightMotorPic.gameObject.SetActive(false);
+            leftMotorPic.gameObject.SetActive(true);
         } else {
             leftMotorPic.gameObject.SetActive(true);
             rightMotorPic.gameObject.SetActive(true);

@@ -160,7 +160,7 @@ public class LevelUIController : FadeInOrOut{
 		
 		bigLevelIndex = index;
 		// Index 0 starts one page to the right, so the slide started by setDisplayTrue lands it at
-		// 0; other indices start on their page and slide one page on.
+		// 0; other indices start on their page and stay there.
 		float startPosition = - index*screenWidth;
 		if (index == 0) {
 			startPosition = screenWidth;
@@ -185,23 +185,27 @@ public class LevelUIController : FadeInOrOut{
 	//恢复到整数位置
 	public void setRightPosition(){
 		if(listParent.transform.localPosition.x >= parentStartPosition){
-			// Dragged right over 160 units goes back a map; at the first map nothing is started,
-			// so the list stays where it was dropped.
+			// Dragged right over 160 units goes back a map; at the first map the list slides back
+			// onto its page.
 			if((listParent.transform.localPosition.x- parentStartPosition) > 160){
 				if(bigLevelIndex != 0){
 					bigLevelIndex--;
 					resumeRightPosition(parentStartPosition + screenWidth - listParent.transform.localPosition.x);
+				}else{
+					resumeRightPosition(parentStartPosition - listParent.transform.localPosition.x);
 				}
 			}else{
 				resumeRightPosition(parentStartPosition - listParent.transform.localPosition.x);
 			}
 		}
 		else{
-			// Dragged left over 160 units goes forward a map; at the last map nothing is started.
+			// Dragged left over 160 units goes forward a map; at the last map it slides back.
 			if((parentStartPosition - listParent.transform.localPosition.x) > 160){
 				if(bigLevelIndex != AdjustData.BIG_MAP_COUNT - 1){
 					bigLevelIndex++;
 					resumeRightPosition(parentStartPosition - screenWidth - listParent.transform.localPosition.x);
+				}else{
+					resumeRightPosition(parentStartPosition - listParent.transform.localPosition.x);
 				}
 			}else{
 				resumeRightPosition(parentStartPosition - listParent.transform.localPosition.x);				
@@ -364,8 +368,8 @@ public class LevelUIController : FadeInOrOut{
 	public void setDisplayTrue(){
 		GameData.isListUse = true;
 		isDisplay = true;
-		// Starts from the offset set in reset and slides onto the target page.
-		resumeRightPosition(-screenWidth);
+		// Slides from where the list stands onto the target page.
+		resumeRightPosition(-bigLevelIndex*screenWidth - listParent.transform.localPosition.x);
 	}
 	
 	public void setCommonUI(){

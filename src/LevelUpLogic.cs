@@ -93,9 +93,8 @@ public class LevelUpLogic : MonoBehaviour {
 			}	
 		}
 	
-		// posY still holds the retry row offset here, so Play sits on that row; its x is not
-		// multiplied by scaleX for the 80 term.
-		if(GUI.Button (new Rect (scaleX*100 + 80 + posX*scaleX + 300*scaleX,scaleY*40 + posY,100 * scaleX, 50* scaleY),"Play")){
+		// posY still holds the retry row offset here, so Play sits on that row.
+		if(GUI.Button (new Rect (scaleX*100 + 80*scaleX + posX*scaleX + 300*scaleX,scaleY*40 + posY,100 * scaleX, 50* scaleY),"Play")){
 			Application.LoadLevel(1);
 		}
 

@@ -139,13 +139,13 @@ public class MainUI : BaseUILogic
                     Platform.showMoreGame();
                     break;
                 case 74:
-                    state = STATE.setting;
                     unDisplayButton();
+                    state = STATE.setting;
                     settingClickUI.displayUI(0);
                     break;
                 case 76:
-                    state = STATE.limit;
                     unDisplayButton();
+                    state = STATE.limit;
                     limitUi.displayUI();
                     Platform.limitFlurrySend("limit click from mainClick");
                     break;
@@ -361,8 +361,8 @@ public class MainUI : BaseUILogic
             displayMain();
             if (canGetLift)
             {
-                state =MainUI.STATE.limit;
                 unDisplayButton();
+                state =MainUI.STATE.limit;
                 limitUi.displayUI();
                 // The flag is cleared only when the offer is still available.
                 GameData.isToLimit = false;

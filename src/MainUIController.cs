@@ -118,6 +118,7 @@ public class MainUIController : FadeInOrOut {
 	
 	public void DisplayButton(){
 		left.SetActive(true);
+		right.SetActive(true);
 		down.SetActive(true);
 		up.SetActive(true);
 		SettingBtn.SetActive(true);

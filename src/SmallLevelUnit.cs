@@ -55,6 +55,7 @@ public class SmallLevelUnit:MonoBehaviour
         }
         for (int i = 0; i < 3; i++)
         {
+            star[i].gameObject.SetActive(true);
             if (i < starNum)
             {
                 star[i].spriteName = "40003";

@@ -30,6 +30,7 @@ public class MenuTests : HostTest
 		Assert.Null(Shown("MainUIController"));
 		Run("wait 2", "key Escape", "tap okPic");
 		Assert.NotNull(Shown("MainUIController"));
+		Assert.True(MainUIController.instance.right.activeSelf);
 		Run("tap MainUIController Garage");
 		Assert.NotNull(Shown("GarageUIController"));
 		Run("wait 1", "tap GarageUIController Exit", "tap MainUIController QuickStart");
@@ -59,6 +60,8 @@ public class MenuTests : HostTest
 		Assert.Equal(0, GameData.smallMapIndex);
 		Run("wait 1", "tap GarageUIController Exit");
 		Assert.NotNull(Shown("LevelUIController"));
+		Run("wait 0.5");
+		Assert.Equal(0f, LevelUIController.instance.listParent.transform.localPosition.x);
 	}
 
 	[Fact]
