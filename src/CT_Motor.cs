@@ -35,20 +35,20 @@ public class CT_Motor : MonoBehaviour
 	
 	public float checkIsBoundOfBound(Vector3 old, Vector3 now, float distance)
 	{
-		float num = -1f;
+		float pull = -1f;
 		// The squared y/z distance is compared against distance without a square root, so the
 		// threshold passed in is itself squared (0.005 is roughly 0.07 units).
 		if ((old.y - now.y) * (old.y - now.y) + (old.z - now.z) * (old.z - now.z) > distance)
 		{
 			// Scales the squared distance by 1/0.0625 (0.25 squared) and caps it at 4. A 0.25 gap
 			// gives 1 and a 0.5 gap gives 4; -1 means the two points are within range.
-			num = ((old.y - now.y) * (old.y - now.y) + (old.z - now.z) * (old.z - now.z)) / 0.0625f;
-			if (num > 4f)
+			pull = ((old.y - now.y) * (old.y - now.y) + (old.z - now.z) * (old.z - now.z)) / 0.0625f;
+			if (pull > 4f)
 			{
-				num = 4f;
+				pull = 4f;
 			}
 		}
-		return num;
+		return pull;
 	}
 	
 	public void checkIsTruck()
@@ -94,7 +94,7 @@ public class CT_Motor : MonoBehaviour
 		}
 		else
 		{
-			this.myMotor = (this.motor.AddComponent(this.motorList[(int)GameData.motorIndex]) as Motor);
+			this.myMotor = (this.motor.AddComponent(this.motorList[GameData.motorIndex]) as Motor);
 		}
 	}
 	
@@ -348,20 +348,20 @@ public class CT_Motor : MonoBehaviour
 		{
 			// Each wheel body is pulled back toward its anchor transform with an impulse
 			// proportional to its mass and how far it has drifted.
-			float num = this.checkIsBoundOfBound(this.myMotor.frontWheel.rigidbody.transform.position, this.myMotor.frontWheelTransform.position, 0.005f);
-			if (num != -1f)
+			float pull = this.checkIsBoundOfBound(this.myMotor.frontWheel.rigidbody.transform.position, this.myMotor.frontWheelTransform.position, 0.005f);
+			if (pull != -1f)
 			{
-				Vector3 b;
-				b = this.myMotor.frontWheelTransform.position - this.myMotor.frontWheel.rigidbody.transform.position;
-				b = b.normalized;
-				this.myMotor.frontWheel.rigidbody.AddForce(b * this.myMotor.frontWheel.rigidbody.mass * 4f * num, ForceMode.Impulse);
+				Vector3 direction;
+				direction = this.myMotor.frontWheelTransform.position - this.myMotor.frontWheel.rigidbody.transform.position;
+				direction = direction.normalized;
+				this.myMotor.frontWheel.rigidbody.AddForce(direction * this.myMotor.frontWheel.rigidbody.mass * 4f * pull, ForceMode.Impulse);
 			}
-			num = this.checkIsBoundOfBound(this.myMotor.backWheel.rigidbody.transform.position, this.myMotor.backWheelTransform.position, 0.005f);
-			if (num != -1f)
+			pull = this.checkIsBoundOfBound(this.myMotor.backWheel.rigidbody.transform.position, this.myMotor.backWheelTransform.position, 0.005f);
+			if (pull != -1f)
 			{
-				Vector3 b = this.myMotor.backWheelTransform.position - this.myMotor.backWheel.rigidbody.transform.position;
-				b = b.normalized;
-				this.myMotor.backWheel.rigidbody.AddForce(b * this.myMotor.backWheel.rigidbody.mass * 4f * num, ForceMode.Impulse);
+				Vector3 direction = this.myMotor.backWheelTransform.position - this.myMotor.backWheel.rigidbody.transform.position;
+				direction = direction.normalized;
+				this.myMotor.backWheel.rigidbody.AddForce(direction * this.myMotor.backWheel.rigidbody.mass * 4f * pull, ForceMode.Impulse);
 			}
 		}
 	}
@@ -502,7 +502,7 @@ public class CT_Motor : MonoBehaviour
 		// The component is removed with the same index chooseMotor used outside the tutorial.
 		// Since every list entry names the same type, it matches either way.
 		UnityEngine.Object.DestroyImmediate(this.myMotor.motor);
-		UnityEngine.Object.DestroyImmediate(this.motor.GetComponent(this.motorList[(int)GameData.motorIndex]));
+		UnityEngine.Object.DestroyImmediate(this.motor.GetComponent(this.motorList[GameData.motorIndex]));
 	}
 
 	public void setCanRaise()
