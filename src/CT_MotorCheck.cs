@@ -88,17 +88,17 @@ public class CT_MotorCheck : MonoBehaviour
 		if (!this.controler.ct_motor.isAccrate && !this.controler.ct_motor.isDeAccrate && !this.controler.ct_motor.isPitchDown && !this.controler.ct_motor.isPitchUp && this.controler.ct_motor.myMotor.frontWheel.isContact && this.controler.ct_motor.myMotor.backWheel.isContact && Mathf.Abs(this.controler.ct_motor.myMotor.motorRigidbody.velocity.z) >= 0.4f)
 		{
 			float x = this.controler.ct_motor.myMotor.motorRigidbody.transform.eulerAngles.x;
-			float num = 6f;
+			float maxBoost = 6f;
 			if (x >= 10f && x <= 80f && this.controler.ct_motor.myMotor.motorRigidbody.velocity.z > 0f)
 			{
 				// Downhill boost on both wheels with no input. At 10° pitch the multiplier is 1 +
 				// dt*3*1.6, rising to 1 + dt*6*1.6 at 80°. The second branch mirrors this for
 				// pitch 280–350° when moving backwards.
-				this.controler.ct_motor.myMotor.motorRigidbody.velocity = this.controler.ct_motor.myMotor.motorRigidbody.velocity * (Time.fixedDeltaTime * ((x - 10f) / 70f * num / 2f + num / 2f) * 1.6f + 1f);
+				this.controler.ct_motor.myMotor.motorRigidbody.velocity = this.controler.ct_motor.myMotor.motorRigidbody.velocity * (Time.fixedDeltaTime * ((x - 10f) / 70f * maxBoost / 2f + maxBoost / 2f) * 1.6f + 1f);
 			}
 			if (x >= 280f && x <= 350f && this.controler.ct_motor.myMotor.motorRigidbody.velocity.z < 0f)
 			{
-				this.controler.ct_motor.myMotor.motorRigidbody.velocity = this.controler.ct_motor.myMotor.motorRigidbody.velocity * (Time.fixedDeltaTime * ((350f - x) / 70f * num / 2f + num / 2f) * 1.6f + 1f);
+				this.controler.ct_motor.myMotor.motorRigidbody.velocity = this.controler.ct_motor.myMotor.motorRigidbody.velocity * (Time.fixedDeltaTime * ((350f - x) / 70f * maxBoost / 2f + maxBoost / 2f) * 1.6f + 1f);
 			}
 		}
 	}
@@ -123,9 +123,9 @@ public class CT_MotorCheck : MonoBehaviour
 		{
 			this.myMotor = this.controler.ct_motor.myMotor;
 		}
-		float num = 0.5f;
-		float num2 = 0.95f;
-		float[,] array = new float[,]
+		float startDotMin = 0.5f;
+		float startDotMax = 0.95f;
+		float[,] dropBands = new float[,]
 		{
 			{
 				0.3f,
@@ -136,22 +136,22 @@ public class CT_MotorCheck : MonoBehaviour
 				-0.3f
 			}
 		};
-		float num3 = -1f;
-		float num4 = -0.4f;
+		float endDotMin = -1f;
+		float endDotMax = -0.4f;
 		// The dot with identity is cos(half the angle) with a sign. A flip starts in the air
 		// between 0.5 and 0.95, or between -0.95 and -0.5, and counts once the dot reaches the
 		// opposite band, roughly half a turn away.
-		float num5 = Quaternion.Dot(this.myMotor.motorRigidbody.rotation, Quaternion.identity);
+		float dot = Quaternion.Dot(this.myMotor.motorRigidbody.rotation, Quaternion.identity);
 		if (!this.myMotor.backWheel.isContact && !this.myMotor.frontWheel.isContact && !this.myMotor.motorBody.isContact && !this.isInFans)
 		{
-			if (num5 < num2 && num5 > num)
+			if (dot < startDotMax && dot > startDotMin)
 			{
 				this.middleIsInAir = true;
 				this.startDot = 1f;
 				this.startTime = Time.time;
 				this.pitchUpTime = (this.pitchDownTime = 0f);
 			}
-			if (num5 < -num && num5 > -num2)
+			if (dot < -startDotMin && dot > -startDotMax)
 			{
 				this.middleIsInAir = true;
 				this.startDot = 0f;
@@ -165,11 +165,11 @@ public class CT_MotorCheck : MonoBehaviour
 			{
 				// A tracked flip is dropped if the bike touches down while the dot sits in a
 				// ±0.3–0.4 band, before completing.
-				if (num5 < array[i, 1] && num5 > array[i, 0] && this.startDot == 1f && (this.myMotor.backWheel.isContact || this.myMotor.frontWheel.isContact || this.myMotor.motorBody.isContact || this.isInFans))
+				if (dot < dropBands[i, 1] && dot > dropBands[i, 0] && this.startDot == 1f && (this.myMotor.backWheel.isContact || this.myMotor.frontWheel.isContact || this.myMotor.motorBody.isContact || this.isInFans))
 				{
 					this.middleIsInAir = false;
 				}
-				if (num5 > -array[i, 1] && num5 < -array[i, 0] && this.startDot == 0f && (this.myMotor.backWheel.isContact || this.myMotor.frontWheel.isContact || this.myMotor.motorBody.isContact || this.isInFans))
+				if (dot > -dropBands[i, 1] && dot < -dropBands[i, 0] && this.startDot == 0f && (this.myMotor.backWheel.isContact || this.myMotor.frontWheel.isContact || this.myMotor.motorBody.isContact || this.isInFans))
 				{
 					this.middleIsInAir = false;
 				}
@@ -184,7 +184,7 @@ public class CT_MotorCheck : MonoBehaviour
 				this.pitchDownTime += Time.time - this.startTime;
 				this.startTime = Time.time;
 			}
-			if ((this.startDot == 1f && num5 > num3 && num5 < num4) || (this.startDot == 0f && num5 < -num3 && num5 > -num4))
+			if ((this.startDot == 1f && dot > endDotMin && dot < endDotMax) || (this.startDot == 0f && dot < -endDotMin && dot > -endDotMax))
 			{
 				if (!this.myMotor.backWheel.isContact && !this.myMotor.frontWheel.isContact && !this.myMotor.motorBody.isContact && !this.isInFans)
 				{
