@@ -114,7 +114,7 @@ public class CT_Game : MonoBehaviour
 	{
 		// Level number is 1-based with 15 levels per big map, e.g. big map 1, small map 2 gives
 		// level 18.
-		Platform.startGameFlurrySend ("start level:" + (GameData.bigMapIndex * 15 + 1 + GameData.smallMapIndex) + " use car : " + GameData.motorIndex + "  modeIsGravity : " + GameData.isGravity);
+		Platform.startGameFlurrySend ("start level:" + (GameData.bigMapIndex * AdjustData.SMALL_MAP_COUNT + 1 + GameData.smallMapIndex) + " use car : " + GameData.motorIndex + "  modeIsGravity : " + GameData.isGravity);
 		
 		controler.myAudio.stopAllSound ();
 		
