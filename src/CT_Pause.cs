@@ -5,14 +5,14 @@ public class CT_Pause : MonoBehaviour {
 	public STATE myState;
 	public int situation;
 	public bool isInSetting;
-	public int[] completeSituation = new int[3];
+	public int[] completeSituation = new int[CT_Mission.MISSION_COUNT];
 	
 	public void checkMission(){
 		// Mission bits are only read for small map indices up to 14. Any higher index keeps the
 		// previous completeSituation.
-		if(GameData.smallMapIndex <= 14){
+		if(GameData.smallMapIndex < AdjustData.SMALL_MAP_COUNT){
 			situation = FileData.smallMapSituation[GameData.bigMapIndex,GameData.smallMapIndex];
-			for(int i = 0;i < 3;i++){
+			for(int i = 0;i < CT_Mission.MISSION_COUNT;i++){
 				// Bit i of the saved situation marks mission i as done. For example, situation 5
 				// gives {1,0,1}.
 				if(((situation >> i) & 1) != 0){
