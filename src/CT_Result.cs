@@ -50,9 +50,9 @@ public class CT_Result : MonoBehaviour {
 						getStarCount++;
 					}
 					else{
-						float tempData1 = controler.ct_mission.mission[i,0];
-						float tempData2 = controler.ct_mission.mission[i,1];
-						if(controler.ct_mission.checkMissionComplete(tempData1,tempData2)){
+						float missionType = controler.ct_mission.mission[i,0];
+						float missionTarget = controler.ct_mission.mission[i,1];
+						if(controler.ct_mission.checkMissionComplete(missionType,missionTarget)){
 							completeSituation[i] = 2;
 							getStarCount++;
 						}
@@ -121,7 +121,7 @@ public class CT_Result : MonoBehaviour {
 			}
 			// Small map 9 unlocks at threshold+20 on every big map. Maps 1-3 also unlock small map
 			// 4 at threshold+10.
-			for(int i = 0;i < 4;i++){
+			for(int i = 0;i < AdjustData.BIG_MAP_COUNT;i++){
 				if(i == 0){
 					if(((FileData.starCount - getStarCount) < (AdjustData.mapLockStar[i] + 20)) && (FileData.starCount >= (AdjustData.mapLockStar[i] + 20))){
 						FileData.lockSmallMap(i,9);
