@@ -55,7 +55,7 @@ public class ChooseLevelDisplay : MonoBehaviour {
 		// The list is disabled and other map pages are hidden during the 0.2 s opening, then both
 		// are restored.
 		GameData.isListUse = false;
-		for(int i = 0;i < 4;i ++){
+		for(int i = 0;i < AdjustData.BIG_MAP_COUNT;i ++){
 			if(i != chooseLevelList.bigLevelIndex){
 				parent[i].SetActive(false);
 			}
@@ -65,7 +65,7 @@ public class ChooseLevelDisplay : MonoBehaviour {
 	}
 	public void notifyListCanUse(){
 		GameData.isListUse = true;
-		for(int i = 0;i < 4;i ++){
+		for(int i = 0;i < AdjustData.BIG_MAP_COUNT;i ++){
 			if(i != chooseLevelList.bigLevelIndex){
 				parent[i].SetActive(true);
 			}
@@ -168,21 +168,21 @@ public class ChooseLevelDisplay : MonoBehaviour {
 						int tempMinute = (int)tempTime / 60;
 						int tempSecond = (int)tempTime % 60;
 						
-						string sss = string.Empty;
+						string timeText = string.Empty;
 						
 						if(tempMinute >= 10 && tempSecond >= 10){
-							sss = tempMinute + ":" + tempSecond;
+							timeText = tempMinute + ":" + tempSecond;
 						}
 						else if(tempMinute >= 10 && tempSecond < 10){
-							sss = tempMinute + ":0" + tempSecond;
+							timeText = tempMinute + ":0" + tempSecond;
 						}
 						else if(tempMinute < 10 && tempSecond >= 10){
-							sss = "0" + tempMinute + ":" + tempSecond;
+							timeText = "0" + tempMinute + ":" + tempSecond;
 						}
 						else{
-							sss = "0" + tempMinute + ":0" + tempSecond;
+							timeText = "0" + tempMinute + ":0" + tempSecond;
 						}
-						smallLevelUnit[i,j].time.text = sss;
+						smallLevelUnit[i,j].time.text = timeText;
 					}
 					
 					if(FileData.smallMapLessCount[i,j] == -1){
@@ -197,7 +197,7 @@ public class ChooseLevelDisplay : MonoBehaviour {
 						smallLevelUnit[i,j].number.text = "0" + (j + 1);
 					}
 					else{
-						smallLevelUnit[i,j].number.text = string.Empty + (j + 1 + i * 15);
+						smallLevelUnit[i,j].number.text = string.Empty + (j + 1 + i * AdjustData.SMALL_MAP_COUNT);
 					}
 				}
 				// The list is initialised once, after the last cell of the grid.
@@ -341,6 +341,6 @@ public class ChooseLevelDisplay : MonoBehaviour {
 				break;
 			}
 		}
-		Platform.lockMapFlurrySend("lockMap : "+(bigMapIndex*15+(smallMapIndex+1)));
+		Platform.lockMapFlurrySend("lockMap : "+(bigMapIndex*AdjustData.SMALL_MAP_COUNT+(smallMapIndex+1)));
 	}
 }
