@@ -60,9 +60,9 @@ public class Fan : MonoBehaviour {
 	public void createFan(GameObject trigger,string name, GameObject parent){
 		// A one-part name uses all defaults. Otherwise parts 1 to 4 must exist and hold force,
 		// length, width and angle, and -1 from parseStr means use the default.
-		string[] st = name.Split(GlobalDefine.Seperator_Para_Array);
+		string[] parts = name.Split(GlobalDefine.Seperator_Para_Array);
 		
-		if (st.Length == 1)
+		if (parts.Length == 1)
 		{
 			width = 4;
             length = 12;
@@ -72,25 +72,25 @@ public class Fan : MonoBehaviour {
 		else
 		{
        
-			force = Func.parseStr(st[1]);
+			force = Func.parseStr(parts[1]);
 			if (force == -1)
 			{
 				force = 40;
 			}
 			
-			length = Func.parseStr(st[2]);
+			length = Func.parseStr(parts[2]);
 			if (length == -1)
 			{
 				length = 12;
 			}
 
-			width = Func.parseStr(st[3]);
+			width = Func.parseStr(parts[3]);
 			if (width == -1)
 			{
 				width = 4;
 			}
 
-			angle = Func.parseStr(st[4]);
+			angle = Func.parseStr(parts[4]);
 			if (angle == -1)
 			{
 				angle = 270;
@@ -121,17 +121,16 @@ public class Fan : MonoBehaviour {
 
         // A new parent with the fan's name takes the fan's place and holds both the fan and its
         // trigger.
-        GameObject obj = new GameObject(gameObject.name);
-        obj.transform.parent = transform.parent;
-        transform.parent = obj.transform;
-        triggerObj.transform.parent = obj.transform;
+        GameObject fanParent = new GameObject(gameObject.name);
+        fanParent.transform.parent = transform.parent;
+        transform.parent = fanParent.transform;
+        triggerObj.transform.parent = fanParent.transform;
 
         triggerObj.AddComponent<FanTrigger>().fan = this;
 
         //将风特效加入到风扇触发器
 
-        GameObject o = Resources.Load("Scene/Particle/feng") as GameObject;
-        particle = Instantiate(o) as GameObject;
+        particle = Instantiate(Resources.Load("Scene/Particle/feng") as GameObject) as GameObject;
         particle.transform.position = transform.position;
         particle.transform.eulerAngles = new Vector3(angle - 90, particle.transform.eulerAngles.y, particle.transform.eulerAngles.z);
         ParticleSystem sys = particle.GetComponent<ParticleSystem>();
