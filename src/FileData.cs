@@ -162,7 +162,7 @@ public class FileData : MonoBehaviour {
 	/// </summary>
 	public static int getBigMapMax() {
 		int temp = 0;
-		for(int i = 0; i < 4; i++) {
+		for(int i = 0; i < AdjustData.BIG_MAP_COUNT; i++) {
 			if((bigMapPassed & (1 << i)) != 0) {
 				temp = i;
 			}
@@ -312,7 +312,7 @@ public class FileData : MonoBehaviour {
 		if(smallMapIdx >= 14){
 			bigMapIdx++;
 			smallMapIdx = - 1;
-			if(bigMapIdx >= 4){
+			if(bigMapIdx >= AdjustData.BIG_MAP_COUNT){
 				bigMapIdx = 3;
 				smallMapIdx = 13;
 			}
