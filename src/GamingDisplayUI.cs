@@ -316,14 +316,14 @@ public class GamingDisplayUI : MonoBehaviour
         retryCountSign.gameObject.active = true;
         RoadAllObj.SetActiveRecursively(true);
         isUnDisplayState = false;
-        bool result = true;
+        bool isDisplayFlame = true;
         // In teach mode the boost gauge stays hidden until the tutorial has passed its Finish
         // state.
         if (GameData.isTeach && controler.teachUI.myState <= TeachUI.STATE.Point)
         {
-            result = false;
+            isDisplayFlame = false;
         }
-        if (result)
+        if (isDisplayFlame)
         {
             flamePushBackground.gameObject.active = true;
             flameClickBackground.gameObject.active = true;
@@ -554,7 +554,7 @@ public class GamingDisplayUI : MonoBehaviour
             {
                 // Each big map holds 15 levels, and the display is 1-based. Example: bigMapIndex 1
                 // with smallMapIndex 4 gives level 20.
-                levelCount.text = "Level : " + (GameData.bigMapIndex * 15 + GameData.smallMapIndex + 1);
+                levelCount.text = "Level : " + (GameData.bigMapIndex * AdjustData.SMALL_MAP_COUNT + GameData.smallMapIndex + 1);
             }
             levelCount.gameObject.animation.Play("levelDisplay");
             Invoke("HideLevelCount", 3.5f);
