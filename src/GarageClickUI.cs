@@ -220,7 +220,7 @@ public class GarageClickUI : BaseUILogic {
 		commonBigButtonSet(buyMotorButton);
 		
 		// 动车
-		motorBackground = motorBackgroundPic.gameObject.AddComponent<ListButtonAcross>() as ListButtonAcross;
+		motorBackground = motorBackgroundPic.gameObject.AddComponent<ListButtonAcross>();
 		motorBackground.sign = 86;
 		commonBigButtonSet(motorBackground);
 		
