@@ -135,12 +135,12 @@ public class GarageUIController : FadeInOrOut {
     }
     void Start() {
         instance = this;
-        TextAsset temp = Resources.Load("Motor/data/motorProperty") as TextAsset;
-        string[] str = temp.text.Split(GlobalDefine.Seperator_Para_Array);
+        TextAsset propertyAsset = Resources.Load("Motor/data/motorProperty") as TextAsset;
+        string[] lines = propertyAsset.text.Split(GlobalDefine.Seperator_Para_Array);
 
-        string[] motorLowData = str[0].Split(GlobalDefine.Seperator_Part_Array);
+        string[] motorLowData = lines[0].Split(GlobalDefine.Seperator_Part_Array);
         smallRetryCount = (int)Func.parseStr(motorLowData[25]);
-        motorLowData = str[1].Split(GlobalDefine.Seperator_Part_Array);
+        motorLowData = lines[1].Split(GlobalDefine.Seperator_Part_Array);
         bigRetryCount = (int)Func.parseStr(motorLowData[25]);
 
         Add1.GetComponent<BoxCollider>().enabled = true;
