@@ -364,8 +364,8 @@ public class Func :MonoBehaviour
                 bone = one.gameObject;
             }
         }
-        Transform[] trans1 = bone.GetComponentsInChildren<Transform>();
-        foreach (Transform one in trans1)
+        Transform[] boneTrans = bone.GetComponentsInChildren<Transform>();
+        foreach (Transform one in boneTrans)
         {
             list.Add(one);
         }
