@@ -53,7 +53,7 @@ public class BuildScenes : MonoBehaviour
     public void addWind(Transform parent)
     {
         WindSnowTrigger trigger=null;
-        WindSnowTrigger trigger2=null;
+        WindSnowTrigger endTrigger=null;
         foreach (Transform transform in parent.GetComponentsInChildren<Transform>())
         {
             if (transform.name.Contains("-windStart"))
@@ -67,7 +67,7 @@ public class BuildScenes : MonoBehaviour
                 trigger.ct_game = this.ct_game;
                 // Wind in the negative direction pushes with a force of -2. The forward direction
                 // further down uses 0.5.
-                trigger.force = 0f - 2f;
+                trigger.force = -2f;
                 trigger.isTriggerStart = true;
                 trigger.isNegativeDirectionSnowWind = true;
                 trigger.particle = this.negativeDirectionSnowWind;
@@ -76,25 +76,25 @@ public class BuildScenes : MonoBehaviour
             if (transform.name.Contains("-windEnd"))
             {
                 this.onlySaveObjPosition(transform.gameObject);
-                GameObject gameObject2 = (GameObject)Object.Instantiate(this.baseCubeTrigger);
-                gameObject2.name = transform.name + "_trigger";
-                gameObject2.transform.parent = transform;
-                trigger2 = gameObject2.AddComponent<WindSnowTrigger>();
-                trigger2.createTrigger(transform.position);
-                trigger2.ct_game = this.ct_game;
-                trigger2.isNegativeDirectionSnowWind = true;
-                trigger2.force = 0f - 2f;
-                trigger2.isTriggerStart = false;
-                trigger2.particle = this.negativeDirectionSnowWind;
+                GameObject instance = (GameObject)Object.Instantiate(this.baseCubeTrigger);
+                instance.name = transform.name + "_trigger";
+                instance.transform.parent = transform;
+                endTrigger = instance.AddComponent<WindSnowTrigger>();
+                endTrigger.createTrigger(transform.position);
+                endTrigger.ct_game = this.ct_game;
+                endTrigger.isNegativeDirectionSnowWind = true;
+                endTrigger.force = -2f;
+                endTrigger.isTriggerStart = false;
+                endTrigger.particle = this.negativeDirectionSnowWind;
             }
 
             if (transform.name.Contains("+windStart"))
             {
                 this.onlySaveObjPosition(transform.gameObject);
-                GameObject gameObject3 = (GameObject)Object.Instantiate(this.baseCubeTrigger);
-                gameObject3.name = transform.name + "_trigger";
-                gameObject3.transform.parent = transform;
-                trigger = gameObject3.AddComponent<WindSnowTrigger>();
+                GameObject instance = (GameObject)Object.Instantiate(this.baseCubeTrigger);
+                instance.name = transform.name + "_trigger";
+                instance.transform.parent = transform;
+                trigger = instance.AddComponent<WindSnowTrigger>();
                 trigger.createTrigger(transform.position);
                 trigger.isNegativeDirectionSnowWind = false;
                 trigger.ct_game = this.ct_game;
@@ -106,23 +106,23 @@ public class BuildScenes : MonoBehaviour
             if (transform.name.Contains("+windEnd"))
             {
                 this.onlySaveObjPosition(transform.gameObject);
-                GameObject gameObject4 = (GameObject)Object.Instantiate(this.baseCubeTrigger);
-                gameObject4.name = transform.name + "_trigger";
-                gameObject4.transform.parent = transform;
-                trigger2 = gameObject4.AddComponent<WindSnowTrigger>();
-                trigger2.createTrigger(transform.position);
-                trigger2.isNegativeDirectionSnowWind = false;
-                trigger2.force = 0.5f;
-                trigger2.ct_game = this.ct_game;
-                trigger2.isTriggerStart = false;
-                trigger2.particle = this.forwardDirectionSnowWind;
+                GameObject instance = (GameObject)Object.Instantiate(this.baseCubeTrigger);
+                instance.name = transform.name + "_trigger";
+                instance.transform.parent = transform;
+                endTrigger = instance.AddComponent<WindSnowTrigger>();
+                endTrigger.createTrigger(transform.position);
+                endTrigger.isNegativeDirectionSnowWind = false;
+                endTrigger.force = 0.5f;
+                endTrigger.ct_game = this.ct_game;
+                endTrigger.isTriggerStart = false;
+                endTrigger.particle = this.forwardDirectionSnowWind;
             }
         }
         // Pairs the last start trigger with the last end trigger found. A wind group must contain
         // both a start marker and an end marker, otherwise this throws NullReferenceException.
         // With several pairs under one group, only the last pair gets linked.
-        trigger.windSnowTrigger = trigger2;
-        trigger2.windSnowTrigger = trigger;
+        trigger.windSnowTrigger = endTrigger;
+        endTrigger.windSnowTrigger = trigger;
     }
 
     public void brake(Transform tran, GameObject unCombineRoot)
