@@ -133,11 +133,11 @@ public class BuildScenes : MonoBehaviour
 
     private void buildDetailInfo(GameObject combineRoot, GameObject unCombineRoot, string detailStr)
     {
-        string[] strArray = detailStr.Split(GlobalDefine.Seperator_Dor_Array, System.StringSplitOptions.RemoveEmptyEntries);
-        foreach (string str in strArray)
+        string[] entries = detailStr.Split(GlobalDefine.Seperator_Dor_Array, System.StringSplitOptions.RemoveEmptyEntries);
+        foreach (string entry in entries)
         {
-            string[] strArray2 = str.Split(GlobalDefine.Seperator_Data_Array);
-            this.bulidDetailInfo(combineRoot, unCombineRoot, strArray2[0], strArray2[1]);
+            string[] parts = entry.Split(GlobalDefine.Seperator_Data_Array);
+            this.bulidDetailInfo(combineRoot, unCombineRoot, parts[0], parts[1]);
         }
     }
 
@@ -147,7 +147,7 @@ public class BuildScenes : MonoBehaviour
         // Removes the first 17 characters ("Assets/Resources/") so the path is relative to a
         // Resources folder, as Resources.Load expects. The same trim is used for every asset path
         // in this class.
-        path = path.Substring(0x11, path.Length - 0x11) + terrainName;
+        path = path.Substring(17, path.Length - 17) + terrainName;
         this.terrain = Func.resourceLoad(path).gameObject;
         this.terrain = Object.Instantiate(this.terrain) as GameObject;
         this.terrain.name = "terrain";
@@ -156,19 +156,19 @@ public class BuildScenes : MonoBehaviour
         if ((GameData.isRestartScene == 0) || (GameData.isRestartScene == 3))
         {
             path = "Assets/Resources/Scene/DecomposeScene/prefabs/scene/";
-            GameObject obj2 = Object.Instantiate(Func.resourceLoad(path.Substring(0x11, path.Length - 0x11) + "base_" + Func.getMapIndex(GameData.bigMapIndex, GameData.smallMapIndex))) as GameObject;
-            GameObject gameObject = null;
-            foreach (Transform transform in obj2.GetComponentsInChildren<Transform>())
+            GameObject sceneBase = Object.Instantiate(Func.resourceLoad(path.Substring(17, path.Length - 17) + "base_" + Func.getMapIndex(GameData.bigMapIndex, GameData.smallMapIndex))) as GameObject;
+            GameObject bounds = null;
+            foreach (Transform transform in sceneBase.GetComponentsInChildren<Transform>())
             {
                 if (transform.name.Equals("bounds"))
                 {
-                    gameObject = transform.gameObject;
+                    bounds = transform.gameObject;
                 }
             }
             // GetComponentInChildren<Transform> returns the bounds object's own Transform, and
             // iterating it visits only its direct children. A base that has no "bounds" child
             // makes this throw.
-            foreach (Transform transform2 in gameObject.GetComponentInChildren<Transform>())
+            foreach (Transform transform2 in bounds.GetComponentInChildren<Transform>())
             {
                 if (transform2.name.Equals("flare"))
                 {
@@ -180,7 +180,7 @@ public class BuildScenes : MonoBehaviour
                 // The bounds flare stays hidden while racing and is shown again in over().
                 this.boundsFlare.active = false;
             }
-            obj2.transform.parent = this.terrain.transform;
+            sceneBase.transform.parent = this.terrain.transform;
             this.terrain.transform.parent = combineRoot.transform;
         }
         // This must run even when the terrain is about to be destroyed, because it creates the
@@ -971,7 +971,7 @@ public class BuildScenes : MonoBehaviour
         if (((GameData.bigMapIndex == 0) && (GameData.smallMapIndex >= 10)) || (GameData.bigMapIndex >= 1))
         {
             string path = "Assets/Resources/Scene/DecomposeScene/txt/";
-            TextAsset localAsset = (TextAsset)Resources.Load(path.Substring(0x11, path.Length - 0x11) + str);
+            TextAsset localAsset = (TextAsset)Resources.Load(path.Substring(17, path.Length - 17) + str);
             string detailStr = localAsset.text;
             this.buildDetailInfo(this.sceneStaticRootCombine, this.sceneRootUnCombine, detailStr);
         }
