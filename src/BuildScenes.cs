@@ -200,71 +200,69 @@ public class BuildScenes : MonoBehaviour
         string path = "Assets/Resources/Scene/DecomposeScene/prefabs/daoju/daoju/" + prefabName;
         // Trims the same 17-character "Assets/Resources/" prefix, leaving
         // "Scene/DecomposeScene/prefabs/daoju/daoju/<prefabName>".
-        path = path.Substring(0x11, path.Length - 0x11);
-        bool flag = true;
+        path = path.Substring(17, path.Length - 17);
+        bool shouldBuild = true;
         // On restart mode 1 the combined props are still in the scene from the previous run, so
         // only uncombined ("cf") props are rebuilt.
         if ((GameData.isRestartScene == 1) && this.checkIsCombine(prefabName))
         {
-            flag = false;
+            shouldBuild = false;
         }
-        if (flag)
+        if (shouldBuild)
         {
-            GameObject obj2 = new GameObject(prefabName);
-            GameObject obj3 = (GameObject)Resources.Load(path);
-            obj3 = (GameObject)Object.Instantiate(obj3);
-            string[] strArray = detailStr.Split(GlobalDefine.Seperator_Part_Array, System.StringSplitOptions.RemoveEmptyEntries);
+            GameObject group = new GameObject(prefabName);
+            GameObject template = (GameObject)Resources.Load(path);
+            template = (GameObject)Object.Instantiate(template);
+            string[] fields = detailStr.Split(GlobalDefine.Seperator_Part_Array, System.StringSplitOptions.RemoveEmptyEntries);
             if (this.checkIsCombine(prefabName))
             {
-                obj2.transform.parent = combineRoot.transform;
+                group.transform.parent = combineRoot.transform;
             }
             else
             {
-                obj2.transform.parent = unCombineRoot.transform;
+                group.transform.parent = unCombineRoot.transform;
             }
-            int num = 15;
-            string str2 = prefabName;
-            int num2 = 0;
+            int stride = 15;
+            int index = 0;
             // Each record is a run of fields: position x,y,z (0-2), rotation x,y,z,w (3-6), scale
             // x,y,z (7-9), then for combined props a lightmap index (10) and tiling/offset
             // (11-14). The stride is 15 when those lightmap fields were read and 10 otherwise, so
             // the text must carry lightmap fields exactly for combined prefabs that have a
             // renderer. A short or mismatched record throws IndexOutOfRange.
-            while (num2 < strArray.Length)
+            while (index < fields.Length)
             {
-                Vector3 vector = new Vector3(parse(strArray[num2]), parse(strArray[num2 + 1]), parse(strArray[num2 + 2]));
-                Vector3 vector2 = new Vector3(parse(strArray[num2 + 7]), parse(strArray[num2 + 8]), parse(strArray[num2 + 9]));
-                Quaternion quaternion = new Quaternion(parse(strArray[num2 + 3]), parse(strArray[num2 + 4]), parse(strArray[num2 + 5]), parse(strArray[num2 + 6]));
+                Vector3 position = new Vector3(parse(fields[index]), parse(fields[index + 1]), parse(fields[index + 2]));
+                Vector3 scale = new Vector3(parse(fields[index + 7]), parse(fields[index + 8]), parse(fields[index + 9]));
+                Quaternion rotation = new Quaternion(parse(fields[index + 3]), parse(fields[index + 4]), parse(fields[index + 5]), parse(fields[index + 6]));
                 // Stride defaults to 10 for props with no lightmap fields. It is raised back to 15
                 // below only when lightmap data was consumed.
-                num = 10;
-                GameObject obj4 = (GameObject)Object.Instantiate(obj3, vector, quaternion);
-                obj4.transform.localScale = vector2;
+                stride = 10;
+                GameObject copy = (GameObject)Object.Instantiate(template, position, rotation);
+                copy.transform.localScale = scale;
                 // The full key keeps any parameter suffix. extraAddPrefabMessage matches collider
                 // and gameplay markers against this name, so it must not be shortened to
                 // prefabName.
-                obj4.name = key;
-                bool flag2 = this.checkIsCombine(prefabName);
-                if ((obj4.renderer != null) && flag2)
+                copy.name = key;
+                bool isCombined = this.checkIsCombine(prefabName);
+                if ((copy.renderer != null) && isCombined)
                 {
-                    if (flag2)
+                    if (isCombined)
                     {
                         // The lightmap index in the text is shifted up by one, because slot 1 is
                         // taken by the ground lightmap set in getVertices. Example: a stored value
                         // of 0 becomes lightmapIndex 1.
-                        obj4.renderer.lightmapIndex = (int)parse(strArray[num2 + 10]) + 1;
-                        obj4.renderer.lightmapTilingOffset = new Vector4(parse(strArray[num2 + 11]), parse(strArray[num2 + 12]), parse(strArray[num2 + 13]), parse(strArray[num2 + 14]));
-                        str2 = str2 + obj4.renderer.lightmapTilingOffset;
+                        copy.renderer.lightmapIndex = (int)parse(fields[index + 10]) + 1;
+                        copy.renderer.lightmapTilingOffset = new Vector4(parse(fields[index + 11]), parse(fields[index + 12]), parse(fields[index + 13]), parse(fields[index + 14]));
                     }
-                    num = 15;
+                    stride = 15;
                 }
-                obj4.transform.parent = obj2.transform;
-                this.extraAddPrefabMessage(obj4);
-                num2 += num;
+                copy.transform.parent = group.transform;
+                this.extraAddPrefabMessage(copy);
+                index += stride;
             }
             // The template instance was only a source for cloning and is destroyed once all copies
             // have been placed.
-            Object.DestroyImmediate(obj3);
+            Object.DestroyImmediate(template);
         }
     }
 
