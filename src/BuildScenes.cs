@@ -283,15 +283,14 @@ public class BuildScenes : MonoBehaviour
     public void checkPoint(Transform tran, GameObject unCombineRoot)
     {
         this.ct_game.controler.ct_checkPoint.checkPointList.Add(tran);
-        Vector3 vector = new Vector3(0f, 0f, 0f);
+        Vector3 checkPointDiff = new Vector3(0f, 0f, 0f);
         foreach (Transform transform in tran.GetComponentInChildren<Transform>())
         {
             this.directive = transform.gameObject;
         }
-        string str = tran.name;
         float high_x = -100f;
         float high_y = 100f;
-        this.ct_game.controler.ct_checkPoint.createTrigger(this.directive, this.baseCubeTrigger, tran, vector, high_x, high_y);
+        this.ct_game.controler.ct_checkPoint.createTrigger(this.directive, this.baseCubeTrigger, tran, checkPointDiff, high_x, high_y);
         tran.parent = unCombineRoot.transform;
     }
 
@@ -299,9 +298,8 @@ public class BuildScenes : MonoBehaviour
     {
         // Shifts the whole level so the start marker lands on the world origin. Example: a start
         // at (10,0,500) moves the root by (-10,0,-500).
-        Vector3 vector = this.ct_game.controler.ct_start.startTransform.position;
-        Transform transform = root.transform;
-        transform.position -= vector;
+        Vector3 startPosition = this.ct_game.controler.ct_start.startTransform.position;
+        root.transform.position -= startPosition;
         // The road overview is built after the shift, so it is given the final positions.
         this.ct_game.controler.gameUIController.displayRoadMessage(this.ct_game.controler.ct_start.startTransform, (Transform[])this.ct_game.controler.ct_checkPoint.checkPointList.ToArray(typeof(Transform)), (Transform[])this.ct_game.controler.ct_coin.coinList.ToArray(typeof(Transform)), this.ct_game.controler.ct_end.endTransform);
     }
@@ -430,23 +428,23 @@ public class BuildScenes : MonoBehaviour
         {
             if (key.Equals("cf-snc"))
             {
-                MeshCollider component = prefab.GetComponent<MeshCollider>();
-                if (component != null)
+                MeshCollider meshCollider = prefab.GetComponent<MeshCollider>();
+                if (meshCollider != null)
                 {
-                    component.convex = true;
+                    meshCollider.convex = true;
                 }
             }
-            MoveObj obj2 = prefab.AddComponent<MoveObj>();
+            MoveObj moveObj = prefab.AddComponent<MoveObj>();
             if (key.Equals("cf-yta"))
             {
                 Fire fire = prefab.AddComponent<Fire>();
                 fire.controler = this.ct_game.controler;
                 fire.ct_motor = this.ct_game.controler.ct_motor;
-                obj2.createMoveTrigger(this.baseCubeTrigger, prefab.name, 0);
+                moveObj.createMoveTrigger(this.baseCubeTrigger, prefab.name, 0);
             }
             else if (key.Equals("cf-ytb") || key.Equals("cf-snc"))
             {
-                obj2.createMoveTrigger(this.baseCubeTrigger, prefab.name, 1);
+                moveObj.createMoveTrigger(this.baseCubeTrigger, prefab.name, 1);
             }
         }
         if (key.Equals("yt-a"))
@@ -474,8 +472,8 @@ public class BuildScenes : MonoBehaviour
         }
         if (key.Equals("cf-ttb") || key.Equals("cf-gtf") || key.Equals("cf-dsb") || key.Equals("cf-dsbb") || key.Equals("cf-ttf") || key.Equals("cf-tgb") || key.Equals("cf-tbc") || key.Equals("cf-tbb") || key.Equals("cf-ttd") || key.Equals("cf-hba") || key.Equals("cf-tbd") || key.Equals("cf-tbb") || key.Equals("cf-tbe"))
         {
-            JointMoveObj obj3 = prefab.AddComponent<JointMoveObj>();
-            obj3.createJoint(prefab.name, 0);
+            JointMoveObj jointMoveObj = prefab.AddComponent<JointMoveObj>();
+            jointMoveObj.createJoint(prefab.name, 0);
         }
         if (key.Equals("cf-gte") || key.Equals("cf-xza"))
         {
@@ -485,24 +483,24 @@ public class BuildScenes : MonoBehaviour
         {
             if (key.Equals("cf-xze") || key.Equals("cf-gtaa"))
             {
-                MeshCollider collider12 = prefab.GetComponent<MeshCollider>();
-                if (collider12 != null)
+                MeshCollider meshCollider = prefab.GetComponent<MeshCollider>();
+                if (meshCollider != null)
                 {
-                    collider12.convex = true;
+                    meshCollider.convex = true;
                 }
             }
-            MoveObj obj4 = prefab.AddComponent<MoveObj>();
-            obj4.createMoveTrigger(prefab.name);
+            MoveObj moveObj = prefab.AddComponent<MoveObj>();
+            moveObj.createMoveTrigger(prefab.name);
             if (key.Equals("cf-dlmb"))
             {
-                obj4.isStay = true;
+                moveObj.isStay = true;
             }
         }
         if (key.Equals("cf-jzxb"))
         {
-            JointMoveObj obj5 = prefab.AddComponent<JointMoveObj>();
-            obj5.createJoint(prefab.name, 1);
-            obj5.myBiker = this.ct_game.controler.ct_biker.myBiker;
+            JointMoveObj jointMoveObj = prefab.AddComponent<JointMoveObj>();
+            jointMoveObj.createJoint(prefab.name, 1);
+            jointMoveObj.myBiker = this.ct_game.controler.ct_biker.myBiker;
         }
         if (key.Equals("cf-sntt"))
         {
@@ -538,8 +536,8 @@ public class BuildScenes : MonoBehaviour
         }
         if (key.Equals("cf-tqa"))
         {
-            Brige obj8 = prefab.AddComponent<Brige>();
-            obj8.buildBrige(this.ct_game.controler.ct_motor.myMotor, prefab.name);
+            Brige bridge = prefab.AddComponent<Brige>();
+            bridge.buildBrige(this.ct_game.controler.ct_motor.myMotor, prefab.name);
         }
     }
 
