@@ -575,40 +575,40 @@ public class BuildScenes : MonoBehaviour
                 this.ct_game.controler.ct_start.startTransform = transform;
                 this.ct_game.controler.ct_start.load(this.ct_game.controler, transform.gameObject);
                 transform.parent = unCombineRoot.transform;
-                GameObject obj2 = Object.Instantiate(this.baseCubeTrigger) as GameObject;
-                obj2.collider.isTrigger = false;
+                GameObject startBlock = Object.Instantiate(this.baseCubeTrigger) as GameObject;
+                startBlock.collider.isTrigger = false;
                 // A solid block 12 units behind the start keeps the bike from leaving the course
                 // backwards. A similar block 17 units past the end is added below.
-                obj2.transform.position = transform.position - new Vector3(0f, 0f, 12f);
-                obj2.transform.parent = transform;
+                startBlock.transform.position = transform.position - new Vector3(0f, 0f, 12f);
+                startBlock.transform.parent = transform;
                 transform.parent = unCombineRoot.transform;
-                foreach (Transform transform2 in root.GetComponentsInChildren<Transform>())
+                foreach (Transform endMarker in root.GetComponentsInChildren<Transform>())
                 {
-                    if (transform2.name.Equals("end"))
+                    if (endMarker.name.Equals("end"))
                     {
-                        this.onlySaveObjPosition(transform2.gameObject);
-                        this.ct_game.controler.ct_end.endTransform = transform2;
+                        this.onlySaveObjPosition(endMarker.gameObject);
+                        this.ct_game.controler.ct_end.endTransform = endMarker;
                         this.ct_game.controler.ct_end.loadLanuch();
                         this.ct_game.controler.ct_end.createTrigger(this.baseCubeTrigger);
                         // This re-parents the start transform again, not the end. The end is moved
                         // by the last line of this block.
                         transform.parent = unCombineRoot.transform;
-                        GameObject obj3 = Object.Instantiate(this.baseCubeTrigger) as GameObject;
-                        obj3.collider.isTrigger = false;
-                        obj3.transform.position = transform2.position + new Vector3(0f, 0f, 17f);
-                        obj3.transform.parent = transform2;
-                        transform2.parent = unCombineRoot.transform;
+                        GameObject endBlock = Object.Instantiate(this.baseCubeTrigger) as GameObject;
+                        endBlock.collider.isTrigger = false;
+                        endBlock.transform.position = endMarker.position + new Vector3(0f, 0f, 17f);
+                        endBlock.transform.parent = endMarker;
+                        endMarker.parent = unCombineRoot.transform;
                     }
                 }
             }
             if (transform.name.Equals("coin"))
             {
                 this.onlySaveObjPosition(transform.gameObject);
-                GameObject obj4 = Object.Instantiate(this.coin) as GameObject;
-                Coin coin = obj4.GetComponentInChildren<Coin>();
+                GameObject coinInstance = Object.Instantiate(this.coin) as GameObject;
+                Coin coin = coinInstance.GetComponentInChildren<Coin>();
                 coin.controler = this.ct_game.controler;
-                obj4.gameObject.transform.parent = transform;
-                obj4.transform.position = transform.position;
+                coinInstance.gameObject.transform.parent = transform;
+                coinInstance.transform.position = transform.position;
                 transform.parent = unCombineRoot.transform;
                 this.ct_game.controler.ct_coin.coinList.Add(transform);
             }
@@ -648,14 +648,14 @@ public class BuildScenes : MonoBehaviour
                 // randomised so the plumes differ from each other.
                 if (Random.Range(0, 3) == 1)
                 {
-                    GameObject obj5 = Object.Instantiate(this.houseSmoke) as GameObject;
-                    obj5.transform.position = transform.position;
-                    obj5.transform.parent = transform;
-                    ParticleSystem component = obj5.GetComponent<ParticleSystem>();
-                    component.startSize = Random.Range(0.8f, 1.4f);
-                    component.startSpeed = Random.Range(1f, 4f);
-                    component.startLifetime = Random.Range(2f, 5f);
-                    component.Play();
+                    GameObject smoke = Object.Instantiate(this.houseSmoke) as GameObject;
+                    smoke.transform.position = transform.position;
+                    smoke.transform.parent = transform;
+                    ParticleSystem particles = smoke.GetComponent<ParticleSystem>();
+                    particles.startSize = Random.Range(0.8f, 1.4f);
+                    particles.startSpeed = Random.Range(1f, 4f);
+                    particles.startLifetime = Random.Range(2f, 5f);
+                    particles.Play();
                 }
             }
             if (transform.name.Contains("dimian"))
