@@ -700,33 +700,32 @@ public class BuildScenes : MonoBehaviour
         // modes 1 and 2.
         if ((GameData.isRestartScene != 1) && (GameData.isRestartScene != 2))
         {
-            object[] objArray1 = new object[] { "Scene/LightMap/Ground/", GameData.bigMapIndex, "_", GameData.smallMapIndex, "_txt" };
-            TextAsset asset = (TextAsset)Resources.Load(string.Concat(objArray1));
+            TextAsset asset = (TextAsset)Resources.Load(string.Concat(new object[] { "Scene/LightMap/Ground/", GameData.bigMapIndex, "_", GameData.smallMapIndex, "_txt" }));
             if (asset != null)
             {
-                string[] strArray = asset.text.Split(GlobalDefine.Seperator_Part_Array);
+                string[] parts = asset.text.Split(GlobalDefine.Seperator_Part_Array);
                 if (this.ground.renderer != null)
                 {
                     // When the ground is a single mesh, its tiling/offset is read from the
                     // second-to-last part, since the text is expected to end with a separator that
                     // leaves an empty final part.
-                    string[] strArray2 = strArray[strArray.Length - 2].Split(GlobalDefine.Seperator_Data_Array);
+                    string[] values = parts[parts.Length - 2].Split(GlobalDefine.Seperator_Data_Array);
                     this.ground.renderer.lightmapIndex = 1;
-                    this.ground.renderer.lightmapTilingOffset = new Vector4(Func.parseStr(strArray2[0]), Func.parseStr(strArray2[1]), Func.parseStr(strArray2[2]), Func.parseStr(strArray2[3]));
+                    this.ground.renderer.lightmapTilingOffset = new Vector4(Func.parseStr(values[0]), Func.parseStr(values[1]), Func.parseStr(values[2]), Func.parseStr(values[3]));
                 }
                 else
                 {
-                    int num = 0;
+                    int partIndex = 0;
                     foreach (Transform transform in this.ground.GetComponentInChildren<Transform>())
                     {
                         // Children named "groundUp" are skipped and do not use up an entry. Every
                         // other child must have a renderer and a matching part, in child order.
                         if (!transform.name.Contains("groundUp"))
                         {
-                            string[] strArray3 = strArray[num].Split(GlobalDefine.Seperator_Data_Array);
-                            num++;
+                            string[] values = parts[partIndex].Split(GlobalDefine.Seperator_Data_Array);
+                            partIndex++;
                             transform.renderer.lightmapIndex = 1;
-                            transform.renderer.lightmapTilingOffset = new Vector4(Func.parseStr(strArray3[0]), Func.parseStr(strArray3[1]), Func.parseStr(strArray3[2]), Func.parseStr(strArray3[3]));
+                            transform.renderer.lightmapTilingOffset = new Vector4(Func.parseStr(values[0]), Func.parseStr(values[1]), Func.parseStr(values[2]), Func.parseStr(values[3]));
                         }
                     }
                 }
@@ -842,10 +841,9 @@ public class BuildScenes : MonoBehaviour
         {
             if (transform.gameObject.rigidbody != null)
             {
-                Rigidbody rigidbody = transform.gameObject.rigidbody;
                 // Once the run is over, rigidbodies get ten times their mass and lose all
                 // constraints, so props can fall freely.
-                rigidbody.mass *= 10f;
+                transform.gameObject.rigidbody.mass *= 10f;
                 transform.gameObject.rigidbody.constraints = RigidbodyConstraints.None;
             }
         }
@@ -951,29 +949,28 @@ public class BuildScenes : MonoBehaviour
     public void sceneBuildInit()
     {
         this.preHandleScene();
-        object[] objArray1 = new object[] { "motor", GameData.bigMapIndex, "_", GameData.smallMapIndex };
-        this.buildSceneName = string.Concat(objArray1);
-        string str = this.buildSceneName;
+        this.buildSceneName = string.Concat(new object[] { "motor", GameData.bigMapIndex, "_", GameData.smallMapIndex });
+        string sceneName = this.buildSceneName;
         if (this.sceneStaticRootCombine == null)
         {
-            this.sceneStaticRootCombine = new GameObject(str + "_stattcCombineMesh");
+            this.sceneStaticRootCombine = new GameObject(sceneName + "_stattcCombineMesh");
         }
         if (this.sceneRootUnCombine == null)
         {
-            this.sceneRootUnCombine = new GameObject(str + "_unCombiineMesh");
+            this.sceneRootUnCombine = new GameObject(sceneName + "_unCombiineMesh");
         }
         // Prop layout text exists only for map 0 levels 10 and up, or any later map. Earlier
         // levels get all their content from the terrain prefab.
         if (((GameData.bigMapIndex == 0) && (GameData.smallMapIndex >= 10)) || (GameData.bigMapIndex >= 1))
         {
             string path = "Assets/Resources/Scene/DecomposeScene/txt/";
-            TextAsset localAsset = (TextAsset)Resources.Load(path.Substring(17, path.Length - 17) + str);
+            TextAsset localAsset = (TextAsset)Resources.Load(path.Substring(17, path.Length - 17) + sceneName);
             string detailStr = localAsset.text;
             this.buildDetailInfo(this.sceneStaticRootCombine, this.sceneRootUnCombine, detailStr);
         }
         // Props are placed before the terrain, so the level text is parsed before markers are
         // read.
-        this.buildTerrain(this.sceneStaticRootCombine, this.sceneRootUnCombine, str);
+        this.buildTerrain(this.sceneStaticRootCombine, this.sceneRootUnCombine, sceneName);
         if (this.parent == null)
         {
             this.parent = new GameObject("sceneParent");
