@@ -228,9 +228,9 @@ public class FileData : MonoBehaviour {
 		}
 		
 		bigMapPassed = PlayerPrefs.GetInt(BIG_MAP_PASSED, 1);
-		// The first big map starts with the mask from Func.xx(1); every other big map starts with
+		// The first big map starts with the mask from Func.lowBitsMask(1); every other big map starts with
 		// no stage unlocked.
-		smallMapPassed[0] = PlayerPrefs.GetInt(SMALL_MAP_PASSED[0], Func.xx(1));
+		smallMapPassed[0] = PlayerPrefs.GetInt(SMALL_MAP_PASSED[0], Func.lowBitsMask(1));
 		
 		for(int i = 1; i < AdjustData.BIG_MAP_COUNT; i++) {
 			smallMapPassed[i] = PlayerPrefs.GetInt(SMALL_MAP_PASSED[i], 0);
@@ -321,8 +321,8 @@ public class FileData : MonoBehaviour {
 		if(checkSmallMapCanPlay(bigMapIdx, smallMapIdx + 1)){
 			return;
 		}
-		// The mask is replaced, not OR-ed, with the value Func.xx gives for the stage count.
-		smallMapPassed[bigMapIdx] = Func.xx(smallMapIdx + 1 + 1);
+		// The mask is replaced, not OR-ed, with the value Func.lowBitsMask gives for the stage count.
+		smallMapPassed[bigMapIdx] = Func.lowBitsMask(smallMapIdx + 1 + 1);
 		PlayerPrefs.SetInt(SMALL_MAP_PASSED[bigMapIdx], smallMapPassed[bigMapIdx]);
 		PlayerPrefs.Save();
 	}
@@ -331,10 +331,10 @@ public class FileData : MonoBehaviour {
 	/// 大关通关
 	/// </summary>
 	public static void lockBigMap(int bigMapIndex) {
-		// Only on the first clear is the small-map mask reset to Func.xx(5); later clears keep the
+		// Only on the first clear is the small-map mask reset to Func.lowBitsMask(5); later clears keep the
 		// existing mask.
 		if((bigMapPassed & (1 << bigMapIndex)) == 0) {
-			smallMapPassed[bigMapIndex] = Func.xx(5);
+			smallMapPassed[bigMapIndex] = Func.lowBitsMask(5);
 		}
 		bigMapPassed = bigMapPassed | (1 << (bigMapIndex & 0x1f));
 		

@@ -810,7 +810,7 @@ public class Func :MonoBehaviour
     /// Returns a mask with the lowest index bits set, for example 3 gives 7. When index is 32 or
     /// more, every bit is set, which is -1.
     /// </summary>
-    public static int xx(int index)
+    public static int lowBitsMask(int index)
     {
         int k = 0;
         for (int i = 0; i < index; i++)
