@@ -175,37 +175,37 @@ public class FollowMotor : MonoBehaviour {
                     if (ct_motor.myMotor.motorRigidbody.velocity.y > 0)
                     {
                         heightDamping = Mathf.Lerp(heightDamping, 5, 4f * Time.deltaTime);
-                        // Lerp only gets close to its target, so each lerp call snaps the value
+                        // Lerp only gets close to its target, so each snapIfClose call snaps the value
                         // once it is within 0.0001 and the value can settle exactly.
-                        lerp(ref heightDamping, 5);
+                        snapIfClose(ref heightDamping, 5);
                     }
                     else
                     {
 						
                         heightDamping = Mathf.Lerp(heightDamping, 0.7f, 4 * Time.deltaTime);
-                        lerp(ref heightDamping, 0.7f);
+                        snapIfClose(ref heightDamping, 0.7f);
                     }
                 
             }
             else
             {
                 heightDamping = Mathf.Lerp(heightDamping, 2f, 4 * Time.deltaTime);
-                lerp(ref heightDamping, 2f);
+                snapIfClose(ref heightDamping, 2f);
             }
 			
 			diffY = Mathf.Lerp(diffY, tempY, heightDamping * Time.deltaTime);
-			lerp(ref diffY, tempY);
+			snapIfClose(ref diffY, tempY);
 
 
 			// targetLerpZ trails the target's z at zDamping. zDamping is 0 until lerpStart or
 			// start sets it, so until then the camera does not move in z.
 			targetLerpZ = Mathf.Lerp (targetLerpZ, target.position.z, zDamping * Time.deltaTime);
-			lerp(ref targetLerpZ,target.position.z);
+			snapIfClose(ref targetLerpZ,target.position.z);
 			
 			diffTargetZ = target.position.z - targetLerpZ;
 
 			diffTargetLerpZ = Mathf.Lerp(diffTargetLerpZ, diffTargetZ, zDamping * 0.5f * Time.deltaTime);
-			lerp(ref diffTargetLerpZ,diffTargetZ);
+			snapIfClose(ref diffTargetLerpZ,diffTargetZ);
 			
 			// The lag is clamped to the range -1 to 1, so the yaw angle and field of view below
 			// stay within known limits.
@@ -276,7 +276,7 @@ public class FollowMotor : MonoBehaviour {
  
 	}
 
-    public void lerp(ref float a, float b)
+    public void snapIfClose(ref float a, float b)
     {
         if(Mathf.Abs(a - b) < 0.0001f)
         {
