@@ -93,7 +93,7 @@ public class CT_BikerAnimation : MonoBehaviour
                 if (vel >= 5 && Time.time - brakeTime > 1)
                 {
                     brakeTime = Time.time;
-                    getXY();
+                    clampHipsAnchor();
                     // Records the current hips offset relative to the clamped base, so the new
                     // pose blends from where the hips are now instead of snapping.
                     nowHipsDiff = new Vector3(nowHipsPosition.x - hipsYPosition.position.x, nowHipsPosition.y - y, nowHipsPosition.z - z);
@@ -125,7 +125,7 @@ public class CT_BikerAnimation : MonoBehaviour
     /// Clamps the hips anchor between its clone markers, putting z in [zMin, zMax] and y in [yMin,
     /// yMax]. The markers may be in either order, so min and max are taken first.
     /// </summary>
-    public void getXY()
+    public void clampHipsAnchor()
     {
         float yMin, yMax, zMin, zMax;
 
@@ -191,7 +191,7 @@ public class CT_BikerAnimation : MonoBehaviour
         {
             if (hips != null)
             {
-                getXY();
+                clampHipsAnchor();
                 // Offset of the clamped base from the original hips position. It is used below to
                 // stop the lean from going past what is already displaced.
                 Vector3 orgPodp = new Vector3(0, y - hipsOrg.position.y, z - hipsOrg.position.z);
@@ -357,7 +357,7 @@ public class CT_BikerAnimation : MonoBehaviour
         isRaise = true;
         raiseStartTime = Time.time;
         titl = 1;
-        getXY();
+        clampHipsAnchor();
         nowHipsDiff = new Vector3(nowHipsPosition.x - hipsYPosition.position.x, nowHipsPosition.y - y, nowHipsPosition.z - z);
     }
 
@@ -377,7 +377,7 @@ public class CT_BikerAnimation : MonoBehaviour
         isBrake = false;
         isPitchUp = true;
         isPitchDown = false;
-        getXY();
+        clampHipsAnchor();
         nowHipsDiff = new Vector3(nowHipsPosition.x - hipsYPosition.position.x, nowHipsPosition.y - y, nowHipsPosition.z - z);
         this.titl = titl;
     }
@@ -394,7 +394,7 @@ public class CT_BikerAnimation : MonoBehaviour
         isBrake = false;
         isPitchDown = true;
         isPitchUp = false;
-        getXY();
+        clampHipsAnchor();
         nowHipsDiff = new Vector3(nowHipsPosition.x - hipsYPosition.position.x, nowHipsPosition.y - y, nowHipsPosition.z - z);
         this.titl = titl;
     }
