@@ -249,7 +249,7 @@ public class BuildScenes : MonoBehaviour
                     if (isCombined)
                     {
                         // The lightmap index in the text is shifted up by one, because slot 1 is
-                        // taken by the ground lightmap set in getVertices. Example: a stored value
+                        // taken by the ground lightmap set in applyGroundLightmaps. Example: a stored value
                         // of 0 becomes lightmapIndex 1.
                         copy.renderer.lightmapIndex = (int)parse(fields[index + 10]) + 1;
                         copy.renderer.lightmapTilingOffset = new Vector4(parse(fields[index + 11]), parse(fields[index + 12]), parse(fields[index + 13]), parse(fields[index + 14]));
@@ -694,7 +694,7 @@ public class BuildScenes : MonoBehaviour
         this.ct_game.controler.ct_coin.sortCoin();
     }
 
-    public void getVertices()
+    public void applyGroundLightmaps()
     {
         // Ground lightmaps are reapplied only when the ground was rebuilt, which excludes restart
         // modes 1 and 2.
