@@ -690,7 +690,7 @@ public class CT_Motor : MonoBehaviour
 	{
 		// Torque is applied only if the referenced rigidbodies still exist, since reset destroys
 		// the motor object.
-		if (this.myMotor.hipsY.rigidbody != null && this.myMotor.hipsZ.rigidbody.rigidbody != null && this.myMotor.motorRigidbody != null)
+		if (this.myMotor.hipsY.rigidbody != null && this.myMotor.hipsZ.rigidbody != null && this.myMotor.motorRigidbody != null)
 		{
 			this.myMotor.motorRigidbody.AddTorque(torque, ForceMode.Impulse);
 		}
