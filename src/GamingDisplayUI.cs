@@ -317,7 +317,7 @@ public class GamingDisplayUI : MonoBehaviour
         RoadAllObj.SetActiveRecursively(true);
         isUnDisplayState = false;
         bool isDisplayFlame = true;
-        // In teach mode the boost gauge stays hidden until the tutorial has passed its Finish
+        // In teach mode the boost gauge stays hidden until the tutorial has passed its Point
         // state.
         if (GameData.isTeach && controler.teachUI.myState <= TeachUI.STATE.Point)
         {
