@@ -12,7 +12,7 @@ public class ListButtonAcross : ListButton
         // 800-unit design width times 0.7.
         if ((Input.mousePosition.x - start) > distance)
         {
-            dir = 0x2710;
+            dir = UiSign.RIGHT;
             diff = (((Input.mousePosition.x - start) / GlobalDefine.screenScale.x) / 800f) * 0.7f;
             // Speed is capped at 0.7 per second, and diff is recomputed so it stays consistent
             // with the capped speed.
@@ -29,7 +29,7 @@ public class ListButtonAcross : ListButton
         {
             return false;
         }
-        dir = 0x2711;
+        dir = UiSign.LEFT;
         diff = (((Input.mousePosition.x - start) / GlobalDefine.screenScale.x) / 800f) * 0.7f;
         speed = diff / (Time.time - touchTime);
         // Leftward movement gives negative diff and speed, capped at -0.7.

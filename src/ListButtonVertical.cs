@@ -7,7 +7,7 @@ public class ListButtonVertical : ListButton
         // 480-unit design height times 0.7.
         if ((Input.mousePosition.y - start) > distance)
         {
-            dir = 0x2712;
+            dir = UiSign.UP;
             diff = (((Input.mousePosition.y - start) / GlobalDefine.screenScale.y) / 480f) * 0.7f;
             // Speed is capped at 0.7 per second, and diff is recomputed so it stays consistent
             // with the capped speed.
@@ -24,7 +24,7 @@ public class ListButtonVertical : ListButton
         {
             return false;
         }
-        dir = 0x2713;
+        dir = UiSign.DOWN;
         diff = (((Input.mousePosition.y - start) / GlobalDefine.screenScale.y) / 480f) * 0.7f;
         speed = diff / (Time.time - touchTime);
         // Downward movement gives negative diff and speed, capped at -0.7.
