@@ -106,12 +106,12 @@ public class LoadingUI : BaseUILogic
             {
                 // 91 is the exit button and 92 the next button (see findTransform). desert records
                 // the path taken so unDisplayLoading knows whether to hide the background.
-                case 91:
+                case UiSign.LOADING_EXIT:
                     desert = 0;
                     chooseLevelDisplay.displayLevel();
                     unDisplayLoading();
                     break;
-                case 92:
+                case UiSign.LOADING_NEXT:
                     desert = 1;
                     garageDisplayUi.displayGarage(GARAGE);
                     unDisplayLoading();
@@ -132,10 +132,10 @@ public class LoadingUI : BaseUILogic
             }
             switch (obj.sign)
             {
-                case 91:
+                case UiSign.LOADING_EXIT:
                     mainUi.myAudio.playSound(Audio.STATE_AUDIO_NAME.GUI_BUTTON);
                     break;
-                case 92:
+                case UiSign.LOADING_NEXT:
                     mainUi.myAudio.playSound(Audio.STATE_AUDIO_NAME.GUI_BUTTON);
                     break;
                 default:
@@ -294,11 +294,11 @@ public class LoadingUI : BaseUILogic
         // this is 120 by 30 at y -30.
         exitButton.addExtarRect(new Rect(0, -20*GlobalDefine.screenScale.y, 60*GlobalDefine.screenScale.x, 20*GlobalDefine.screenScale.y));
         exitButton.resetRect();
-        exitButton.sign = 91;
+        exitButton.sign = UiSign.LOADING_EXIT;
         commonSmallButtonSet(exitButton);
 
         nextButton = nextPic.AddComponent<ClickButton>();
-        nextButton.sign = 92;
+        nextButton.sign = UiSign.LOADING_NEXT;
         commonBigButtonSet(nextButton);
 
         // Stays hidden until displyLoading is called.
