@@ -111,7 +111,7 @@ public class MainUI : BaseUILogic
         {
             switch (obj.sign)
             {
-                case 70:
+                case UiSign.MAIN_QUICK_START:
                     // Indices must be set before displyLoading(4), which reads them for the map
                     // picture and level name.
                     GameData.bigMapIndex = 0;
@@ -122,11 +122,11 @@ public class MainUI : BaseUILogic
                     GameData.isAllScreen = true;
                     
                     break;
-                case 71:
+                case UiSign.MAIN_CAREER:
                     chooseLevelDisplay.displayLevel();
                     unDisplayMain();
                     break;
-                case 72:
+                case UiSign.MAIN_GARAGE:
                     garageDisplayUi.displayGarage(0);
                     unDisplayMain();
                     // Writes the flag only when it is actually set.
@@ -135,15 +135,15 @@ public class MainUI : BaseUILogic
                         FileData.setGarageIsNew(0);
                     }
                     break;
-                case 73:
+                case UiSign.MAIN_MORE_GAME:
                     Platform.showMoreGame();
                     break;
-                case 74:
+                case UiSign.MAIN_SETTING:
                     unDisplayButton();
                     state = STATE.setting;
                     settingClickUI.displayUI(0);
                     break;
-                case 76:
+                case UiSign.MAIN_LIFT:
                     unDisplayButton();
                     state = STATE.limit;
                     limitUi.displayUI();
@@ -245,32 +245,32 @@ public class MainUI : BaseUILogic
     public override void findTransform()
     {
         quickStartButton = quickStart.AddComponent<ClickButton>();
-        quickStartButton.sign = 70;
+        quickStartButton.sign = UiSign.MAIN_QUICK_START;
 
         commonBigButtonSet(quickStartButton);
 
 
         careerButton = career.AddComponent<ClickButton>();
-        careerButton.sign = 71;
+        careerButton.sign = UiSign.MAIN_CAREER;
         commonBigButtonSet(careerButton);
 
 
         garageButton = garage.AddComponent<ClickButton>();
-        garageButton.sign = 72;
+        garageButton.sign = UiSign.MAIN_GARAGE;
 
         commonBigButtonSet(garageButton);
 
 
         moreGameButton = moreGame.gameObject.AddComponent<ClickButton>();
-        moreGameButton.sign = 73;
+        moreGameButton.sign = UiSign.MAIN_MORE_GAME;
         commonBigButtonSet(moreGameButton);
 
         settingButton = setting.gameObject.AddComponent<ClickButton>();
-        settingButton.sign = 74;
+        settingButton.sign = UiSign.MAIN_SETTING;
         commonSmallButtonSet(settingButton);
 
         liftButton = lift.gameObject.AddComponent<ClickButton>();
-        liftButton.sign = 76;
+        liftButton.sign = UiSign.MAIN_LIFT;
         commonSmallButtonSet(liftButton);
 
     }
