@@ -48,7 +48,7 @@ public class HelpUI : BaseUILogic
 	public override void commonTapButton(BaseButton obj)
 	{
 		// 140 is the sign given to the stop button in findTransform.
-		if(obj.sign==140)
+		if(obj.sign==UiSign.TEACH_BACK)
 		{
 			endHelp();
 		}
@@ -84,7 +84,7 @@ public class HelpUI : BaseUILogic
     public override void findTransform()
     {
         stopButton=stop.gameObject.AddComponent<ClickButton>();
-        stopButton.sign=140;
+        stopButton.sign=UiSign.TEACH_BACK;
         commonSmallButtonSet(stopButton);
 		
     }
@@ -132,7 +132,7 @@ public class HelpUI : BaseUILogic
 				raiseCircle.transform.position=controler.gameUIController.raiseButton.transform.position;
 			}
 			
-			bool flag=false;
+			bool haveCoin=false;
 			// Scans from the last coin down, so the highest-index coin not yet picked up gets
 			// marked. If none is left, the coin markers hide.
 			for(int i=GamingStorageData.pickUpCoin.Count-1;i>-1;i--)
@@ -144,11 +144,11 @@ public class HelpUI : BaseUILogic
 					// screen.
 					coinCircle.gameObject.transform.position=modelUiCamera.WorldToViewportPoint(controler.gameUIController.coin[i].transform.position)+new Vector3(0,0.025f,0);
 					coinText.gameObject.transform.position=modelUiCamera.WorldToViewportPoint(controler.gameUIController.coin[i].transform.position)-new Vector3(0.06f,0.12f,0);
-					flag=true;
+					haveCoin=true;
 					break;
 				}
 			}
-			if(!flag)
+			if(!haveCoin)
 			{
 				coinArrow.gameObject.active=false;
 				coinCircle.gameObject.active=false;
