@@ -264,26 +264,26 @@ public class LevelUIController : FadeInOrOut{
 		for(int i = 0; i < AdjustData.BIG_MAP_COUNT; i++ ){
 			for(int j = 0; j < AdjustData.SMALL_MAP_COUNT; j++){
 				GameObject temp = MonoBehaviour.Instantiate(loadResource) as GameObject;
-				SmallLevelUnit temp1 = temp.GetComponent<SmallLevelUnit>();
+				SmallLevelUnit levelUnit = temp.GetComponent<SmallLevelUnit>();
 				temp.name = "smallLevel_" + i + "_" + j;
 				temp.transform.parent = parent[i].transform;
 				temp.transform.localScale = Vector3.one;
 				// Five per row, 150 apart from x = -300, rows 110 apart from y = 110; level 7
 				// (j=6) sits at (-150, 0).
 				temp.transform.localPosition = new Vector3(-300 + j%5 * 150 , 110 - j/5*110, 0);
-				temp1.LevelUI = this;
+				levelUnit.LevelUI = this;
 				// Bit j of smallMapPassed[i] marks level j of map i as passed.
 				if((FileData.smallMapPassed[i] & 1<<j) == 0){
-					temp1.SetLockedUI();
+					levelUnit.SetLockedUI();
 				}else{
-					temp1.SetUnLockedUI(getStarCount(FileData.smallMapSituation[i,j]));
+					levelUnit.SetUnLockedUI(getStarCount(FileData.smallMapSituation[i,j]));
 				}
 				// Numbering assumes 15 levels per map; map 1, level 0 shows 16.
-				temp1.SetNumberText(j + 1 + i*15);
-				temp1.SetTimeText(FileData.smallMapLessTime[i,j]);
-				temp1.SetDieCountText(FileData.smallMapLessCount[i,j]);
-				temp1.smallMapIndex = j;
-				temp1.bigMapIndex = i;
+				levelUnit.SetNumberText(j + 1 + i*AdjustData.SMALL_MAP_COUNT);
+				levelUnit.SetTimeText(FileData.smallMapLessTime[i,j]);
+				levelUnit.SetDieCountText(FileData.smallMapLessCount[i,j]);
+				levelUnit.smallMapIndex = j;
+				levelUnit.bigMapIndex = i;
 			}
 		}
 		
