@@ -21,7 +21,7 @@ public class LevelUpLogic : MonoBehaviour {
 		// Levels run 0..3 and one icon is drawn per level plus one, so level 0 shows one icon and
 		// level 3 shows four, each 20 units apart from x=100.
 		for (int i = 0; i < GameData.motorSpeedLevel+1; i++) {
-			GUI.Label (new Rect (posX + scaleX*(100+ i* 20),posY + scaleY*40,20* scaleX, 50* scaleY),(Texture)level);
+			GUI.Label (new Rect (posX + scaleX*(100+ i* 20),posY + scaleY*40,20* scaleX, 50* scaleY),level);
 		}
 		if(GUI.Button (new Rect (posX + scaleX*(100+80),scaleY*40 + posY,100 * scaleX, 40* scaleY),"levelUp")){
 			// Upper bound 3 keeps the icon row at most four wide.
@@ -43,7 +43,7 @@ public class LevelUpLogic : MonoBehaviour {
 		
 		GUI.Label (new Rect (posX + scaleX*20,posY + scaleY*40,70 * scaleX, 50* scaleY),"accelerate:");
 		for (int i = 0; i < GameData.motorAccLevel+1; i++) {
-			GUI.Label (new Rect (posX + scaleX*(100+ i* 20),posY + scaleY*40,20* scaleX, 50* scaleY),(Texture)level);
+			GUI.Label (new Rect (posX + scaleX*(100+ i* 20),posY + scaleY*40,20* scaleX, 50* scaleY),level);
 		}
 		if(GUI.Button (new Rect (posX + scaleX*(100+80),scaleY*40 + posY,100 * scaleX, 40* scaleY),"levelUp")){
 			if(GameData.motorAccLevel<3){
@@ -61,7 +61,7 @@ public class LevelUpLogic : MonoBehaviour {
 		
 		GUI.Label (new Rect (posX + scaleX*20,posY + scaleY*40,70 * scaleX, 50* scaleY),"stablity:");
 		for (int i = 0; i < GameData.stablityLevel+1; i++) {
-			GUI.Label (new Rect (posX + scaleX*(100+ i* 20),posY + scaleY*40,20* scaleX, 50* scaleY),(Texture)level);
+			GUI.Label (new Rect (posX + scaleX*(100+ i* 20),posY + scaleY*40,20* scaleX, 50* scaleY),level);
 		}
 		if(GUI.Button (new Rect (posX + scaleX*(100+80),scaleY*40 + posY,100 * scaleX, 40* scaleY),"levelUp")){
 			if(GameData.stablityLevel<3){
@@ -80,7 +80,7 @@ public class LevelUpLogic : MonoBehaviour {
 		
 		GUI.Label (new Rect (posX + scaleX*20,posY + scaleY*40,70 * scaleX, 50* scaleY),"retryCount:");
 		for (int i = 0; i < GameData.retryCountLevel+1; i++) {
-			GUI.Label (new Rect (posX + scaleX*(100+ i* 20),posY + scaleY*40,20* scaleX, 50* scaleY),(Texture)level);
+			GUI.Label (new Rect (posX + scaleX*(100+ i* 20),posY + scaleY*40,20* scaleX, 50* scaleY),level);
 		}
 		if(GUI.Button (new Rect (posX + scaleX*(100+80),scaleY*40 + posY,100 * scaleX, 40* scaleY),"levelUp")){
 			if(GameData.retryCountLevel<3){
