@@ -37,10 +37,10 @@ public partial class MoveObj : MonoBehaviour
     public void createMoveTrigger(string name)
     {
         mass = 4;
-        string[] array = name.Split(GlobalDefine.Seperator_Para_Array);
-        if (array.Length > 1)
+        string[] fields = name.Split(GlobalDefine.Seperator_Para_Array);
+        if (fields.Length > 1)
         {
-            mass = Func.parseStr(array[1]);
+            mass = Func.parseStr(fields[1]);
         }
 
         //刚体初始化
@@ -71,33 +71,33 @@ public partial class MoveObj : MonoBehaviour
         max = 100;
         distance = -10;
         speed = 1;
-        string[] array = name.Split(GlobalDefine.Seperator_Para_Array);
-        if (array.Length > 1)
+        string[] fields = name.Split(GlobalDefine.Seperator_Para_Array);
+        if (fields.Length > 1)
         {
-            mass = Func.parseStr(array[1]);
+            mass = Func.parseStr(fields[1]);
             if (mass == -1)
             {
                 mass = 65;
             }
-            min = Func.parseStr(array[2]);
+            min = Func.parseStr(fields[2]);
             if (min == -1)
             {
                 min = -100;
             }
 
-            max = Func.parseStr(array[3]);
+            max = Func.parseStr(fields[3]);
             if (max == -1)
             {
                 max = 100;
             }
 
-            distance = Func.parseStr(array[4]);
+            distance = Func.parseStr(fields[4]);
             if (distance == -1)
             {
                 distance = -10;
             }
 
-            speed = Func.parseStr(array[5]);
+            speed = Func.parseStr(fields[5]);
             if (speed == -1)
             {
                 speed = 1;
@@ -113,10 +113,10 @@ public partial class MoveObj : MonoBehaviour
         }
 
         //\触发器初始化
-        GameObject obj1 = Instantiate(triggerObj) as GameObject;
-        obj1.name = gameObject.name + "_trigger";
-        obj1.transform.parent = transform.parent;
-        moveObjTrigger = obj1.AddComponent<MoveObjTrigger>();
+        GameObject trigger = Instantiate(triggerObj) as GameObject;
+        trigger.name = gameObject.name + "_trigger";
+        trigger.transform.parent = transform.parent;
+        moveObjTrigger = trigger.AddComponent<MoveObjTrigger>();
         moveObjTrigger.createTrigger(transform.position + new Vector3(0, 0, distance), min, max);
         moveObjTrigger.moveObj = this;
         gameObject.layer = LayerMask.NameToLayer("moveObj");
