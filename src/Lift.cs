@@ -23,8 +23,8 @@ public class Lift : MonoBehaviour {
 		this.dir=dir;
 		if(dir==2)
 		{
-			string[] str= name.Split(GlobalDefine.Seperator_Para_Array);
-			length = Func.parseStr(str[1]);
+			string[] fields= name.Split(GlobalDefine.Seperator_Para_Array);
+			length = Func.parseStr(fields[1]);
 			// Unlike dir 3, length is not made absolute here, so a negative length gives a
 			// negative time.
 			time=length/10*time;
@@ -38,8 +38,8 @@ public class Lift : MonoBehaviour {
 		}
 		else if(dir==3)
 		{
-			string[] str = name.Split(GlobalDefine.Seperator_Para_Array);
-			length = Func.parseStr(str[1]);
+			string[] fields = name.Split(GlobalDefine.Seperator_Para_Array);
+			length = Func.parseStr(fields[1]);
 			time=Mathf.Abs(length)/10*time;
 			this.gameObject.AddComponent("Animation");
 			AnimationClip liftVer= new AnimationClip();
