@@ -73,8 +73,8 @@ public class NGUIDrag3D : MonoBehaviour {
 		UIEventListener uiEvent = UIEventListener.Get(uiWidget.gameObject);
 		// Adds to existing handlers rather than replacing them.
 		uiEvent.onDrag = (UIEventListener.VectorDelegate)System.Delegate.Combine(uiEvent.onDrag, new UIEventListener.VectorDelegate(OnWidgetDrag));
-		UIEventListener uiEvent1 = UIEventListener.Get(uiWidget.gameObject);
-		uiEvent1.onPress = (UIEventListener.BoolDelegate)System.Delegate.Combine(uiEvent1.onPress, new UIEventListener.BoolDelegate(OnWidgetPress));
+		UIEventListener pressEvent = UIEventListener.Get(uiWidget.gameObject);
+		pressEvent.onPress = (UIEventListener.BoolDelegate)System.Delegate.Combine(pressEvent.onPress, new UIEventListener.BoolDelegate(OnWidgetPress));
 	}
 
 	/// <summary>

@@ -94,8 +94,8 @@ public class NGUIDragCtrl : MonoBehaviour {
 		UIEventListener uiEvent = UIEventListener.Get(uiWidget.gameObject);
 		uiEvent.onDrag += new UIEventListener.VectorDelegate(OnWidgetDrag);
 		
-		UIEventListener uiEvent1 = UIEventListener.Get(uiWidget.gameObject);
-		uiEvent1.onPress += new UIEventListener.BoolDelegate(OnWidgetPress);
+		UIEventListener pressEvent = UIEventListener.Get(uiWidget.gameObject);
+		pressEvent.onPress += new UIEventListener.BoolDelegate(OnWidgetPress);
 
 	}
 	#endregion
