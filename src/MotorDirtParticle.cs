@@ -2,9 +2,6 @@ using UnityEngine;
 
 public partial class MotorDirtParticle : BaseParticle {
 
-	public MotorDirtParticle(){
-	}
-	
 	public override void start(){
 		if(DebugGame.isParticleSystemHave){
 			if(myParticleSystem == null){
