@@ -71,9 +71,9 @@ public partial class ParseClipData : MonoBehaviour {
 	    
 		System.Collections.Generic.List<Transform> list = new System.Collections.Generic.List<Transform>();
 	    list = Func.getJoint(gameObject);
-		string str =string.Empty;
+		string entry =string.Empty;
 		for(int i = 0 ;i < list.Count;i++){
-			str = list[i].name+":"+	list[i].localPosition.x+","+
+			entry = list[i].name+":"+	list[i].localPosition.x+","+
 						list[i].localPosition.y+","+
 						list[i].localPosition.z+","+
 						list[i].localRotation.x+","+
@@ -83,7 +83,7 @@ public partial class ParseClipData : MonoBehaviour {
 						list[i].localScale.x+","+
 						list[i].localScale.y+","+
 						list[i].localScale.z;
-			result = result +  str + "|";
+			result = result +  entry + "|";
 		}
 	    return result;
 	}
