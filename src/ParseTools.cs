@@ -7,8 +7,7 @@ public partial class ParseTools : MonoBehaviour {
 	/// Reads a dot as the decimal point whatever the culture; throws on null or malformed text.
 	/// </summary>
 	public static float parse(string s){
-		float result = float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
-		return result;
+		return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 }
