@@ -361,8 +361,8 @@ public abstract class Motor : MonoBehaviour
         float p5 = (float)GameData.retryCountLevel / (float)levels[4];
         // Engine sound is scaled by the speed-level ratio together with the speed percent pair.
         ct_motor.motorBiker.controler.myAudio.init(p1, Func.parseStr(str[0]), Func.parseStr(str[1]));
-        TextAsset tt = Resources.Load("Motor/data/motorProperty") as TextAsset;
-        string[] propertys = tt.text.Split(GlobalDefine.Seperator_Para_Array); 
+        TextAsset propertyAsset = Resources.Load("Motor/data/motorProperty") as TextAsset;
+        string[] propertys = propertyAsset.text.Split(GlobalDefine.Seperator_Para_Array); 
         string[] p1Message = propertys[0].Split(GlobalDefine.Seperator_Part_Array);
         motorDrag = Func.parseStr(p1Message[0].ToString());
         motorBodyMass = Func.parseStr(p1Message[1].ToString());
@@ -448,7 +448,6 @@ public abstract class Motor : MonoBehaviour
         float max = Func.parseStr(split[1].Split(GlobalDefine.Seperator_Part_Array)[index]);
         float minPer = Func.parseStr(percentStr[propertyIndex * 2]);
         float maxPer = Func.parseStr(percentStr[propertyIndex * 2 + 1]);
-        float result = 0;
         // Each percent in the 0.2..1 range maps onto min..max. Example: min 10, max 20, minPer
         // 0.4, maxPer 0.8 gives minRes 12.5 and maxRes 17.5. A percent of 0.5 then returns 15.
         float minRes = min + (minPer - 0.2f) / (0.8f) * (max - min);
@@ -456,8 +455,7 @@ public abstract class Motor : MonoBehaviour
         
         // A level ratio of 0 returns minRes and 1 returns maxRes. Ratios above 1 extrapolate past
         // maxRes.
-        result = (maxRes - minRes) * percent + minRes;
-        return result;
+        return (maxRes - minRes) * percent + minRes;
     }
 
     public void raise()
