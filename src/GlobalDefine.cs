@@ -289,7 +289,7 @@ public class GlobalDefine
 	/// Used as a layer name with LayerMask.NameToLayer, which returns -1 for a layer that does not
 	/// exist.
 	/// </summary>
-	public const string SIGN="motor";
+	public const string MOTOR_LAYER="motor";
 	
 	//小人动作控制
 	public const string SQUAT_HIGH="squat_high";

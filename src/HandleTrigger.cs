@@ -9,7 +9,7 @@ public class HandleTrigger : BaseTrigger
 		// Fires only during play, for the "motor" layer, and not after a fail.
 		if(GameData.isStart&&isUse)
 		{
-			if(collider.gameObject.layer==LayerMask.NameToLayer(GlobalDefine.SIGN)&&!GameData.isFail)
+			if(collider.gameObject.layer==LayerMask.NameToLayer(GlobalDefine.MOTOR_LAYER)&&!GameData.isFail)
 			{
 				//碰住新手教程操作trigger
 				trigger();

@@ -117,7 +117,7 @@ public class JointMoveObj : MonoBehaviour
 	{
 		if(!isContact)
 		{
-			if(collision.gameObject.layer==LayerMask.NameToLayer(GlobalDefine.SIGN)||
+			if(collision.gameObject.layer==LayerMask.NameToLayer(GlobalDefine.MOTOR_LAYER)||
 				collision.gameObject.layer==LayerMask.NameToLayer("rotatePlate")||
 				collision.gameObject.layer==LayerMask.NameToLayer("moveObj"))
 			{
