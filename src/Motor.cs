@@ -790,7 +790,7 @@ public abstract class Motor : MonoBehaviour
     {
         // After over() destroys these bodies, Unity's null check makes this a no-op instead of
         // throwing.
-        if (hipsY.rigidbody != null && hipsZ.rigidbody.rigidbody != null && motorRigidbody != null)
+        if (hipsY.rigidbody != null && hipsZ.rigidbody != null && motorRigidbody != null)
         {
             // The rider's hip bodies get the same torque scaled by their share of the bike mass,
             // so the rig turns with the bike. Example: torque 130, bike mass 130, hip mass 5 gives
