@@ -6,10 +6,6 @@ public class PauseUIController : FadeInOrOut {
 public Controler controler;
 // The skip question of the tutorial, apart from the pause panel.
 public GameObject skipObj;
-private static Dictionary<string,int> bc;
-public PauseUIController()
-{
-}
 
 public void PauseUIBtnOnClick(GameObject obj)
 {
