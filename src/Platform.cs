@@ -300,10 +300,9 @@ public class Platform : MonoBehaviour
 			return false;
 		 if(FileData.adFree==1)
             return false;
-		bool result =  currentActivity.Call<bool>("internalIsFulScreenShwoing");
+		return currentActivity.Call<bool>("internalIsFulScreenShwoing");
 		
 		
-		return result;
 	}
 	
 	/// <summary>
@@ -344,7 +343,7 @@ public class Platform : MonoBehaviour
 				
                 // The activity reports time left in milliseconds and this gives the seconds still
                 // to wait out of 5; 2000 ms left gives 5 - 2 = 3 s.
-                lanuchWaitTime = 5.0f-(currentActivity.Call<float>("internalGetLeftTime")/1000.0f);
+                lanuchWaitTime = FAKE_LOADING_TIME-(currentActivity.Call<float>("internalGetLeftTime")/1000.0f);
             }
             else
             {
