@@ -583,7 +583,7 @@ public class ResultDisplayUI : MonoBehaviour
                                 Platform.overScreenShowView();
                 }
                 if (!GameData.isTeach)
-                        Platform.endLevelFlurrySend("end level : " + (GameData.bigMapIndex * 15 + 1 + GameData.smallMapIndex) + "  star count : " + starCount);
+                        Platform.endLevelFlurrySend("end level : " + (GameData.bigMapIndex * AdjustData.SMALL_MAP_COUNT + 1 + GameData.smallMapIndex) + "  star count : " + starCount);
         }
 
 
@@ -776,7 +776,7 @@ public class ResultDisplayUI : MonoBehaviour
                 if (!GameData.isTeach)
                 {
                         levelDisplayText.gameObject.active = true;
-                        levelDisplayText.text = "Level " + (GameData.bigMapIndex * 15 + GameData.smallMapIndex + 1) + " :";
+                        levelDisplayText.text = "Level " + (GameData.bigMapIndex * AdjustData.SMALL_MAP_COUNT + GameData.smallMapIndex + 1) + " :";
                 }
                 else
                 {
