@@ -45,10 +45,10 @@ public class RotateBucket:MonoBehaviour
         gameObject.layer = LayerMask.NameToLayer("rotateBucket");
         // The name carries speed and direction as the second and third split fields; without
         // both, the barrel keeps speed and dir 0.
-        string[] strArray = name.Split(GlobalDefine.Seperator_Para_Array);
-        if (strArray.Length > 2) {
-            speed = Func.parseStr(strArray[1]);
-            dir = Func.parseStr(strArray[2]);
+        string[] fields = name.Split(GlobalDefine.Seperator_Para_Array);
+        if (fields.Length > 2) {
+            speed = Func.parseStr(fields[1]);
+            dir = Func.parseStr(fields[2]);
         }
         rigid =gameObject.AddComponent<Rigidbody>();
         rigid.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
