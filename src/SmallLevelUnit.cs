@@ -78,13 +78,13 @@ public class SmallLevelUnit:MonoBehaviour
         else
         {
             // Minutes are not capped, so 100 minutes or more print three digits.
-            int first = (int)time / 60;
+            int minutes = (int)time / 60;
             int second = (int)time % 60;
-            string timeStr1;
-            string timeStr2;
-            timeStr1 = first >= 10 ? "" + first : "0" + first;
-            timeStr2 = second >= 10 ? "" + second : "0" + second;
-            this.time.text = timeStr1 + ":" + timeStr2;
+            string minutesText;
+            string secondText;
+            minutesText = minutes >= 10 ? "" + minutes : "0" + minutes;
+            secondText = second >= 10 ? "" + second : "0" + second;
+            this.time.text = minutesText + ":" + secondText;
 
         }
     }
