@@ -21,10 +21,10 @@ public class TriggerBucket_heavyObj : MonoBehaviour
 	/// </summary>
 	public void createHeavyObj(float mass, Controler controler, string name)
 	{
-		string[] st = name.Split(GlobalDefine.Seperator_Para_Array);
-		if (st.Length > 1 && Func.parseStr(st[1]) != -1)
+		string[] fields = name.Split(GlobalDefine.Seperator_Para_Array);
+		if (fields.Length > 1 && Func.parseStr(fields[1]) != -1)
 		{
-			mass = Func.parseStr(st[1]);
+			mass = Func.parseStr(fields[1]);
 		}
 		Rigidbody body = gameObject.AddComponent<Rigidbody>();
 		body.mass = mass;
