@@ -68,7 +68,7 @@ public class PauseClickUI : BaseUILogic
         {
             // Restart: pause state is cleared and stored race data reset before the loading screen
             // with mode 2 starts, and isRestartScene 1 marks the reload as a restart.
-            case 10:
+            case UiSign.PAUSE_UI_RESTART:
                 controler.ct_pause.resumeState();
                 GamingStorageData.reset();
                 controler.pauseDisplayUI.unDisplayUI(false);
@@ -76,12 +76,12 @@ public class PauseClickUI : BaseUILogic
                 controler.loadingUI.displyLoading(2);
                 controler.myAudio.stopAllSound();
                 break;
-            case 11:
+            case UiSign.PAUSE_UI_RESUME:
                 controler.ct_pause.resume();               
                 break;
             // Menu: the three destination flags are set so only the level screen is chosen after
             // loading mode 3.
-            case 12:
+            case UiSign.PAUSE_UI_GIVEUP:
                 GameData.isToLevel = true;
                 GameData.isToGarage = false;
                 GameData.isToLimit = false;
@@ -93,18 +93,18 @@ public class PauseClickUI : BaseUILogic
                 break;
             // Settings keeps the pause state; passing true to unDisplayUI hides the buttons
             // without the fade-out animations.
-            case 13:
+            case UiSign.PAUSE_UI_SETTING:
                 controler.ct_pause.isInSetting = true;
                 unDisplayUI(true);
                 loadSetting();
                 controler.settingClickUI.displayUI(1);
                 break;
-            case 14:
+            case UiSign.PAUSE_UI_SKIPNO:
                 controler.ct_pause.skipResume();
                 break;
             // Skip confirmed: leaves the race like the menu button but without setting the
             // destination flags, and also hides the skip prompt.
-            case 15:
+            case UiSign.PAUSE_UI_SKIPYES:
                 GamingStorageData.reset();
                 GameData.isRestartScene = 0;
                 controler.ct_pause.resumeState();
@@ -197,32 +197,32 @@ public class PauseClickUI : BaseUILogic
         // commonButtonSet and the touch handlers look it up on the same object.
         restartButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
         restartButton = restartButtonPic.gameObject.AddComponent<ClickButton>();
-        restartButton.sign = 10;
+        restartButton.sign = UiSign.PAUSE_UI_RESTART;
 		commonButtonSet(restartButton);
 		
         resumeButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
         resumeButton = resumeButtonPic.gameObject.AddComponent<ClickButton>();
-        resumeButton.sign = 11;
+        resumeButton.sign = UiSign.PAUSE_UI_RESUME;
 		commonButtonSet(resumeButton);
 		
         menuButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
         menuButton = menuButtonPic.gameObject.AddComponent<ClickButton>();
-        menuButton.sign = 12;
+        menuButton.sign = UiSign.PAUSE_UI_GIVEUP;
 		commonButtonSet(menuButton);
 		
         settingButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
         settingButton = settingButtonPic.gameObject.AddComponent<ClickButton>();
-        settingButton.sign = 13;
+        settingButton.sign = UiSign.PAUSE_UI_SETTING;
 		commonButtonSet(settingButton);
 		
         skipNoButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
         skipNoButton = skipNoButtonPic.gameObject.AddComponent<ClickButton>();
-        skipNoButton.sign = 14;
+        skipNoButton.sign = UiSign.PAUSE_UI_SKIPNO;
 		commonButtonSet(skipNoButton);
 		
         skipYesButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
         skipYesButton = skipYesButtonPic.gameObject.AddComponent<ClickButton>();
-        skipYesButton.sign = 15;
+        skipYesButton.sign = UiSign.PAUSE_UI_SKIPYES;
 		commonButtonSet(skipYesButton);
 		
         left.AddComponent<PauseButtonAnimation>();
