@@ -85,7 +85,7 @@ public class ResultClickUI : BaseUILogic
         switch (obj.sign)
         {
 			//account next
-            case 30:
+            case UiSign.RESULT_UI_ACCOUNT_NEXT:
                 // One button does two jobs: the first tap skips the running list display, the next
                 // jumps to the last screen.
                 if (resultState == ResultClickUI.STATE.accountListDisplaying)
@@ -98,7 +98,7 @@ public class ResultClickUI : BaseUILogic
 				}
 				
                 break;
-            case 31:
+            case UiSign.RESULT_UI_LAST_NEXT:
                 if (!GameData.isTeach)
                 {
                     nextButton.gameObject.animation.Play(nextButton.unPressAnimationStr);
@@ -132,7 +132,7 @@ public class ResultClickUI : BaseUILogic
                 }
                 break;
 			//retry
-            case 32:
+            case UiSign.RESULT_UI_LAST_RETRY:
                 // Retry and menu work only once the last screen is showing, so early taps during
                 // the list display do nothing.
                 if (resultState == ResultClickUI.STATE.lastUIShow)
@@ -154,7 +154,7 @@ public class ResultClickUI : BaseUILogic
                 }       
                 break;
 			//back to menu
-            case 33:
+            case UiSign.RESULT_UI_LAST_MENU:
                 if (resultState == ResultClickUI.STATE.lastUIShow)
                 {
                     GameData.isToLevel = true;
@@ -167,15 +167,15 @@ public class ResultClickUI : BaseUILogic
                     controler.myAudio.stopAllSound();                  
                 }
                 break;
-            case 35:
+            case UiSign.RESULT_UI_TIPS:
                 break;
 			//yes
-            case 36:
+            case UiSign.RESULT_UI_RATE_YES:
                 Platform.rate();
                 Platform.rateUsFlurrySend("rate us from level end!");
                 break;
 			//no
-            case 37:
+            case UiSign.RESULT_UI_RATE_NO:
                 break;
         }
     }
@@ -196,37 +196,37 @@ public class ResultClickUI : BaseUILogic
         resultState = ResultClickUI.STATE.wait;
         
         accountNextButton = accountNextButtonGui.gameObject.AddComponent<ClickButton>();
-        accountNextButton.sign = 30;
+        accountNextButton.sign = UiSign.RESULT_UI_ACCOUNT_NEXT;
 		
 		commonButtonSet(accountNextButton);
 		
         menuButton = menuButtonPic.gameObject.AddComponent<ClickButton>();
-        menuButton.sign = 33;
+        menuButton.sign = UiSign.RESULT_UI_LAST_MENU;
 		
 		commonButtonSet(menuButton);
 		
         retryButton = retryButtonPic.gameObject.AddComponent<ClickButton>();
-        retryButton.sign = 32;
+        retryButton.sign = UiSign.RESULT_UI_LAST_RETRY;
 		
 		commonButtonSet(retryButton);
 		
         nextButton = nextButtonPic.gameObject.AddComponent<ClickButton>();
-        nextButton.sign = 31;
+        nextButton.sign = UiSign.RESULT_UI_LAST_NEXT;
 		
 		commonButtonSet(nextButton);
 		
         accountListBackground = accountListPic.gameObject.AddComponent<ListButtonVertical>();
-        accountListBackground.sign = 34;
+        accountListBackground.sign = UiSign.RESULT_UI_ACCOUNT_LIST;
 
 		commonButtonSet(accountListBackground);
 		
         rateYesButton = rateYesPic.gameObject.AddComponent<ClickButton>();
-        rateYesButton.sign = 36;
+        rateYesButton.sign = UiSign.RESULT_UI_RATE_YES;
 
 		commonButtonSet(rateYesButton);
 		
         rateNoButton = rateNoPic.gameObject.AddComponent<ClickButton>();
-        rateNoButton.sign = 37;
+        rateNoButton.sign = UiSign.RESULT_UI_RATE_NO;
 
 		commonButtonSet(rateNoButton);
         gameObject.SetActive(false);
