@@ -58,7 +58,7 @@ public class SettingClickUI:BaseUILogic
             switch (obj.sign)
             {
 
-                case 60:
+                case UiSign.SETTING_GRAVITY:
                     FileData.isUseGravity = 1;
                     FileData.saveIsUseGravity();
                     // Clears any pitch input held while steering was switched.
@@ -70,7 +70,7 @@ public class SettingClickUI:BaseUILogic
                     }
                     setSettingUI(true);
                     break;
-                case 61:
+                case UiSign.SETTING_HANDLE:
                     FileData.isUseGravity = 0;
                     FileData.saveIsUseGravity();
                     if (Application.loadedLevel == 1)
@@ -82,7 +82,7 @@ public class SettingClickUI:BaseUILogic
                     setSettingUI(true);
                     break;
 
-                case 62:
+                case UiSign.SETTING_MUSIC:
                     // Music toggles between 0 and 1; in scene 1 turning it back on does not
                     // restart the track here.
                     if (FileData.music != 0)
@@ -112,7 +112,7 @@ public class SettingClickUI:BaseUILogic
                     // reads all settings from FileData either way.
                     setSettingUI(false);
                     break;
-                case 63:
+                case UiSign.SETTING_SOUND:
                     if (FileData.sounds != 0)
                     {
                         FileData.sounds = 0;
@@ -125,7 +125,7 @@ public class SettingClickUI:BaseUILogic
                     setSettingUI(false);
                     break;
 
-                case 65:
+                case UiSign.SETTING_BACK:
 
                     unDisplayUI();
                     break;
@@ -171,22 +171,22 @@ public class SettingClickUI:BaseUILogic
     {
 		gravityButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
 		gravityButton =gravityButtonPic.gameObject. AddComponent<ClickButton>();
-		gravityButton.sign = 60;
+		gravityButton.sign = UiSign.SETTING_GRAVITY;
 		commonButtonSet(gravityButton);
 
 		handleButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
 		handleButton =handleButtonPic.gameObject. AddComponent<ClickButton>();
-		handleButton.sign = 61;
+		handleButton.sign = UiSign.SETTING_HANDLE;
 		commonButtonSet(handleButton);
 
 		backButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
 		backButton =backButtonPic.gameObject. AddComponent<ClickButton>();
-		backButton.sign = 65;
+		backButton.sign = UiSign.SETTING_BACK;
 		commonButtonSet(backButton);
 
         musicButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
         musicButton=musicButtonPic.gameObject.AddComponent<ClickButton>();
-        musicButton.sign = 62;
+        musicButton.sign = UiSign.SETTING_MUSIC;
         // Music and sound use the cube button animation, unlike the other three buttons.
         commonCubeButtonAnimationSet(musicButton);
         commonClickButtonDelegateSet(musicButton);
@@ -194,7 +194,7 @@ public class SettingClickUI:BaseUILogic
 
         soundButtonPic.gameObject.AddComponent<PauseButtonAnimation>();
         soundButton=soundButtonPic.gameObject.AddComponent<ClickButton>();
-        soundButton.sign = 63;
+        soundButton.sign = UiSign.SETTING_SOUND;
         commonCubeButtonAnimationSet(soundButton);
         commonClickButtonDelegateSet(soundButton);
 
