@@ -502,7 +502,7 @@ public class ResultDisplayUI : MonoBehaviour
 
                 commonClickObj.SetActive(true);
                 commonClickUI.display(FileData.coinCount, FileData.starCount - controler.ct_result.getStarCount);
-                commonClickUI.setSign(41);
+                commonClickUI.setSign(UiSign.COMMON_UI_RESULT);
 
                 accountBackgroundParent.gameObject.active = true;
                 whileLine.gameObject.active = true;
