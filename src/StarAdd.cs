@@ -14,7 +14,7 @@ public class StarAdd:ChildNode
     }
     public GameObject star;
     public GameObject starLight;
-    public float random;
+    public float lightTurnSpeed;
     public ParticleSystem starParticle;
     public void reset()
 
@@ -39,7 +39,7 @@ public class StarAdd:ChildNode
         starLight.animation.Play("starLightAppear");
         // Each star turns its light at a random 16–24 degrees per second so nearby stars do not
         // turn in step.
-        random = UnityEngine.Random.Range(16f, 24f);
+        lightTurnSpeed = UnityEngine.Random.Range(16f, 24f);
 
     }
 
@@ -53,7 +53,7 @@ public class StarAdd:ChildNode
 
 
         }
-        starLight.transform.Rotate(new Vector3(0f, random * Time.deltaTime, 0f));
+        starLight.transform.Rotate(new Vector3(0f, lightTurnSpeed * Time.deltaTime, 0f));
 
     }
 
@@ -61,7 +61,7 @@ public class StarAdd:ChildNode
     {
         starLight.active = true;
         star.active = true;
-        this.random = UnityEngine.Random.Range(16f, 24f);
+        this.lightTurnSpeed = UnityEngine.Random.Range(16f, 24f);
     }
 
 }
