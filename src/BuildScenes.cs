@@ -168,11 +168,11 @@ public class BuildScenes : MonoBehaviour
             // GetComponentInChildren<Transform> returns the bounds object's own Transform, and
             // iterating it visits only its direct children. A base that has no "bounds" child
             // makes this throw.
-            foreach (Transform transform2 in bounds.GetComponentInChildren<Transform>())
+            foreach (Transform child in bounds.GetComponentInChildren<Transform>())
             {
-                if (transform2.name.Equals("flare"))
+                if (child.name.Equals("flare"))
                 {
-                    this.boundsFlare = transform2.gameObject;
+                    this.boundsFlare = child.gameObject;
                 }
             }
             if (this.boundsFlare != null)
@@ -314,18 +314,18 @@ public class BuildScenes : MonoBehaviour
         }
         if (prefab.name.Contains("_boxCollider"))
         {
-            BoxCollider collider2 = prefab.AddComponent<BoxCollider>();
-            this.setPhyMaterial(collider2, prefab.name);
+            BoxCollider boxCollider = prefab.AddComponent<BoxCollider>();
+            this.setPhyMaterial(boxCollider, prefab.name);
         }
         if (prefab.name.Contains("_capCollider"))
         {
-            CapsuleCollider collider3 = prefab.AddComponent<CapsuleCollider>();
-            this.setPhyMaterial(collider3, prefab.name);
+            CapsuleCollider capsuleCollider = prefab.AddComponent<CapsuleCollider>();
+            this.setPhyMaterial(capsuleCollider, prefab.name);
         }
         if (prefab.name.Contains("_sphereCollider"))
         {
-            SphereCollider collider4 = prefab.AddComponent<SphereCollider>();
-            this.setPhyMaterial(collider4, prefab.name);
+            SphereCollider sphereCollider = prefab.AddComponent<SphereCollider>();
+            this.setPhyMaterial(sphereCollider, prefab.name);
         }
         // The part of the name before the across separator selects the gameplay behaviour. The
         // checks below are independent, so a key matching several groups gets every matching
@@ -343,13 +343,13 @@ public class BuildScenes : MonoBehaviour
                     fan.createFan(this.baseCubeTrigger, prefab.name, prefab);
                     fan.ct_motor = this.ct_game.controler.ct_motor;
                     this.fanList.Add(fan);
-                    MeshCollider collider5 = transform.gameObject.AddComponent<MeshCollider>();
-                    this.setPhyMaterial(collider5, transform.name);
+                    MeshCollider meshCollider = transform.gameObject.AddComponent<MeshCollider>();
+                    this.setPhyMaterial(meshCollider, transform.name);
                 }
                 else
                 {
-                    MeshCollider collider6 = transform.gameObject.AddComponent<MeshCollider>();
-                    this.setPhyMaterial(collider6, transform.name);
+                    MeshCollider meshCollider = transform.gameObject.AddComponent<MeshCollider>();
+                    this.setPhyMaterial(meshCollider, transform.name);
                 }
             }
         }
@@ -366,58 +366,58 @@ public class BuildScenes : MonoBehaviour
         }
         if (key.Equals("cf-sjtc"))
         {
-            foreach (Transform transform2 in prefab.GetComponentInChildren<Transform>())
+            foreach (Transform child in prefab.GetComponentInChildren<Transform>())
             {
-                if (transform2.name.Contains("sjt-b"))
+                if (child.name.Contains("sjt-b"))
                 {
-                    Lift lift = transform2.gameObject.AddComponent<Lift>();
+                    Lift lift = child.gameObject.AddComponent<Lift>();
                     lift.createLiftTrigger(this.ct_game.controler, 0, prefab.name);
                 }
                 else
                 {
-                    MeshCollider collider7 = transform2.gameObject.AddComponent<MeshCollider>();
-                    this.setPhyMaterial(collider7, transform2.name);
+                    MeshCollider meshCollider = child.gameObject.AddComponent<MeshCollider>();
+                    this.setPhyMaterial(meshCollider, child.name);
                 }
             }
         }
         if (key.Equals("cf-sjtb"))
         {
-            foreach (Transform transform3 in prefab.GetComponentInChildren<Transform>())
+            foreach (Transform child in prefab.GetComponentInChildren<Transform>())
             {
-                if (transform3.name.Contains("sjt-b"))
+                if (child.name.Contains("sjt-b"))
                 {
-                    Lift lift2 = transform3.gameObject.AddComponent<Lift>();
-                    lift2.createLiftTrigger(this.ct_game.controler, 1, prefab.name);
+                    Lift lift = child.gameObject.AddComponent<Lift>();
+                    lift.createLiftTrigger(this.ct_game.controler, 1, prefab.name);
                 }
                 else
                 {
-                    MeshCollider collider8 = transform3.gameObject.AddComponent<MeshCollider>();
-                    this.setPhyMaterial(collider8, transform3.name);
+                    MeshCollider meshCollider = child.gameObject.AddComponent<MeshCollider>();
+                    this.setPhyMaterial(meshCollider, child.name);
                 }
             }
         }
         if (key.Equals("cf-sjtcd"))
         {
-            foreach (Transform transform4 in prefab.GetComponentInChildren<Transform>())
+            foreach (Transform child in prefab.GetComponentInChildren<Transform>())
             {
-                if (transform4.name.Contains("sjt-c"))
+                if (child.name.Contains("sjt-c"))
                 {
-                    Bouncing bouncing = transform4.gameObject.AddComponent<Bouncing>();
-                    MeshCollider collider9 = transform4.gameObject.AddComponent<MeshCollider>();
-                    this.setPhyMaterial(collider9, transform4.name);
+                    Bouncing bouncing = child.gameObject.AddComponent<Bouncing>();
+                    MeshCollider meshCollider = child.gameObject.AddComponent<MeshCollider>();
+                    this.setPhyMaterial(meshCollider, child.name);
                     bouncing.buildBounce(prefab.name, this.ct_game.controler);
                 }
                 else
                 {
-                    MeshCollider collider10 = transform4.gameObject.AddComponent<MeshCollider>();
-                    this.setPhyMaterial(collider10, transform4.name);
+                    MeshCollider meshCollider = child.gameObject.AddComponent<MeshCollider>();
+                    this.setPhyMaterial(meshCollider, child.name);
                 }
             }
         }
         if (key.Equals("cf-sjta"))
         {
-            Lift lift3 = prefab.AddComponent<Lift>();
-            lift3.createLiftTrigger(this.ct_game.controler, 2, prefab.name);
+            Lift lift = prefab.AddComponent<Lift>();
+            lift.createLiftTrigger(this.ct_game.controler, 2, prefab.name);
         }
         if (key.Equals("cf-jzx") || key.Equals("cf-sjtz"))
         {
@@ -674,15 +674,15 @@ public class BuildScenes : MonoBehaviour
                 }
                 else
                 {
-                    foreach (Transform transform3 in transform.GetComponentInChildren<Transform>())
+                    foreach (Transform child in transform.GetComponentInChildren<Transform>())
                     {
-                        if (transform3.gameObject.renderer != null)
+                        if (child.gameObject.renderer != null)
                         {
-                            if (transform3.gameObject.GetComponent<MeshCollider>() == null)
+                            if (child.gameObject.GetComponent<MeshCollider>() == null)
                             {
-                                transform3.gameObject.AddComponent<MeshCollider>();
+                                child.gameObject.AddComponent<MeshCollider>();
                             }
-                            transform3.gameObject.GetComponent<MeshCollider>().sharedMaterial = this.sceneNormalPhysicsMaterial;
+                            child.gameObject.GetComponent<MeshCollider>().sharedMaterial = this.sceneNormalPhysicsMaterial;
                         }
                     }
                 }
@@ -747,9 +747,9 @@ public class BuildScenes : MonoBehaviour
         {
             if (!transform.name.Equals("terrain"))
             {
-                foreach (Transform transform2 in transform.GetComponentInChildren<Transform>())
+                foreach (Transform child in transform.GetComponentInChildren<Transform>())
                 {
-                    this.overHideObjList.Add(transform2.gameObject);
+                    this.overHideObjList.Add(child.gameObject);
                 }
             }
         }
@@ -902,17 +902,17 @@ public class BuildScenes : MonoBehaviour
         }
         if (GameData.isRestartScene == 3)
         {
-            System.Collections.Generic.List<GameObject> list2 = new System.Collections.Generic.List<GameObject>();
-            foreach (Transform transform2 in this.sceneStaticRootCombine.GetComponentInChildren<Transform>())
+            System.Collections.Generic.List<GameObject> staticObjects = new System.Collections.Generic.List<GameObject>();
+            foreach (Transform child in this.sceneStaticRootCombine.GetComponentInChildren<Transform>())
             {
-                if (!transform2.name.Equals(this.sceneStaticRootCombine.name))
+                if (!child.name.Equals(this.sceneStaticRootCombine.name))
                 {
-                    list2.Add(transform2.gameObject);
+                    staticObjects.Add(child.gameObject);
                 }
             }
-            for (int k = 0; k < list2.Count; k++)
+            for (int k = 0; k < staticObjects.Count; k++)
             {
-                list2[k].transform.parent = this.sceneRootUnCombine.transform;
+                staticObjects[k].transform.parent = this.sceneRootUnCombine.transform;
             }
             this.fanKuangList.Clear();
             this.concretePipeList.Clear();
