@@ -232,7 +232,7 @@ public class ChooseLevelDisplay : MonoBehaviour {
 			commonClickUI = commonClickObj.GetComponent<CommonClickUI>();
 			commonClickObj.transform.parent = up.transform;
 			commonClickUI.init();
-			commonClickUI.setSign(44);
+			commonClickUI.setSign(UiSign.COMMON_UI_LEVEL);
 			commonClickUI.chooseLevelDisplay = this;
 			commonClickObj.SetActive(false);
 		}

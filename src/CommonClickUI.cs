@@ -80,30 +80,30 @@ public class CommonClickUI : BaseUILogic
 	/// </summary>
 	public bool checkCanTouch()
 	{
-		if (sign == 41)
+		if (sign == UiSign.COMMON_UI_RESULT)
 		{
 			return false;
 		}
-        else if (sign == 43)
+        else if (sign == UiSign.COMMON_UI_MAIN)
         {
             return mainUi.state != MainUI.STATE.bounds && 
                     mainUi.state != MainUI.STATE.setting &&
                     mainUi.state != MainUI.STATE.exit &&
                     mainUi.state != MainUI.STATE.tips;
         }
-        else if (sign == 44)
+        else if (sign == UiSign.COMMON_UI_LEVEL)
         {
             return chooseLevelDisplay.chooseLevelList.myState == ChooseLevelList.STATE.normal;
         }
-        else if (sign == 45)
+        else if (sign == UiSign.COMMON_UI_GARAGE)
         {
             return true;
         }
-        else if (sign == 46)
+        else if (sign == UiSign.COMMON_UI_LOADING)
         {
             return true;
         }
-        else if (sign == 42)
+        else if (sign == UiSign.COMMON_UI_DIE)
         {
             return !controler.dieClickUI.isLimit;
         }
@@ -200,7 +200,7 @@ public class CommonClickUI : BaseUILogic
 	// The garage's bar (sign 45), as GarageDisplayUI sets it.
 	public void GarageDisPlay()
 	{
-		setSign(45);
+		setSign(UiSign.COMMON_UI_GARAGE);
 		display();
 	}
 	

@@ -450,7 +450,7 @@ public class DieClickUI : BaseUILogic
         //公用的UI激活
         commonClickObj.SetActive(true);
         commonClickUI.display();
-        commonClickUI.setSign(42);
+        commonClickUI.setSign(UiSign.COMMON_UI_DIE);
 
         //公用界面父亲物体改变
         commonClickObj.transform.parent = right.gameObject.transform;

@@ -251,7 +251,7 @@ public class GarageDisplayUI : MonoBehaviour {
 			commonClickUI = commonClickObj.GetComponent<CommonClickUI>();
 			commonClickObj.transform.parent = up.transform;
 			commonClickUI.init();
-			commonClickUI.setSign(45);
+			commonClickUI.setSign(UiSign.COMMON_UI_GARAGE);
 			commonClickUI.garageDisplayUi = this;
 			commonClickObj.SetActive(false);
 		}

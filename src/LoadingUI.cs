@@ -316,7 +316,7 @@ public class LoadingUI : BaseUILogic
             // As a child of up, it is hidden whenever up is.
             commonClickObj.transform.parent = up.transform;
             commonClickUI.init();
-            commonClickUI.setSign(46);
+            commonClickUI.setSign(UiSign.COMMON_UI_LOADING);
             commonClickUI.loadingUi = this;
         }
         commonClickUI.display();

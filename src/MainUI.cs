@@ -282,7 +282,7 @@ public class MainUI : BaseUILogic
             commonClickUI = commonClickObj.GetComponent<CommonClickUI>();
             commonClickObj.transform.parent = up.transform;
             commonClickUI.init();
-            commonClickUI.setSign(43);
+            commonClickUI.setSign(UiSign.COMMON_UI_MAIN);
             commonClickUI.mainUi = this;
         }
         commonClickUI.display();
