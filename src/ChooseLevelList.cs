@@ -160,7 +160,7 @@ public class ChooseLevelList : BaseUILogic
 	{
 		listBackground = listBackgroundPic.AddComponent<ListButtonAcross>();
 		
-		listBackground.sign = 20;
+		listBackground.sign = UiSign.CHOOSE_LEVEL_PARENT;
 		
 		commonButtonSet(listBackground);
 		
@@ -168,7 +168,7 @@ public class ChooseLevelList : BaseUILogic
 		
 		beforeIndexListButton.addExtarRect(new Rect(-40 * GlobalDefine.screenScale.x, -15 * GlobalDefine.screenScale.y, 80 * GlobalDefine.screenScale.x, 40 * GlobalDefine.screenScale.y));
 		
-		beforeIndexListButton.sign = 22;
+		beforeIndexListButton.sign = UiSign.CHOOSE_LEVEL_BEFORE;
 		
 		commonButtonSet(beforeIndexListButton);
 		
@@ -176,7 +176,7 @@ public class ChooseLevelList : BaseUILogic
 		
 		nextIndexListButton.addExtarRect(new Rect(-40 * GlobalDefine.screenScale.x, -15 * GlobalDefine.screenScale.y, 80 * GlobalDefine.screenScale.x, 40 * GlobalDefine.screenScale.y));
 		
-		nextIndexListButton.sign = 21;
+		nextIndexListButton.sign = UiSign.CHOOSE_LEVEL_NEXT;
 		
 		commonButtonSet(nextIndexListButton);
 		
@@ -184,7 +184,7 @@ public class ChooseLevelList : BaseUILogic
 		
 		exitButton.addExtarRect(new Rect(0 * GlobalDefine.screenScale.x, -20 * GlobalDefine.screenScale.y, 60 * GlobalDefine.screenScale.x, 20 * GlobalDefine.screenScale.y));
 		
-		exitButton.sign = 23;
+		exitButton.sign = UiSign.CHOOSE_LEVEL_EXIT;
 		
 		commonButtonSet(exitButton);
 		
@@ -388,7 +388,7 @@ public class ChooseLevelList : BaseUILogic
 				{
 					switch(obj.sign)
 					{
-					case 21:
+					case UiSign.CHOOSE_LEVEL_NEXT:
 							// Bounds checks keep bigLevelIndex in 0..BIG_MAP_COUNT-1; the snap
 							// length of +-1 is one page.
 							if(bigLevelIndex < AdjustData.BIG_MAP_COUNT - 1)
@@ -401,7 +401,7 @@ public class ChooseLevelList : BaseUILogic
 								
 							}
 							break;
-						case 22:
+						case UiSign.CHOOSE_LEVEL_BEFORE:
 							if(bigLevelIndex > 0)
 							{
 								isCanTouch = false;
@@ -411,7 +411,7 @@ public class ChooseLevelList : BaseUILogic
 								resumeRightPosition(1);
 							}
 							break;
-						case 23:
+						case UiSign.CHOOSE_LEVEL_EXIT:
 							chooseLevelDisplay.desert = (int)MainUI.STATE.bounds;
 							chooseLevelDisplay.unDisplayLevel();
 							chooseLevelDisplay.mainUI.displayMain();

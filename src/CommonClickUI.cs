@@ -46,7 +46,7 @@ public class CommonClickUI : BaseUILogic
 	public override void findTransform()
 	{
 		addCoinButton = addCoinPic.gameObject.AddComponent<ClickButton>();
-        addCoinButton.sign = 40;
+        addCoinButton.sign = UiSign.COMMON_UI_ADD_COIN;
         commonCubeButtonAnimationSet(addCoinButton);
         commonClickButtonDelegateSet(addCoinButton);
 		

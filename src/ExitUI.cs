@@ -66,13 +66,13 @@ public class ExitUI : BaseUILogic
         switch (obj.sign)
         {
             // Quitting clears isShowing first, so Update stops watching Escape.
-            case 131://确定按钮
+            case UiSign.EXIT_YES://确定按钮
 
                 isShowing = false;
                 Application.Quit();
                 break;
 
-            case 132://否定按钮
+            case UiSign.EXIT_NO://否定按钮
 
                 // Also cancels a pending invokeIsShowing, which would otherwise re-arm Escape
                 // after the dialog closes.
@@ -80,7 +80,7 @@ public class ExitUI : BaseUILogic
                 CancelInvoke("invokeIsShowing");
                 break;
 
-            case 133://MoreGame按钮
+            case UiSign.EXIT_MOREGAME://MoreGame按钮
 
                 Platform.showMoreGame();
                 break;
@@ -112,16 +112,16 @@ public class ExitUI : BaseUILogic
         // All three buttons use the big-button setup. Signs 131 to 133 must match the cases in
         // commonTapButton.
         yesButton = yesPic.AddComponent<ClickButton>();
-        yesButton.sign = 131;
+        yesButton.sign = UiSign.EXIT_YES;
         commonBigButtonSet(yesButton);
 
 
         noButton = noPic.AddComponent<ClickButton>();
-        noButton.sign = 132;
+        noButton.sign = UiSign.EXIT_NO;
         commonBigButtonSet(noButton);
 
         moreGameButton = moreGamePic.AddComponent<ClickButton>();
-        moreGameButton.sign = 133;
+        moreGameButton.sign = UiSign.EXIT_MOREGAME;
         commonBigButtonSet(moreGameButton);
 
     }
