@@ -48,7 +48,7 @@ public class GamingClickUI : BaseUILogic {
 		{
 			switch(obj.sign)
 			{
-				case 0:	
+				case UiSign.PLAY_GAME_UI_ACC:	
 					// Releasing accelerate is ignored in the tutorial steps where accelerate must
 					// stay held. These are the same steps that block the press in
 					// commonTouchButton, so a held button keeps its pressed image until one of
@@ -62,7 +62,7 @@ public class GamingClickUI : BaseUILogic {
 						obj.GetComponent<Animation>().Play(obj.unPressAnimationStr);
 					}
 					break;
-				case 1:	
+				case UiSign.PLAY_GAME_UI_BRAKE:	
 					if(!(GameData.isTeach && teachState == TeachUI.STATE.Acc) && !(GameData.isTeach && teachState == TeachUI.STATE.Titl) &&
 						!(GameData.isTeach && teachState == TeachUI.STATE.Nitro)&& !(GameData.isTeach && teachState == TeachUI.STATE.Handle)
 							&& !(GameData.isTeach && teachState == TeachUI.STATE.NitroTips) && !(GameData.isTeach && teachState == TeachUI.STATE.Point))
@@ -72,7 +72,7 @@ public class GamingClickUI : BaseUILogic {
 						obj.GetComponent<Animation>().Play(obj.unPressAnimationStr);
 					}
 					break;
-				case 2:	
+				case UiSign.PLAY_GAME_UI_PITCHUP:	
 					if(!(GameData.isTeach && teachState == TeachUI.STATE.Nitro)&& !(GameData.isTeach && teachState == TeachUI.STATE.Handle)
 							&& !(GameData.isTeach && teachState == TeachUI.STATE.NitroTips) && !(GameData.isTeach && teachState == TeachUI.STATE.Point))
 					{
@@ -81,7 +81,7 @@ public class GamingClickUI : BaseUILogic {
 						obj.GetComponent<Animation>().Play(obj.unPressAnimationStr);
 					}
 					break;
-				case 3:	
+				case UiSign.PLAY_GAME_UI_PITCHDOWN:	
 					if(!(GameData.isTeach && teachState == TeachUI.STATE.Nitro)&& !(GameData.isTeach && teachState == TeachUI.STATE.Handle)
 							&& !(GameData.isTeach && teachState == TeachUI.STATE.NitroTips) && !(GameData.isTeach && teachState == TeachUI.STATE.Point))
 					{
@@ -90,7 +90,7 @@ public class GamingClickUI : BaseUILogic {
 						obj.GetComponent<Animation>().Play(obj.unPressAnimationStr);
 					}
 					break;
-				case 4:	
+				case UiSign.PLAY_GAME_UI_RAISE:	
 					if(!(GameData.isTeach && teachState == TeachUI.STATE.Titl) && !(GameData.isTeach && teachState == TeachUI.STATE.Nitro)
 							 && !(GameData.isTeach && teachState == TeachUI.STATE.NitroTips) && !(GameData.isTeach && teachState == TeachUI.STATE.Point))
 					{
@@ -98,8 +98,8 @@ public class GamingClickUI : BaseUILogic {
 						obj.GetComponent<Animation>().Play(obj.unPressAnimationStr);
 					}
 					break;
-				case 5:
-				case 7:
+				case UiSign.PLAY_GAME_UI_RESET:
+				case UiSign.PLAY_GAME_UI_HELP:
 					// Pause and help play both animations on release, so the press animation is
 					// seen even after a very short tap.
 					if(!GameData.isTeach)
@@ -123,7 +123,7 @@ public class GamingClickUI : BaseUILogic {
 			switch(obj.sign)
 			{
 				//功能键
-				case 5:
+				case UiSign.PLAY_GAME_UI_RESET:
 					if(!GameData.isTeach)
 					{
 						if(!GameData.isFail && !GameData.isOver)
@@ -134,7 +134,7 @@ public class GamingClickUI : BaseUILogic {
 						}
 					}
 					break;
-				case 6:
+				case UiSign.PLAY_GAME_UI_FLAME_PUSH:
 					if(!GameData.isFail && !GameData.isOver)
 					{
 						if(!(GameData.isTeach && teachState == TeachUI.STATE.Titl) && !(GameData.isTeach && teachState == TeachUI.STATE.TitlToNitroTips) &&
@@ -153,7 +153,7 @@ public class GamingClickUI : BaseUILogic {
 						}
 					}
 					break;
-				case 7:
+				case UiSign.PLAY_GAME_UI_HELP:
 					if(!GameData.isTeach)
 					{
 						if(!GameData.isFail && !GameData.isOver)
@@ -165,7 +165,7 @@ public class GamingClickUI : BaseUILogic {
 						}
 					}
 					break;
-				case 8://skip
+				case UiSign.PLAY_GAME_UI_SKIP://skip
 					// Skip works only in the tutorial, and only in the transitional states between
 					// steps, never while a step is waiting for input.
 					if(GameData.isTeach && !(GameData.isTeach && teachState == TeachUI.STATE.Acc) && !(GameData.isTeach && teachState == TeachUI.STATE.Titl) &&
@@ -193,7 +193,7 @@ public class GamingClickUI : BaseUILogic {
 		{ 
 			switch(obj.sign)
 			{
-				case 0:	
+				case UiSign.PLAY_GAME_UI_ACC:	
 					// The tutorial step moves on before the blocking test below. After accEnd the
 					// state is AccToBrake, which is not in the list, so this first press also
 					// starts acceleration.
@@ -214,7 +214,7 @@ public class GamingClickUI : BaseUILogic {
 						}
 					}
 					break;
-				case 1:	
+				case UiSign.PLAY_GAME_UI_BRAKE:	
 					if(!(GameData.isTeach && teachState == TeachUI.STATE.Acc) && !(GameData.isTeach && teachState == TeachUI.STATE.Titl) &&
 						!(GameData.isTeach && teachState == TeachUI.STATE.Nitro)&& !(GameData.isTeach && teachState == TeachUI.STATE.Handle)
 						&& !(GameData.isTeach && teachState == TeachUI.STATE.NitroTips) && !(GameData.isTeach && teachState == TeachUI.STATE.Point))
@@ -235,7 +235,7 @@ public class GamingClickUI : BaseUILogic {
 						}
 					}
 					break;
-				case 2:	
+				case UiSign.PLAY_GAME_UI_PITCHUP:	
 					// Either tilt direction completes the Titl step. The state becomes
 					// TitlToNitroTips before the gate, so this press also tilts the bike.
 					if(GameData.isTeach && teachState == TeachUI.STATE.Titl)
@@ -254,7 +254,7 @@ public class GamingClickUI : BaseUILogic {
 						}
 					}
 					break;
-				case 3:
+				case UiSign.PLAY_GAME_UI_PITCHDOWN:
 					if(GameData.isTeach && teachState == TeachUI.STATE.Titl)
 					{
 						controler.teachUI.titlEnd();
@@ -271,7 +271,7 @@ public class GamingClickUI : BaseUILogic {
 						}
 					}
 					break;
-				case 4:	
+				case UiSign.PLAY_GAME_UI_RAISE:	
 					if(!(GameData.isTeach && teachState == TeachUI.STATE.Titl) && !(GameData.isTeach && teachState == TeachUI.STATE.Nitro)
 						)
 					{
@@ -292,8 +292,8 @@ public class GamingClickUI : BaseUILogic {
 						}
 					}
 					break;
-				case 5:
-				case 7:
+				case UiSign.PLAY_GAME_UI_RESET:
+				case UiSign.PLAY_GAME_UI_HELP:
 					if(!GameData.isTeach)
 					{
 						if(!obj.GetComponent<Animation>().IsPlaying(obj.pressAnimationStr))
@@ -330,7 +330,7 @@ public class GamingClickUI : BaseUILogic {
            if(obj.name.ToLower().Equals(ACC))
            {
 				accButton = obj.gameObject.AddComponent<ClickButton>();
-				accButton.sign = 0;
+				accButton.sign = UiSign.PLAY_GAME_UI_ACC;
 				accButtonPic = accButton.GetComponent<GUITexture>().texture;
                 commonButtonSet(accButton);
            }
@@ -340,14 +340,14 @@ public class GamingClickUI : BaseUILogic {
 				// The extra rect widens the touch area, scaled to the screen. The buttons below do
 				// the same with their own sizes.
 				brakeButton.addExtarRect(new Rect(-40* GlobalDefine.screenScale.x,0,30 * GlobalDefine.screenScale.x,0));
-				brakeButton.sign = 1;
+				brakeButton.sign = UiSign.PLAY_GAME_UI_BRAKE;
 				brakeButtonPic = brakeButton.GetComponent<GUITexture>().texture;
 				commonButtonSet(brakeButton);
 			}
           if(obj.name.ToLower().Equals(PITCH_UP))
            {
 				pitchUpButton = obj.gameObject.AddComponent<ClickButton>();
-				pitchUpButton.sign = 2;
+				pitchUpButton.sign = UiSign.PLAY_GAME_UI_PITCHUP;
 				pitchUpButtonPic = pitchUpButton.GetComponent<GUITexture>().texture;
                 commonButtonSet(pitchUpButton);
 				// In gravity mode the tilt buttons are hidden, because the tilt comes from the
@@ -361,7 +361,7 @@ public class GamingClickUI : BaseUILogic {
 			{
 				pitchDownButton = obj.gameObject.AddComponent<ClickButton>();
 				pitchDownButton.addExtarRect(new Rect(0,0,80 * GlobalDefine.screenScale.x,0));
-				pitchDownButton.sign = 3;
+				pitchDownButton.sign = UiSign.PLAY_GAME_UI_PITCHDOWN;
 				pitchDownButtonPic = pitchDownButton.GetComponent<GUITexture>().texture;
 				commonButtonSet(pitchDownButton);
 				if(GameData.isGravity)
@@ -373,7 +373,7 @@ public class GamingClickUI : BaseUILogic {
 			{
 				raiseButton = obj.gameObject.AddComponent<ClickButton>();
 				raiseButton.addExtarRect(new Rect(0,0,40* GlobalDefine.screenScale.x,60 * GlobalDefine.screenScale.y));
-				raiseButton.sign = 4;
+				raiseButton.sign = UiSign.PLAY_GAME_UI_RAISE;
 				raiseButtonPic = raiseButton.GetComponent<GUITexture>().texture;
 				commonButtonSet(raiseButton);
 				if(GameData.isGravity)
@@ -401,7 +401,7 @@ public class GamingClickUI : BaseUILogic {
 			if(obj.name.ToLower().Equals(RESET))
 			{
 				resetButton = obj.gameObject.AddComponent<ClickButton>();
-				resetButton.sign = 5;
+				resetButton.sign = UiSign.PLAY_GAME_UI_RESET;
 				resetButtonPic = resetButton.GetComponent<GUITexture>().texture;
 				// Pause uses the pause animation set instead of the cube set used by the other
 				// buttons.
@@ -411,20 +411,20 @@ public class GamingClickUI : BaseUILogic {
 			if(obj.name.ToLower().Equals(FLAME_PUSH))
 			{
 				flamePushButton = obj.gameObject.AddComponent<ClickButton>();
-				flamePushButton.sign = 6;
+				flamePushButton.sign = UiSign.PLAY_GAME_UI_FLAME_PUSH;
 				commonButtonSet(flamePushButton);
 			}
 			if(obj.name.ToLower().Equals(HELP))
 			{
 				helpButton = obj.gameObject.AddComponent<ClickButton>();
-				helpButton.sign = 7;
+				helpButton.sign = UiSign.PLAY_GAME_UI_HELP;
 				commonButtonSet(helpButton);
 			}
 		}
 		if(GameData.isTeach)
 		{
 			skipButton = skipPic.gameObject.AddComponent<ClickButton>();
-			skipButton.sign = 8;
+			skipButton.sign = UiSign.PLAY_GAME_UI_SKIP;
 			commonButtonSet(skipButton);
 		}
 		skipPic.gameObject.active = false;
